@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class Preloader : MonoBehaviour {
+
+	private float counter;
+	private AsyncOperation loadOp;
+
+
+	
+	// Use this for initialization
+	void Start () {
+		loadOp = Application.LoadLevelAsync("duckMonitor");
+	}
+	
+	
+	void OnGUI(){
+		string a = "Loading "+ loadOp.progress +"%";
+		// counter counts OnGUI calls, which can run several times per frame.
+		counter++;
+		a += " ("+counter+")";
+		GUILayout.Label(a);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+
+}

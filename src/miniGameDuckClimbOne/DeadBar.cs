@@ -1,0 +1,23 @@
+using UnityEngine;
+
+namespace miniGameDuckClimbOne
+{
+    public class DeadBar : MonoBehaviour
+    {
+        /// <summary>
+        /// Ends the run. The cast truncates the score, so 12.9 gives 12 climb experience, awarded
+        /// before the end scene loads.
+        /// </summary>
+        private void OnCollisionEnter2D(Collision2D coll)
+        {
+            if (coll.gameObject.tag == "Player")
+            {
+                Debug.Log("GameOver");
+                int passEXPscore = (int)coll.gameObject.GetComponent<PlayerData>().totalScore;
+                AccessData.addExp(AccessData.typeEXP.expClimb, passEXPscore);
+                CoinSystem.deposit();
+                AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
+            }
+        }
+    }
+}
