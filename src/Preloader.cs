@@ -14,7 +14,7 @@ public class Preloader : MonoBehaviour {
 	
 	
 	void OnGUI(){
-		string a = "Loading "+ loadOp.progress +"%";
+		string a = "Loading "+ loadOp.progress * 100 +"%";
 		// counter counts OnGUI calls, which can run several times per frame.
 		counter++;
 		a += " ("+counter+")";
