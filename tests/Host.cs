@@ -1,7 +1,10 @@
-// The host's part of Unity for the tests: a fresh engine per test, objects as a scene would
-// hold them, and the game's log.
+// The host's part of Unity for the tests: a fresh engine and fresh game statics per test (as at
+// a new start of the program), objects as a scene would hold them, and the game's log.
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,8 +14,17 @@ public abstract class GameTest
 {
 	protected readonly List<string> log = new List<string>();
 
+	static readonly List<(FieldInfo field, object value)> statics = typeof(DuckCreator).Assembly.GetTypes()
+		.Where(t => !t.IsGenericTypeDefinition)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly)
+		.Select(f => (f, Copy(f.GetValue(null)))).ToList();
+
+	static object Copy(object v) => v is Array a ? a.Clone() : v is IList l && v.GetType().IsGenericType ? Activator.CreateInstance(v.GetType(), l) : v;
+
 	protected GameTest()
 	{
+		foreach (var s in statics) s.field.SetValue(null, Copy(s.value));
 		Engine.Reset();
 		Application.logMessageReceived += (message, stack, type) => log.Add(message);
 	}
@@ -27,6 +39,16 @@ public abstract class GameTest
 
 	protected static T Make<T>(string name, GameObject parent = null) where T : Component
 		=> Make(name, parent, typeof(T)).GetComponent<T>();
+
+	protected static void SaveDuck(string name, float runExp = 0)
+	{
+		DuckCreator.currentSelectName = name;
+		DuckCreator.currentSelectHair = DuckCreator.currentSelectTexture = DuckCreator.currentSelectHat = DuckCreator.currentSelectcostume = 0;
+		DuckCreator.currentSelectEye = 1;
+		DuckCreator.currentSelectBodyColor = DuckCreator.currentSelectEyecolor = DuckCreator.currentSelecttextureColor = "1,1,1,1";
+		DuckCreator.currentExpRun = runExp;
+		DuckCreator.saveToPlayerPrefs();
+	}
 
 	protected static TextAsset Table(params (string id, string[] lines)[] texts)
 	{
