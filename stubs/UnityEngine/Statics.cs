@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json;
-using System.Text.Json.Serialization.Metadata;
 
 namespace UnityEngine
 {
@@ -23,7 +22,8 @@ namespace UnityEngine
 		/// <summary>Host: the platform the game believes it runs on (the editor by default).</summary>
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsEditor;
 		public static int targetFrameRate { get; set; }
-		/// <summary>Host may point it elsewhere; a folder of its own under the temp folder by default.</summary>
+		/// <summary>Host may point it elsewhere; by default a folder of its own under the temp folder,
+		/// empty after Engine.Reset (a fresh device).</summary>
 		public static string persistentDataPath { get; set; }
 		/// <summary>Host: the URLs the game opened, and whether it asked to quit.</summary>
 		public static readonly List<string> openedURLs = new List<string>();
@@ -36,6 +36,7 @@ namespace UnityEngine
 			openedURLs.Clear();
 			quitRequested = false;
 			persistentDataPath = Path.Combine(Path.GetTempPath(), "standin-" + Environment.ProcessId);
+			if (Directory.Exists(persistentDataPath)) Directory.Delete(persistentDataPath, true);
 			Directory.CreateDirectory(persistentDataPath);
 			Resources.Reset();
 		}
@@ -186,19 +187,47 @@ namespace UnityEngine
 		public static string operatingSystem => Environment.OSVersion.ToString();
 	}
 
-	/// <summary>Serialises public fields (not properties), as Unity's JsonUtility does.</summary>
+	/// <summary>Serialises public fields, not properties, as Unity's JsonUtility does; like Unity it
+	/// writes no nulls: a missing string is "", a missing object or array is written empty.</summary>
 	public static class JsonUtility
 	{
-		static readonly JsonSerializerOptions options = new JsonSerializerOptions
+		static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+		public static string ToJson(object obj)
 		{
-			IncludeFields = true,
-			TypeInfoResolver = new DefaultJsonTypeInfoResolver
-			{
-				Modifiers = { ti => { foreach (var p in ti.Properties.Where(p => p.AttributeProvider is PropertyInfo).ToList()) ti.Properties.Remove(p); } }
-			}
-		};
-		public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
+			var text = new MemoryStream();
+			using (var w = new Utf8JsonWriter(text)) Write(w, obj, obj.GetType());
+			return System.Text.Encoding.UTF8.GetString(text.ToArray());
+		}
+
 		public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
+
+		static void Write(Utf8JsonWriter w, object v, Type t)
+		{
+			if (t == typeof(string)) w.WriteStringValue((string)v ?? "");
+			else if (t == typeof(bool)) w.WriteBooleanValue((bool)v);
+			else if (t == typeof(float)) w.WriteNumberValue((float)v);
+			else if (t == typeof(double)) w.WriteNumberValue((double)v);
+			else if (t.IsPrimitive || t.IsEnum) w.WriteNumberValue(Convert.ToInt64(v));
+			else if (typeof(System.Collections.IList).IsAssignableFrom(t))
+			{
+				Type e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+				w.WriteStartArray();
+				if (v != null) foreach (object item in (System.Collections.IList)v) Write(w, item, e);
+				w.WriteEndArray();
+			}
+			else
+			{
+				v = v ?? Activator.CreateInstance(t);
+				w.WriteStartObject();
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => !f.IsNotSerialized))
+				{
+					w.WritePropertyName(f.Name);
+					Write(w, f.GetValue(v), f.FieldType);
+				}
+				w.WriteEndObject();
+			}
+		}
 	}
 
 	public sealed class GUILayoutOption { }
