@@ -59,8 +59,15 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 	}
 
+	/// <summary>Shows its text on its textComponent, as the input box does.</summary>
 	public class InputField : Selectable
 	{
-		public string text { get; set; } = "";
+		string value = "";
+		public Text textComponent { get; set; }
+		public string text
+		{
+			get => value;
+			set { this.value = value; if (textComponent != null) textComponent.text = value; }
+		}
 	}
 }

@@ -62,6 +62,15 @@ namespace UnityEngine
 			if (deferDepth == 0) FlushAwake();
 		}
 
+		/// <summary>Builds a prefab asset, as an inspector reference would hold it: a template outside the
+		/// scene that runs nothing until it is instantiated.</summary>
+		public static GameObject Prefab(Func<GameObject> build)
+		{
+			buildingTemplate = true;
+			try { return build(); }
+			finally { buildingTemplate = false; }
+		}
+
 		/// <summary>Marks the scene loaded, without running a frame (the first scene of a run).</summary>
 		public static void LoadScene(string name)
 		{
