@@ -186,7 +186,9 @@ namespace UnityEngine
 		public static string operatingSystem => Environment.OSVersion.ToString();
 	}
 
-	/// <summary>Serialises public fields (not properties), as Unity's JsonUtility does.</summary>
+	/// <summary>Serialises public fields (not properties), as Unity's JsonUtility does. Like Unity it
+	/// writes no nulls: a null string as "", a null object of a serialisable class, alone or in an
+	/// array, as a new one with its defaults.</summary>
 	public static class JsonUtility
 	{
 		static readonly JsonSerializerOptions options = new JsonSerializerOptions
@@ -194,9 +196,23 @@ namespace UnityEngine
 			IncludeFields = true,
 			TypeInfoResolver = new DefaultJsonTypeInfoResolver
 			{
-				Modifiers = { ti => { foreach (var p in ti.Properties.Where(p => p.AttributeProvider is PropertyInfo).ToList()) ti.Properties.Remove(p); } }
+				Modifiers = { ti =>
+				{
+					foreach (var p in ti.Properties.Where(p => p.AttributeProvider is PropertyInfo).ToList()) ti.Properties.Remove(p);
+					foreach (var p in ti.Properties) { var get = p.Get; if (get != null) p.Get = o => Filled(get(o), p.PropertyType); }
+				} }
 			}
 		};
+		static bool Custom(Type t) => t.IsClass && !t.IsArray && t != typeof(string) && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t);
+		static object Filled(object v, Type t)
+		{
+			if (t == typeof(string)) return v ?? "";
+			if (v == null) return Custom(t) ? Activator.CreateInstance(t) : null;
+			if (!(v is Array a) || !Custom(t.GetElementType())) return v;
+			a = (Array)a.Clone();
+			for (int i = 0; i < a.Length; i++) if (a.GetValue(i) == null) a.SetValue(Activator.CreateInstance(t.GetElementType()), i);
+			return a;
+		}
 		public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
 		public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
 	}
