@@ -79,6 +79,11 @@ public class ShopTests : GameTest
 		Click("Scarf");
 		Assert.Equal("Scarf", ShopManagement.itemHeader);
 		Assert.False(creation.hair.activeSelf);
+		var unequip = Make<CreationItemButton>("No Hat");
+		unequip.itemType = CreationItemButton.ItemType.unequiphat;
+		Engine.Frame();
+		unequip.onClick();
+		Assert.True(creation.hair.activeSelf && !creation.hat.activeSelf);
 
 		creation.onClick("create");
 		Assert.Equal("Izzy", creation.textField.GetComponent<Text>().text);
@@ -91,7 +96,7 @@ public class ShopTests : GameTest
 		DuckCreator.loadData();
 		Assert.Equal(new[] { "1" }, DuckCreator.duckGroupData);
 		Assert.Equal("Izzy", PlayerPrefs.GetString("duckData1_name"));
-		Assert.Equal(new[] { 1, 2, 1, 1, 1 }, new[] { "_hair", "_eye", "_texture", "_hat", "_costume" }.Select(k => PlayerPrefs.GetInt("duckData1" + k)));
+		Assert.Equal(new[] { 1, 2, 1, 0, 1 }, new[] { "_hair", "_eye", "_texture", "_hat", "_costume" }.Select(k => PlayerPrefs.GetInt("duckData1" + k)));
 		Assert.StartsWith("1,0.8627", PlayerPrefs.GetString("duckData1_bodycolor"));
 		Assert.Equal("1,1,1,1", PlayerPrefs.GetString("duckData1_eyecolor"));
 		Assert.True(PlayerPrefs.HasKey("checkIzzyName"));
