@@ -16,16 +16,7 @@ public class DuckDrawingTests : GameTest
 	[Fact]
 	public void Saved_duck_is_drawn_from_its_slot_and_npc_from_random_parts()
 	{
-		DuckCreator.currentSelectName = "Izzy";
-		DuckCreator.currentSelectHair = 1;
-		DuckCreator.currentSelectEye = 2;
-		DuckCreator.currentSelectTexture = 1;
-		DuckCreator.currentSelectHat = 2;
-		DuckCreator.currentSelectcostume = 1;
-		DuckCreator.currentSelectBodyColor = "0.5,0.25,1,1";
-		DuckCreator.currentSelectEyecolor = "1,0,0,1";
-		DuckCreator.currentSelecttextureColor = "0,1,0,1";
-		DuckCreator.saveToPlayerPrefs();
+		SaveDuck("Izzy", dressed: true);
 
 		GameObject saved = null, npc = null;
 		Engine.Build(() => { saved = Duck("0"); npc = Duck("9999"); });

@@ -40,12 +40,16 @@ public abstract class GameTest
 	protected static T Make<T>(string name, GameObject parent = null) where T : Component
 		=> Make(name, parent, typeof(T)).GetComponent<T>();
 
-	protected static void SaveDuck(string name, float runExp = 0)
+	/// <summary>Saves a duck as creation would; a dressed one has hair 1, eye 2, texture 1, hat 2,
+	/// costume 1 and body colour (0.5, 0.25, 1).</summary>
+	protected static void SaveDuck(string name, float runExp = 0, bool dressed = false)
 	{
 		DuckCreator.currentSelectName = name;
-		DuckCreator.currentSelectHair = DuckCreator.currentSelectTexture = DuckCreator.currentSelectHat = DuckCreator.currentSelectcostume = 0;
-		DuckCreator.currentSelectEye = 1;
-		DuckCreator.currentSelectBodyColor = DuckCreator.currentSelectEyecolor = DuckCreator.currentSelecttextureColor = "1,1,1,1";
+		DuckCreator.currentSelectHair = DuckCreator.currentSelectTexture = DuckCreator.currentSelectcostume = dressed ? 1 : 0;
+		DuckCreator.currentSelectHat = dressed ? 2 : 0;
+		DuckCreator.currentSelectEye = dressed ? 2 : 1;
+		DuckCreator.currentSelectBodyColor = dressed ? "0.5,0.25,1,1" : "1,1,1,1";
+		DuckCreator.currentSelectEyecolor = DuckCreator.currentSelecttextureColor = "1,1,1,1";
 		DuckCreator.currentExpRun = runExp;
 		DuckCreator.saveToPlayerPrefs();
 	}

@@ -137,14 +137,7 @@ public class SceneHelperTests : GameTest
 	[Fact]
 	public void Duck_monitor_button_makes_a_duck_from_the_saved_ducks_as_json()
 	{
-		DuckCreator.currentSelectName = "Izzy";
-		DuckCreator.currentSelectEye = 2;
-		DuckCreator.currentSelectTexture = 1;
-		DuckCreator.currentSelectHat = 2;
-		DuckCreator.currentSelectBodyColor = "0.5,0.25,1,1";
-		DuckCreator.currentSelectEyecolor = "1,0,0,1";
-		DuckCreator.currentSelecttextureColor = "0,1,0,1";
-		DuckCreator.saveToPlayerPrefs();
+		SaveDuck("Izzy", dressed: true);
 		DuckSpriteMonitorButton button = null;
 		Engine.Build(() => button = Make<DuckSpriteMonitorButton>("monitor"));
 		Engine.Frame();
