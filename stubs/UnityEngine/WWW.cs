@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): WWW sends a real HTTP GET in the background; a
-// coroutine that yields it resumes once the reply is in.
+// coroutine that yields it resumes once the reply is in. Setting (host): hosts sends a request for
+// a host the code names to an address on this machine instead ("127.0.0.1:port").
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -10,6 +12,8 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
+		/// <summary>Host setting: a host the code names → "127.0.0.1:port" on this machine.</summary>
+		public static readonly Dictionary<string, string> hosts = new Dictionary<string, string>();
 		readonly Task<HttpResponseMessage> request;
 		byte[] body;
 		string failure;
@@ -17,7 +21,9 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			request = http.GetAsync(url);
+			var to = new Uri(url);
+			if (hosts.TryGetValue(to.Host, out string local)) to = new Uri(to.Scheme + "://" + local + to.PathAndQuery);
+			request = http.GetAsync(to);
 		}
 
 		public string url { get; }
