@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
+using System.Collections.Generic;
+using Facebook.Unity;
 namespace EvteVan.Facebook{
 	public class FacebookControl : MonoBehaviour {
 
@@ -30,11 +32,25 @@ namespace EvteVan.Facebook{
 		}
 
 		public  void Login () {
-
-			CreateXmlTable();
+			facebookLoginStatus = FB.LogIn();
+			if(facebookLoginStatus){
+				facebookid = FB.UserId;
+				CreateXmlTable();
+			}
 		}
 		public void CreateXmlTable()
 		{
+			List<FBFriend> friends = FB.Friends();
+			UserLists = new FBUserContainer();
+			UserLists.FBUsers = new FBUser[friends.Count];
+			for(int i = 0; i < friends.Count; i++){
+				UserLists.FBUsers[i] = new FBUser{ id = friends[i].id, name = friends[i].name, image = friends[i].picture };
+				PlayerPrefs.SetString("FB_friend.id." + i, friends[i].id);
+				PlayerPrefs.SetString("FB_friend.name." + i, friends[i].name);
+				PlayerPrefs.SetString("FB_friend.pic." + i, friends[i].picture);
+			}
+			PlayerPrefs.SetInt("FB_friend.count", friends.Count);
+			UserLists.Save();
 		}
 
 
@@ -45,7 +61,7 @@ namespace EvteVan.Facebook{
 
 		public FBUserContainer GetFriendData ()
 		{
-			return null;
+			return FBUserContainer.Load();
 		}
 	}
 }
