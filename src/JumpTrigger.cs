@@ -33,9 +33,9 @@ public class JumpTrigger : MonoBehaviour
             tmpjj.jumpspeedduration = jumpSpeedDuration;
             Debug.Log(tmpjj.jumpspeedduration);
             Vector3 tmppos = tmpjj.gameObject.transform.position;
-            if (tmppos.x != other.gameObject.transform.position.x)
+            if (tmppos.x != transform.position.x)
             {
-                tmppos.x = other.gameObject.transform.position.x;
+                tmppos.x = transform.position.x;
                 tmpjj.gameObject.transform.position = tmppos;
             }
         }

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Resources and the assets it loads (TextAsset,
 // Texture2D, Sprite, prefab views). Resources.Load reads the files under the Resources folder
 // next to the built assemblies (src/Resources), by path without extension: .xml/.txt/.json as
-// TextAsset, .png as Texture2D (size from its header), .prefab as a GameObject template.
+// TextAsset, .png as Texture2D (size from its header), .svg as SVGImporter's SVGAsset, .prefab as a
+// GameObject template.
 //
 // A .prefab file is the stand-in's plain text view of a prefab: one line an object or component,
 // two spaces of indent a level.
@@ -90,6 +91,7 @@ namespace UnityEngine
 						tex.ReadSize(File.ReadAllBytes(file));
 						return tex;
 					case ".prefab": return ReadPrefab(File.ReadAllLines(file), name);
+					case ".svg": return new SVGImporter.SVGAsset { name = name };
 					default: return new TextAsset(File.ReadAllText(file)) { name = name };
 				}
 			});
