@@ -111,7 +111,6 @@ public class TownUI : MonoBehaviour
 			tm.a = 1;
 			GameObject.Find ("key3").GetComponent<SVGImporter.SVGImage> ().color = tm;
 	
-			GameObject.Find ("key2").GetComponent<SVGImporter.SVGImage> ().color = tm;
 			tm = GameObject.Find ("keytext").GetComponent<Text> ().color;
 			tm.a = 1;
 			GameObject.Find ("keytext").GetComponent<Text> ().color = tm;
@@ -145,7 +144,7 @@ public class TownUI : MonoBehaviour
 		getkeypresent -= Time.deltaTime;
 		if (getkeypresent <= 0) {
 			getkeypresent =0;	
-			Color c = GameObject.Find ("keybg2").GetComponent<Image> ().color;
+			Color c = GameObject.Find ("key1").GetComponent<SVGImporter.SVGImage> ().color;
 			// Each frame removes an eighth of the remaining alpha: 1, 0.875, 0.766 and so on. It
 			// drops below 0.05 after about 23 frames, so the fade length depends on frame rate.
 			c.a = c.a + (0 - c.a) / 8;
@@ -163,7 +162,6 @@ public class TownUI : MonoBehaviour
 			
 			
 			
-			GameObject.Find ("key2").GetComponent<SVGImporter.SVGImage> ().color = c;
 			
 			c = GameObject.Find ("keytext").GetComponent<Text> ().color;
 			c.a = c.a + (0 - c.a) / 8;

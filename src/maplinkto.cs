@@ -12,6 +12,7 @@ public class maplinkto : MonoBehaviour
 		}
 		if (linkTo == "back") {
 			ScrollByPointer.LoadLevel(backTo);
+			return;
 		}
 
 

@@ -24,12 +24,13 @@ public abstract class TownTest : GameTest
 		};
 	}
 
-	protected static void SaveDuck(string name, float runExp = 0)
+	protected static void SaveDuck(string name, float runExp = 0, float energyExp = 0)
 	{
 		DuckCreator.currentSelectName = name;
 		DuckCreator.currentSelectEye = 1;
 		DuckCreator.currentSelectBodyColor = DuckCreator.currentSelectEyecolor = DuckCreator.currentSelecttextureColor = "1,1,1,1";
 		DuckCreator.currentExpRun = runExp;
+		DuckCreator.currentExpEn = energyExp;
 		DuckCreator.saveToPlayerPrefs();
 	}
 
@@ -92,7 +93,7 @@ public abstract class TownTest : GameTest
 		foreach (string n in new[] { "far layer start at 8000", "very far layer start at 7000", "tl", "br", "turbine", "map6_bg_ground4_1", "map6_bg_ground4_2" }) Make(n);
 		Make("goright", front).transform.localPosition = new Vector3(-20, 0, 0);
 		Make("goleft", front).transform.localPosition = new Vector3(20, 0, 0);
-		Make("food", front, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(townfoodScript)).GetComponent<SpriteRenderer>().enabled = false;
+		Make("food", front, typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Animator), typeof(townfoodScript)).GetComponent<SpriteRenderer>().enabled = false;
 		Make("foodStand", front, typeof(BoxCollider2D));
 		Make("wait food trigger", front).transform.localPosition = new Vector3(5, 0, 0);
 		Make("floor2", front).transform.localPosition = new Vector3(0, -1, 0);
