@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class raceui : MonoBehaviour {
 /// <summary>
-/// Race speed multiplier shared by the race; 1 means normal and 1000 means boost while the button
-/// is held.
+/// The player's boost: 1 means normal; a press sets 1000, which PlayerClass counts back down to 1
+/// over a second of boost.
 /// </summary>
 public static float racespeedup=1;
 
