@@ -4,13 +4,6 @@ using Xunit;
 /// <summary>Job 6: a saved duck and an NPC duck drawn on the DuckMaster rig.</summary>
 public class DuckDrawingTests : GameTest
 {
-	static GameObject Duck(string saveIndex)
-	{
-		var duck = (GameObject)Object.Instantiate(Resources.Load("duck_animator/_pref/DuckMaster"));
-		duck.GetComponent<DuckSpriteManagement>().saveIndex = saveIndex;
-		return duck;
-	}
-
 	static SpriteRenderer Part(GameObject duck, string path) => duck.transform.Find("DuckAll/" + path).GetComponent<SpriteRenderer>();
 
 	[Fact]

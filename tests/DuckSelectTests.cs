@@ -23,10 +23,7 @@ public class DuckSelectTests : GameTest
 			{
 				Make("Duck Slot " + i, panel).transform.position = new Vector3(i, 0, 0);
 				Make("BDeleteSlot" + i, panel);
-				var duck = (GameObject)Object.Instantiate(Resources.Load("duck_animator/_pref/DuckMaster"));
-				duck.name = "DuckMaster" + (i - 1);
-				duck.GetComponent<DuckSpriteManagement>().saveIndex = (i - 1).ToString();
-				duck.transform.SetParent(Make("Camera" + (i - 1)).transform);
+				Duck((i - 1).ToString(), "DuckMaster" + (i - 1)).transform.SetParent(Make("Camera" + (i - 1)).transform);
 			}
 			Make<Text>("Text", Make("Quit Confirmation", Make("Replace Comfirmation Panel", root)));
 			screen = Make<DuckManagement>("EventSystem");

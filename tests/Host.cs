@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,7 +43,7 @@ public abstract class GameTest
 
 	/// <summary>Saves a duck as creation would; a dressed one has hair 1, eye 2, texture 1, hat 2,
 	/// costume 1 and body colour (0.5, 0.25, 1).</summary>
-	protected static void SaveDuck(string name, float runExp = 0, bool dressed = false)
+	protected static void SaveDuck(string name, float runExp = 0, float energyExp = 0, bool dressed = false)
 	{
 		DuckCreator.currentSelectName = name;
 		DuckCreator.currentSelectHair = DuckCreator.currentSelectTexture = DuckCreator.currentSelectcostume = dressed ? 1 : 0;
@@ -51,7 +52,62 @@ public abstract class GameTest
 		DuckCreator.currentSelectBodyColor = dressed ? "0.5,0.25,1,1" : "1,1,1,1";
 		DuckCreator.currentSelectEyecolor = DuckCreator.currentSelecttextureColor = "1,1,1,1";
 		DuckCreator.currentExpRun = runExp;
+		DuckCreator.currentExpEn = energyExp;
 		DuckCreator.saveToPlayerPrefs();
+	}
+
+	/// <summary>A DuckMaster rig from its prefab view, drawing the duck of this slot ("9999": an NPC).</summary>
+	protected static GameObject Duck(string saveIndex, string name = "DuckMaster")
+	{
+		var duck = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("duck_animator/_pref/DuckMaster"));
+		duck.GetComponent<DuckSpriteManagement>().saveIndex = saveIndex;
+		duck.name = name;
+		return duck;
+	}
+
+	/// <summary>The item grid of the shop and of duck creation, with its button prefab.</summary>
+	protected static CreateItemDisplay Grid(GameObject host, string items)
+	{
+		GameObject button = Engine.Prefab(() =>
+		{
+			var b = Make<ShopItemButton>("Item");
+			b.textPrice = Make<Text>("Price", b.gameObject).gameObject;
+			b.itemImage = Make<Image>("Image", b.gameObject).gameObject;
+			b.itemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(150, 150);
+			b.coinImage = Make("Coin", b.gameObject);
+			b.tokenImage = Make("Token", b.gameObject);
+			return b.gameObject;
+		});
+		var grid = host.AddComponent<CreateItemDisplay>();
+		grid.xmlFile = items == null ? null : Resources.Load<TextAsset>(items);
+		grid.settingFile = Resources.Load<TextAsset>("shop/XML/setting");
+		grid.buttonPrefab = button;
+		grid.itemView = Make<RectTransform>("Content").gameObject;
+		grid.container = Make("Container");
+		return grid;
+	}
+
+	/// <summary>The objects of scene "UI Duck Creation".</summary>
+	protected static DuckCreation BuildCreation()
+	{
+		var creation = Make<DuckCreation>("EventSystem");
+		GameObject duck = Make("Duck");
+		foreach (string part in new[] { "body", "hair", "hat", "eyeFront", "eyeBack", "textureBody", "costume" })
+			typeof(DuckCreation).GetField(part).SetValue(creation, Make<SpriteRenderer>(part, duck).gameObject);
+		creation.addNamePanel = Make("Add Name");
+		creation.confirmPanel = Make("Confirm");
+		creation.colorPlates = Make("Color Plates");
+		creation.textNameforConfirmPage = Make<Text>("Joined", creation.confirmPanel).gameObject;
+		InputField input = Make<InputField>("Name Input", creation.addNamePanel);
+		input.textComponent = Make<Text>("Name", input.gameObject);
+		creation.inPutField = input.gameObject;
+		creation.textField = input.textComponent.gameObject;
+		creation.xml = Table(("name", new[] { "Mo", "Ned", "Garrivia" }));
+		creation.itemView = Grid(Make("Item View"), null).gameObject;
+		Make<Text>("DuplicateName");
+		Make("Shop_Button", Make("Canvas"));
+		creation.confirmPanel.SetActive(false);
+		return creation;
 	}
 
 	protected static TextAsset Table(params (string id, string[] lines)[] texts)

@@ -6,28 +6,6 @@ using Xunit;
 /// <summary>Jobs 4 and 7: creating a duck from the item grid, and buying in the shop.</summary>
 public class ShopTests : GameTest
 {
-	static GameObject ItemButton() => Engine.Prefab(() =>
-	{
-		var button = Make<ShopItemButton>("Item");
-		button.textPrice = Make<Text>("Price", button.gameObject).gameObject;
-		button.itemImage = Make<Image>("Image", button.gameObject).gameObject;
-		button.itemImage.GetComponent<RectTransform>().sizeDelta = new Vector2(150, 150);
-		button.coinImage = Make("Coin", button.gameObject);
-		button.tokenImage = Make("Token", button.gameObject);
-		return button.gameObject;
-	});
-
-	static CreateItemDisplay Grid(GameObject host, string items)
-	{
-		var grid = host.AddComponent<CreateItemDisplay>();
-		grid.xmlFile = items == null ? null : Resources.Load<TextAsset>(items);
-		grid.settingFile = Resources.Load<TextAsset>("shop/XML/setting");
-		grid.buttonPrefab = ItemButton();
-		grid.itemView = Make<RectTransform>("Content").gameObject;
-		grid.container = Make("Container");
-		return grid;
-	}
-
 	static void Click(string item) => GameObject.Find(item + "_Button").GetComponent<ShopItemButton>().onClick();
 	static string Price(string item) => GameObject.Find(item + "_Button").GetComponent<ShopItemButton>().textPrice.GetComponent<Text>().text;
 
@@ -35,26 +13,7 @@ public class ShopTests : GameTest
 
 	void OpenCreation()
 	{
-		Engine.Build(() =>
-		{
-			creation = Make<DuckCreation>("EventSystem");
-			GameObject duck = Make("Duck");
-			foreach (string part in new[] { "body", "hair", "hat", "eyeFront", "eyeBack", "textureBody", "costume" })
-				typeof(DuckCreation).GetField(part).SetValue(creation, Make<SpriteRenderer>(part, duck).gameObject);
-			creation.addNamePanel = Make("Add Name");
-			creation.confirmPanel = Make("Confirm");
-			creation.colorPlates = Make("Color Plates");
-			creation.textNameforConfirmPage = Make<Text>("Joined", creation.confirmPanel).gameObject;
-			InputField input = Make<InputField>("Name Input", creation.addNamePanel);
-			input.textComponent = Make<Text>("Name", input.gameObject);
-			creation.inPutField = input.gameObject;
-			creation.textField = input.textComponent.gameObject;
-			creation.xml = Table(("name", new[] { "Mo", "Ned", "Garrivia" }));
-			creation.itemView = Grid(Make("Item View"), null).gameObject;
-			Make<Text>("DuplicateName");
-			Make("Shop_Button", Make("Canvas"));
-			creation.confirmPanel.SetActive(false);
-		});
+		Engine.Build(() => creation = BuildCreation());
 		Engine.Frames(2);
 	}
 

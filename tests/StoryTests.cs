@@ -14,6 +14,7 @@ public class StoryTests : TownTest
 				for (int i = 1; i <= 4; i++) Make("" + i);
 			}
 			if (scene == "TutorialRace") BuildTutorial();
+			if (scene == "UI Duck Creation") BuildCreation();
 		};
 	}
 
@@ -68,12 +69,16 @@ public class StoryTests : TownTest
 		Play(3);
 		Assert.Equal("UI Duck Creation", Application.loadedLevelName);
 		Assert.Equal(150f, CoinSystem.balance());
-		Assert.True(DuckCreation.firstCreate);
-		// The creation screen (DuckCreation, job 4) saves the duck and opens its backScene.
-		SaveDuck("Izzy");
-		Application.LoadLevel(DuckCreation.backScene);
+		Engine.Frames(2);
+		var creation = GameObject.Find("EventSystem").GetComponent<DuckCreation>();
+		GameObject.Find("Yellow Duck_Button").GetComponent<ShopItemButton>().onClick();
+		creation.onClick("create");
+		creation.onClick("add name okay");
+		creation.onClick("okay create");
 		Engine.Frames(2);
 		Assert.Equal("TutorialRace", Application.loadedLevelName);
+		Assert.Equal("Izzy", PlayerPrefs.GetString("duckData1_name"));
+		Assert.Equal(150f, CoinSystem.balance());
 
 		TutorialRace race = GameObject.Find("EventSystem").GetComponent<TutorialRace>();
 		GameObject duck = GameObject.Find("duck");

@@ -24,24 +24,6 @@ public abstract class TownTest : GameTest
 		};
 	}
 
-	protected static void SaveDuck(string name, float runExp = 0, float energyExp = 0)
-	{
-		DuckCreator.currentSelectName = name;
-		DuckCreator.currentSelectEye = 1;
-		DuckCreator.currentSelectBodyColor = DuckCreator.currentSelectEyecolor = DuckCreator.currentSelecttextureColor = "1,1,1,1";
-		DuckCreator.currentExpRun = runExp;
-		DuckCreator.currentExpEn = energyExp;
-		DuckCreator.saveToPlayerPrefs();
-	}
-
-	protected static GameObject Duck(string saveIndex, string name = "DuckMaster")
-	{
-		var duck = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("duck_animator/_pref/DuckMaster"));
-		duck.GetComponent<DuckSpriteManagement>().saveIndex = saveIndex;
-		duck.name = name;
-		return duck;
-	}
-
 	protected static GameObject Panel(string name, GameObject parent = null, float y = 800)
 	{
 		GameObject g = Make(name, parent, typeof(RectTransform));
