@@ -58,10 +58,11 @@ public static class AccessData {
 	}
 
 	/// <summary>
-	/// A race stat as a percent of the time a move takes: 100 at level 1, 0.2 less a level.
+	/// A race stat as a factor of the time a move takes, on the scale of tournamentducksetting's
+	/// defaults: 1 at level 1, 0.002 less a level.
 	/// </summary>
 	public static float getAttVal(string type) {
-		return 100f - (ExptoLevel(getExp(type)) - 1) * 0.2f;
+		return 1f - (ExptoLevel(getExp(type)) - 1) * 0.002f;
 	}
 
 	/// <summary>

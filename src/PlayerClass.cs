@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A racer (prefab "tounament prf/player"). It runs right at its duck's stats,
-/// tournamentducksetting.currentmapdata[mapindex].duck[duckindex]: each is a percent of the time a
-/// move takes (100 at level 1, lower is faster), as the warp and jump pads read them. It waits on a
+/// tournamentducksetting.currentmapdata[mapindex].duck[duckindex]: each is a factor of the time a
+/// move takes (1 at level 1, lower is faster), as the warp and jump pads read them. It waits on a
 /// warp or jump pad for the delay the pad set, climbs while a wall holds it and rolls over when the
 /// wall lets go. The player's duck (duckindex 0) runs twice as fast while raceui.racespeedup is up
 /// (the boost), which spends its energy. Its picture follows it.
@@ -28,7 +28,7 @@ public class PlayerClass : MonoBehaviour {
 	public GameObject picture;
 	public GameObject slopeeffect;
 
-	// Units a second at a stat of 100; degrees a second; energy a second of boost.
+	// Units a second at a stat of 1; degrees a second; energy a second of boost.
 	float runspeed = 5f;
 	float climbspeed = 3f;
 	float rollspeed = 720f;
@@ -77,13 +77,13 @@ public class PlayerClass : MonoBehaviour {
 				v.y = jumppower;
 			}
 		} else if (wall) {
-			v = new Vector2(0, climbspeed * 100 / duck.climb);
+			v = new Vector2(0, climbspeed / duck.climb);
 			act = DuckSpriteAnimationControl.ActingList.climb;
 		} else if (jumpspeedduration > 0) {
 			v.x = jumpspeed;
 			jumpspeedduration -= Time.deltaTime;
 		} else {
-			v.x = runspeed * 100 / duck.run * speedup;
+			v.x = runspeed / duck.run * speedup;
 		}
 		rb.velocity = v;
 

@@ -115,8 +115,8 @@ public class RaceTests : TownTest
 	}
 
 	[Theory]
-	[InlineData(150f, "1ST", "town6")]
-	[InlineData(50f, "2ND", "town5")]
+	[InlineData(1.5f, "1ST", "town6")]
+	[InlineData(0.5f, "2ND", "town5")]
 	public void Boss_race_won_leads_to_town6_and_lost_back_to_town5(float bossRun, string place, string town)
 	{
 		SaveDuck("Izzy");
@@ -155,9 +155,9 @@ public class RaceTests : TownTest
 		{
 			jumpPad = Make<JumpTrigger>("jump pad");
 			jumpPad.transform.position = new Vector3(2, 0, 0);
-			jumpPad.jumpDelay = 1; jumpPad.jumpPower = 6; jumpPad.jumpSpeed = 3; jumpPad.jumpSpeedDuration = 0.5f;
+			jumpPad.jumpDelay = 100; jumpPad.jumpPower = 6; jumpPad.jumpSpeed = 3; jumpPad.jumpSpeedDuration = 0.5f;
 			warpPad = Make<WarpTrigger>("warp pad");
-			warpPad.warpDelay = 2;
+			warpPad.warpDelay = 200;
 			warpPad.warpTo = Make("warp exit");
 			warpPad.warpTo.transform.position = new Vector3(50, 4, 0);
 			wall = Make<WallTigger>("wall");
@@ -200,7 +200,7 @@ public class RaceTests : TownTest
 	static void StartRace()
 	{
 		SaveDuck("Izzy");
-		tournamentducksetting.currentmapdata = Fields(1, 2, 100);
+		tournamentducksetting.currentmapdata = Fields(1, 2, 1);
 		tournamentlist.readrunlist = new[] { "race_1_1" };
 		tournamentlist.currentindex = 1;
 		ScrollByPointer.comefromtown = true;

@@ -46,7 +46,7 @@ public abstract class TownTest : GameTest
 		{
 			maps[i] = new tournamentducksetting.mapparam { duck = new tournamentducksetting.duckparam[ducks] };
 			for (int d = 0; d < ducks; d++)
-				maps[i].duck[d] = new tournamentducksetting.duckparam { run = rivalRun, swim = 100, climb = 100, fly = 100, jump = 100, intel = 100 };
+				maps[i].duck[d] = new tournamentducksetting.duckparam { run = rivalRun, swim = 1, climb = 1, fly = 1, jump = 1, intel = 1 };
 		}
 		return maps;
 	}
@@ -85,11 +85,11 @@ public abstract class TownTest : GameTest
 		ScrollByPointer race = Tappable("race", front, typeof(tournamentlist), typeof(tournamentducksetting), typeof(itemlist));
 		race.npcxml = "area" + town + "_npc1";
 		race.GetComponent<tournamentlist>().runlist = new[] { "race_" + town + "_1" };
-		race.GetComponent<tournamentducksetting>().map = Fields(1, 2, 150);
+		race.GetComponent<tournamentducksetting>().map = Fields(1, 2, 1.5f);
 		race.GetComponent<itemlist>().item = new[] { "key1", "ticket" + town, "150" };
 		ScrollByPointer cup = Tappable("tournament", front, typeof(tournamentlist), typeof(tournamentducksetting));
 		cup.GetComponent<tournamentlist>().runlist = new[] { "race_" + town + "_4", "race_" + town + "_5", "race_" + town + "_6" };
-		cup.GetComponent<tournamentducksetting>().map = Fields(3, 4, 150);
+		cup.GetComponent<tournamentducksetting>().map = Fields(3, 4, 1.5f);
 		if (DuckCreator.hasIndexSave(0))
 		{
 			GameObject duck = Make("p0", front, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(AttachImage), typeof(townDuckAI), typeof(ScrollByPointer));
