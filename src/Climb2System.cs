@@ -70,7 +70,7 @@ public class Climb2System : MonoBehaviour
 		MinigameInformationUI.score = score;
 
 		if (!allowGameover) {
-			delayGameOver -= Time.deltaTime;
+			if (delayGameOver != -99) delayGameOver -= Time.deltaTime;
 			// Setting -99 makes this condition false from then on, so exp, deposit and scene load
 			// run once.
 			if (delayGameOver < 0 && delayGameOver != -99) {

@@ -7,7 +7,7 @@ public class Climb3Cliff : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		TomAPI_LiveOnFrame frame = new TomAPI_LiveOnFrame();
+		DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame();
 		Bounds bounds = GetComponent<BoxCollider2D>().bounds;
 		frame.GetPosOnFrame (bounds);
 

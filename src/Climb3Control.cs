@@ -107,7 +107,7 @@ public class Climb3Control : MonoBehaviour
 		lastPos = transform.position;
 
 
-		TomAPI_LiveOnFrame frame = new TomAPI_LiveOnFrame();
+		DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame();
 		Bounds bounds = new Bounds ();
 		// Without a CircleCollider2D the bounds stay empty at the origin.
 		if (GetComponent<CircleCollider2D>()) {

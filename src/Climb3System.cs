@@ -52,7 +52,7 @@ public class Climb3System : MonoBehaviour
 		MinigameInformationUI.score = score;
 
 		if( allowGameover){
-			delayGameOver -= Time.deltaTime;
+			if (delayGameOver != -99) delayGameOver -= Time.deltaTime;
 			// Setting -99 makes this condition false from then on, so the end sequence runs once.
 			if(delayGameOver < 0 && delayGameOver != -99){
 				delayGameOver = -99;

@@ -10,7 +10,7 @@ public class Climb5Cliff : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		TomAPI_LiveOnFrame cal_Pos = new TomAPI_LiveOnFrame ();
+		DorvoTra_LiveOnFrame cal_Pos = new DorvoTra_LiveOnFrame ();
 		Bounds box = GetComponent<BoxCollider2D> ().bounds;
 		cal_Pos.GetPosOnFrame (box);
 		// The cliff is removed once cal_Pos.bottom exceeds GetSizeMinigameCamera.height, and

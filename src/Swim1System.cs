@@ -175,7 +175,7 @@ public class Swim1System : MonoBehaviour {
 		newOb.name = "obs"+number;
 
 		//Create Control
-		newOb.AddComponent<Run3Obstacle>();
+		newOb.AddComponent<Run4Obstacle>();
 
 		//ตังจระเข้ให้ใช้เคือ่งword
 		if (number == 6 || number == 7) {

@@ -50,6 +50,7 @@ namespace miniGameDuckClimbOne
             if (coll.gameObject.tag == "Coin")
             {
                 coin += 1;
+                CoinSystem.coinInPocket += 1;
             }
             else if (coll.gameObject.tag == "Ladder")
             {

@@ -34,6 +34,7 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public static Texture2D whiteTexture { get; } = new Texture2D(4, 4) { name = "white" };
 
 		/// <summary>Width and height from a PNG header; false when the bytes are not a PNG.</summary>
 		internal bool ReadSize(byte[] png)

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Application, Time, Input, Screen, PlayerPrefs,
-// Debug, Cursor, SystemInfo, JsonUtility, GUILayout and the enums the scripts use. What the
+// Debug, Cursor, SystemInfo, JsonUtility, GUI, GUILayout and the enums the scripts use. What the
 // host sets or reads (platform, keys, touches, opened URLs, drawn labels) is marked "host".
 using System;
 using System.Collections.Generic;
@@ -208,6 +208,13 @@ namespace UnityEngine
 		/// <summary>Host: the labels drawn in this frame's OnGUI.</summary>
 		public static readonly List<string> labels = new List<string>();
 		public static void Label(string text, params GUILayoutOption[] options) { labels.Add(text); }
+	}
+
+	/// <summary>Immediate-mode drawing: nothing is drawn.</summary>
+	public static class GUI
+	{
+		public static Color color { get; set; } = Color.white;
+		public static void DrawTexture(Rect position, Texture image) { }
 	}
 
 	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }

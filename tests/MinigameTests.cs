@@ -1,0 +1,305 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The host's part of a mini-game scene: camera, duck, bodies, and the end of a round.</summary>
+public abstract class MinigameTest : GameTest
+{
+	protected readonly List<string> errors = new List<string>();
+
+	protected MinigameTest()
+	{
+		selecttrain.expadd = true;
+		DeveloperMode.expmul = 1;
+		CoinSystem.coinInPocket = 0;
+		AssignControl.keyboard = false;
+		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception) errors.Add(message); };
+	}
+
+	/// <summary>The main camera at z -10 (moved by a kinematic body when the game scrolls it).</summary>
+	protected static Camera Cam(bool body = false)
+	{
+		GameObject g = Make("Main Camera", null, typeof(Camera));
+		g.tag = "MainCamera";
+		g.transform.position = new Vector3(0, 0, -10);
+		if (body) g.AddComponent<Rigidbody2D>().isKinematic = true;
+		return g.GetComponent<Camera>();
+	}
+
+	protected static GameObject Duck()
+	{
+		var duck = (GameObject)Object.Instantiate(Resources.Load("duck_animator/_pref/DuckMaster"));
+		duck.name = "DuckMaster";
+		return duck;
+	}
+
+	/// <summary>An object with a box collider of this size at (x, y).</summary>
+	protected static GameObject Box(string name, float x, float y, float w = 1, float h = 1, GameObject parent = null)
+	{
+		GameObject g = Make(name, parent, typeof(BoxCollider2D));
+		g.GetComponent<BoxCollider2D>().size = new Vector2(w, h);
+		g.transform.position = new Vector3(x, y, 0);
+		return g;
+	}
+
+	protected static Rigidbody2D Body(GameObject g, float gravity)
+	{
+		var rig = g.AddComponent<Rigidbody2D>();
+		rig.gravityScale = gravity;
+		return rig;
+	}
+
+	/// <summary>The round pays its exp (the score the HUD showed) once and AutoFade brings up the
+	/// results scene after its fade.</summary>
+	protected void EndsWithResults(string type, float? exp = null)
+	{
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "minigame_endscene", 1500));
+		Assert.Equal(type, AccessData.typeToString(AccessData.lastAddExp));
+		Assert.True(AccessData.getExp(type) > 0);
+		Assert.Equal(exp ?? MinigameInformationUI.score, AccessData.getExp(type), 3);
+		Assert.Empty(errors);
+	}
+}
+
+public class ClimbTests : MinigameTest
+{
+	[Fact]
+	public void Climb2_climbing_scores_until_the_round_timer_ends_it()
+	{
+		GameObject player = null;
+		TomAPI_Timer timer = null;
+		Engine.Build(() =>
+		{
+			Cam();
+			Make("Button In");
+			Make("Button Out");
+			for (int i = 43; i <= 45; i++) Box("map4_bg_ground" + i, 0, -50);
+			GameObject cave = Box("cave template", 1, -100, 2, 2);
+			Make("seat", cave);
+			GameObject sys = Make("EventSystem", null, typeof(Climb2System), typeof(TomAPI_Timer));
+			timer = sys.GetComponent<TomAPI_Timer>();
+			timer.roundTime = 3;
+			var climb = sys.GetComponent<Climb2System>();
+			climb.genarateObsTime = 1500;
+			climb.caveDistanceMin = climb.caveDistanceMax = 3;
+			climb.snowDistanceMin = climb.snowDistanceMax = 6;
+			climb.exp = 1;
+			climb.genarateCoinsTime = 1;
+			climb.canvas = Make("Canvas");
+			climb.cavePref = cave;
+			climb.snowPref = Make("snow template", null, typeof(Climb2SnowDeleteSign));
+			climb.signPref = Make("sign template");
+			climb.caveGroup = Make("Cave Group");
+			climb.cloudGroup = Make("Cloud Group");
+			climb.coinMaster = Box("coin template", 0, -100);
+			player = climb.player = Box("Player", 0, -3);
+			Body(player, 0);
+			var control = player.AddComponent<Climb2Control>();
+			control.duck = Duck();
+			control.cloudGroup = climb.cloudGroup;
+		});
+		Engine.Frame();
+		Input.PressKey(KeyCode.UpArrow);
+		Engine.Seconds(2);
+		Assert.True(player.transform.position.y > 0.8f);
+		Assert.Equal(player.transform.position.y, Camera.main.transform.position.y, 1);
+		Assert.True(timer.isActive);
+		Engine.Seconds(1.1f);
+		Assert.False(timer.isActive);
+		Assert.Equal(1, player.GetComponent<Rigidbody2D>().gravityScale);
+		EndsWithResults(AccessData.typeEXP.expClimb);
+	}
+
+	[Fact]
+	public void Climb3_a_slow_zone_drops_the_duck_below_the_rising_view_and_ends_the_round()
+	{
+		GameObject player = null, duck = null;
+		Engine.Build(() =>
+		{
+			Cam(true);
+			for (int i = 1; i <= 13; i++)
+			{
+				GameObject mg = Box("mg" + i, 100, 0, 4, 6);
+				mg.AddComponent<Climb3Coins>();
+				Box("c1", 0, 0, 0.5f, 0.5f, mg);
+				Make("in_point", mg).transform.localPosition = new Vector3(-1, -3, 0);
+				Make("out_point", mg).transform.localPosition = new Vector3(1, 3, 0);
+			}
+			Make("Terrain", null, typeof(Climb3Terrain));
+			var sys = Make<Climb3System>("EventSystem");
+			sys.sceneSpeed = 2;
+			sys.reduceSpeed = 0.1f;
+			sys.exp = 1;
+			sys.chanceSpownCoin = 100;
+			sys.canvas = Make("Canvas");
+			player = Make("Player", null, typeof(CircleCollider2D));
+			Body(player, 0);
+			duck = player.AddComponent<Climb3Control>().duck = Duck();
+		});
+		Engine.Seconds(1);
+		Assert.Equal(3, GameObject.Find("Terrain").transform.childCount);
+		Assert.True(player.transform.position.y > 0.3f);
+		Input.PressKey(KeyCode.LeftArrow);
+		Engine.Frame();
+		Assert.True(duck.transform.localScale.x < 0);
+		player.SendMessage("OnTriggerEnter2D", Box("Slow L", 0, 0).GetComponent<Collider2D>());
+		Assert.True(Engine.RunUntil(() => player == null, 500));
+		EndsWithResults(AccessData.typeEXP.expClimb);
+	}
+
+	[Fact]
+	public void Climb5_duck_sinks_climbs_on_space_and_falls_once_an_obstacle_hits()
+	{
+		GameObject player = null;
+		Engine.Build(() =>
+		{
+			Cam();
+			Make("Cliffs", null, typeof(Climb5Terrain)).GetComponent<Climb5Terrain>().cliffPref = Box("cliff", 100, 0, 4, 10);
+			var sys = Make<Climb5System>("EventSystem");
+			sys.climbUpSpeed = sys.climbDownSpeed = 0.05f;
+			sys.timeSpawnObstacle = 0.5f;
+			sys.obstaclePref = Box("obstacle", 100, 0);
+			player = sys.player = Make("Player", null, typeof(CircleCollider2D));
+			Body(player, 0);
+		});
+		Engine.Seconds(1);
+		Assert.Equal(3, GameObject.Find("Cliffs").transform.childCount);
+		float sunk = player.transform.position.y;
+		Assert.True(sunk < -2);
+		Assert.Equal(sunk, Camera.main.transform.position.y);
+		Input.PressKey(KeyCode.Space);
+		Engine.Frames(10);
+		Assert.True(player.transform.position.y > sunk + 0.4f);
+		Input.ReleaseKey(KeyCode.Space);
+
+		GameObject obstacle = GameObject.Find("obs");
+		Assert.NotNull(obstacle.GetComponent<Climb5Obstacle>());
+		obstacle.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+		float camY = Camera.main.transform.position.y;
+		Engine.Seconds(1);
+		Assert.True(player.transform.position.y < camY - 4);
+		Assert.Equal(camY, Camera.main.transform.position.y);
+		Assert.Empty(errors);
+	}
+
+	static GameObject Tagged(GameObject g, string tag) { g.tag = tag; return g; }
+
+	[Fact]
+	public void Climb1_duck_walks_climbs_a_ladder_picks_a_coin_and_the_rising_dead_bar_ends_the_round()
+	{
+		GameObject player = null, floors = null, deadBar = null, checkBar = null;
+		miniGameDuckClimbOne.ButtonController buttons = null;
+		Engine.Build(() =>
+		{
+			Camera cam = Cam();
+			var follow = cam.gameObject.AddComponent<miniGameDuckClimbOne.CameraController>();
+			follow.startTime = 0.2f;
+			follow.cameraSpeed = 0.05f;
+			cam.gameObject.AddComponent<miniGameDuckClimbOne.aspectset>();
+			deadBar = Box("Dead Bar", 0, -5, 20, 0.5f, cam.gameObject);
+			deadBar.AddComponent<miniGameDuckClimbOne.DeadBar>();
+			checkBar = Make("CheckFloorBar", null, typeof(miniGameDuckClimbOne.CheckFloorBar));
+			Duck();
+			player = Tagged(Box("Player", 0, 0), "Player");
+			Body(player, 1);
+			player.AddComponent<miniGameDuckClimbOne.PlayerController>().climbSpeed = 3;
+			player.AddComponent<miniGameDuckClimbOne.PlayerData>();
+			buttons = Make<miniGameDuckClimbOne.ButtonController>("Buttons");
+			floors = Make("Floors");
+			var gen = floors.AddComponent<miniGameDuckClimbOne.FloorGenerator>();
+			gen.groundPrefab = Tagged(Box("ground template", 0, -100, 12, 0.5f), "Ground");
+			gen.coinPrefab = Tagged(Box("coin template", 0, -100), "Coin");
+			gen.coinPrefab.AddComponent<miniGameDuckClimbOne.Collectible>();
+			gen.fencePrefab = Box("fence template", 0, -100);
+			gen.endBarPrefab = Box("end bar template", 0, -100);
+			gen.endBarPrefab.AddComponent<miniGameDuckClimbOne.EndLadderBar>();
+			gen.ladderPrefab = Tagged(Box("ladder template", 0, -100, 1, 3.5f), "Ladder");
+			gen.ladderPrefab.AddComponent<miniGameDuckClimbOne.LadderZone>();
+			gen.groundholder = floors;
+			gen.itemHolder = Make("Items");
+			var bg = Make<miniGameDuckClimbOne.BGGenerator>("Backgrounds");
+			bg.BG1Prefab = bg.BG2Prefab = bg.BG3Prefab = Make("bg template");
+			bg.BGHolder = bg.gameObject;
+		});
+		Engine.Frame();
+		buttons.OnClickRight();
+		Engine.Frames(5);
+		buttons.DeSelect();
+		Engine.Frame();
+		Assert.True(player.transform.position.x > 0.5f);
+		Assert.Equal(player.transform.position.x, GameObject.Find("DuckMaster").transform.position.x, 3);
+
+		GameObject ladder = GameObject.Find("ladder");
+		ladder.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+		float y = player.transform.position.y;
+		Engine.Frames(10);
+		Assert.True(player.transform.position.y > y + 0.5f);
+		Assert.True(player.GetComponent<Collider2D>().isTrigger);
+
+		player.SendMessage("OnTriggerEnter2D", GameObject.Find("coin template").GetComponent<Collider2D>());
+		Engine.Frame();
+		Assert.Equal(1, MinigameInformationUI.coin);
+
+		checkBar.SendMessage("OnTriggerEnter2D", GameObject.Find("ground").GetComponent<Collider2D>());
+		Engine.Frames(2);
+		Assert.Equal(10, GameObject.FindGameObjectsWithTag("Ground").Length - 1);
+
+		ladder.SendMessage("OnTriggerExit2D", player.GetComponent<Collider2D>());
+		Assert.True(Engine.RunUntil(() => deadBar.transform.position.y >= player.transform.position.y, 300));
+		Assert.True(Camera.main.transform.position.y > 0);
+		float score = player.GetComponent<miniGameDuckClimbOne.PlayerData>().totalScore;
+		deadBar.SendMessage("OnCollisionEnter2D", new Collision2D(player));
+		EndsWithResults(AccessData.typeEXP.expClimb, (int)score);
+	}
+
+	[Fact]
+	public void Climb4_duck_changes_lane_and_a_falling_snowball_ends_the_round()
+	{
+		GameObject character = null, fallers = null;
+		Engine.Build(() =>
+		{
+			var floors = Make<miniGameDuckClimbFour.FloorGenerator>("Floors");
+			floors.polePrefab = Box("pole template", 0, -100);
+			floors.endBarPrefab = Box("end bar template", 0, -100);
+			floors.groundHolder = floors.gameObject;
+			Cam().gameObject.AddComponent<miniGameDuckClimbFour.CameraController>().startTime = 0.2f;
+			Make("CheckFloorBar", null, typeof(miniGameDuckClimbFour.CheckFloorBar));
+			Duck();
+			character = Box("Character", 0, 0);
+			Body(character, 0);
+			var climber = character.AddComponent<miniGameDuckClimbFour.PlayerController>();
+			climber.pos1 = -4.5f; climber.pos2 = -1.5f; climber.pos3 = 1.5f; climber.pos4 = 4.5f;
+			climber.climbSpeed = 1;
+			var sky = Make<miniGameDuckClimbFour.FallFromSky>("Sky");
+			sky.fallEveryN = 0.5f;
+			sky.percCoin = 0;
+			fallers = sky.fallerHolder = Make("Fallers");
+			sky.SnowBallPrefab = Box("snowball template", 0, -100);
+			sky.SnowBallPrefab.AddComponent<miniGameDuckClimbFour.Deadball>();
+			Body(sky.SnowBallPrefab, 1);
+			sky.coinPrefab = Box("coin template", 0, -100);
+			sky.redWarnPrefab = sky.greenWarnPrefab = Make("warning template", null, typeof(miniGameDuckClimbFour.shower));
+			var bg = Make<miniGameDuckClimbFour.BGGenerator>("Backgrounds");
+			bg.BG1Prefab = bg.BG2Prefab = bg.BG3Prefab = Make("bg template");
+			bg.BGHolder = bg.gameObject;
+		});
+		Engine.Frame();
+		Assert.Equal(-1.5f, character.transform.position.x);
+		Input.PressKey(KeyCode.LeftArrow);
+		Engine.Frames(20);
+		Assert.Equal(-4.5f, character.transform.position.x);
+		GameObject ball = null;
+		bool inLane()
+		{
+			foreach (Transform b in fallers.transform)
+				if (b.position.x == -4.5f && b.position.y < character.transform.position.y + 0.5f) ball = b.gameObject;
+			return ball != null;
+		}
+		Assert.True(Engine.RunUntil(inLane, 1000));
+		Assert.True(Camera.main.transform.position.y > 0);
+		float score = character.GetComponent<miniGameDuckClimbFour.PlayerController>().score;
+		ball.SendMessage("OnCollisionEnter2D", new Collision2D(character));
+		Assert.Equal("fall", GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>().currentActingName);
+		EndsWithResults(AccessData.typeEXP.expClimb, score);
+	}
+}
