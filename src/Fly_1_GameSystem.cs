@@ -50,6 +50,7 @@ public class Fly_1_GameSystem : MonoBehaviour {
 	float backgroundMoveTotal;
 
 	float score; // gain score
+	bool gameOver; // set once the round's exp and coins are paid
 	float timeExp; // time for increse score by one second
 
 	GameObject foodzone;
@@ -137,7 +138,8 @@ public class Fly_1_GameSystem : MonoBehaviour {
 			tempDuck.y += distanceCameraAndDuck;
 			tempDuck.z = -10;
 			Camera.main.transform.position = tempDuck;
-		} else if (cameraPos.y - tempDuck.y > 7) {
+		} else if (cameraPos.y - tempDuck.y > 7 && !gameOver) {
+			gameOver = true;
 			AccessData.addExp (AccessData.typeEXP.expFly, score);
 			CoinSystem.deposit ();
 			AutoFade.LoadLevel ("minigame_endscene", 2f, 2f, Color.white);
@@ -202,10 +204,9 @@ public class Fly_1_GameSystem : MonoBehaviour {
 				coin.transform.position = vect3;
 				coin.transform.parent = air.transform;
 			}
-
-			MinigameInformationUI.coin = CoinSystem.coinInPocket;
-			MinigameInformationUI.score = score;
 		}
+		MinigameInformationUI.coin = CoinSystem.coinInPocket;
+		MinigameInformationUI.score = score;
 
 
 	}

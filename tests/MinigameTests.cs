@@ -13,7 +13,7 @@ public abstract class MinigameTest : GameTest
 		DeveloperMode.expmul = 1;
 		CoinSystem.coinInPocket = 0;
 		AssignControl.keyboard = false;
-		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception) errors.Add(message); };
+		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception) errors.Add(message + stack); };
 	}
 
 	/// <summary>The main camera at z -10 (moved by a kinematic body when the game scrolls it).</summary>
@@ -53,11 +53,18 @@ public abstract class MinigameTest : GameTest
 	/// results scene after its fade.</summary>
 	protected void EndsWithResults(string type, float? exp = null)
 	{
-		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "minigame_endscene", 1500));
+		float? hud = null;
+		Assert.True(Engine.RunUntil(() =>
+		{
+			if (hud == null && PlayerPrefs.HasKey(AccessData.currentsave + "." + type)) hud = MinigameInformationUI.score;
+			return Application.loadedLevelName == "minigame_endscene";
+		}, 1500));
 		Assert.Equal(type, AccessData.typeToString(AccessData.lastAddExp));
-		Assert.True(AccessData.getExp(type) > 0);
-		Assert.Equal(exp ?? MinigameInformationUI.score, AccessData.getExp(type), 3);
-		Assert.Empty(errors);
+		float gained = AccessData.currentExp - AccessData.oldExp;
+		Assert.True(gained > 0);
+		Assert.Equal(gained, AccessData.getExp(type), 3);
+		Assert.Equal(exp ?? hud.Value, gained, 3);
+		Assert.True(errors.Count == 0, string.Join("\n", errors));
 	}
 }
 
@@ -301,5 +308,118 @@ public class ClimbTests : MinigameTest
 		ball.SendMessage("OnCollisionEnter2D", new Collision2D(character));
 		Assert.Equal("fall", GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>().currentActingName);
 		EndsWithResults(AccessData.typeEXP.expClimb, score);
+	}
+}
+
+public class FlyTests : MinigameTest
+{
+	[Fact]
+	public void Fly1_duck_eats_food_steers_runs_out_of_speed_and_the_fall_pays_exp_once()
+	{
+		GameObject duck = null;
+		Engine.Build(() =>
+		{
+			Box("overbox", 0, -6, 20, 0.5f, Cam().gameObject);
+			for (int i = 1; i <= 6; i++) Make("foodzone" + i);
+			for (int i = 1; i <= 3; i++) Box("cloud" + i, 0, -100);
+			Make<Fly_1_Cloud>("Cloud Group 1").cloundName = "cloud";
+			Make("Cloud Group 2");
+			Box("fly_food1", 0, 0, 0.5f, 0.5f, Make("Air"));
+			var sys = Make<Fly_1_GameSystem>("EventSystem");
+			sys.food1Speed = 0.1f;
+			sys.reduceSpeed = 0.002f;
+			sys.rotateSpeed = 90;
+			sys.distanceFoodMin = sys.distanceFoodMax = 3;
+			sys.countCreateFood2 = sys.countCreateCoin = 1;
+			sys.expPerSecond = 1;
+			sys.canvas = Make("Canvas");
+			sys.food1Pref = Box("food template", 0, 100, 0.5f, 0.5f);
+			sys.food1Pref.AddComponent<Fly_1_Food>();
+			duck = Duck();
+			duck.transform.position = new Vector3(0, -2, 0);
+			duck.AddComponent<BoxCollider2D>();
+			duck.AddComponent<Fly_1_Properties>().type = "player";
+			duck.AddComponent<Fly_1_Contro>().speed_x = 0.05f;
+		});
+		Engine.Seconds(1);
+		Assert.True(duck.transform.position.y > -1);
+		Assert.Equal(5, GameObject.Find("Cloud Group 1").transform.childCount);
+		GameObject food = GameObject.Find("Air").transform.GetChild(1).gameObject;
+		food.SendMessage("OnTriggerEnter2D", duck.GetComponent<Collider2D>());
+		Assert.Equal(0.1f, duck.GetComponent<Fly_1_Contro>().speed);
+		Input.PressKey(KeyCode.LeftArrow);
+		Engine.Frames(10);
+		Assert.True(duck.transform.position.x < 0);
+		Assert.True(Camera.main.transform.position.y > 2);
+		EndsWithResults(AccessData.typeEXP.expFly);
+	}
+
+	[Fact]
+	public void Fly2_camera_scrolls_at_the_scene_speed()
+	{
+		Fly2System sys = null;
+		Engine.Build(() =>
+		{
+			Cam(true).gameObject.AddComponent<Fly2Camera>();
+			sys = Make<Fly2System>("EventSystem");
+			sys.sceneSpeed = 3;
+		});
+		Engine.Seconds(1);
+		Assert.Equal(2.94f, Camera.main.transform.position.x, 2);
+		sys.sceneSpeed = 5;
+		Engine.Seconds(1);
+		Assert.Equal(7.9f, Camera.main.transform.position.x, 2);
+	}
+
+	[Fact]
+	public void Fly4_duck_follows_the_pointer_past_scrolling_obstacles_until_the_over_bar()
+	{
+		GameObject character = null, obsGroup = null, tile = null;
+		Fly4Destroyer recycler = null, overBar = null;
+		Engine.Build(() =>
+		{
+			var spawner = Cam().gameObject.AddComponent<miniGameDuckFlyFour.Fly4Camera>();
+			spawner.obsSpeed = 30;
+			spawner.coinRespawnPercent = 0;
+			spawner.objs = new GameObject[5];
+			for (int i = 0; i < 5; i++) Box("part", 0, 0, 1, 3, spawner.objs[i] = Make("obstacle template"));
+			spawner.coin = Make("coin template");
+			character = Box("Character", -5, 0);
+			Body(character, 0);
+			character.AddComponent<miniGameDuckFlyFour.Fly4Player>();
+			Duck();
+			obsGroup = Make("ObsGroup");
+			Body(obsGroup, 0);
+			var background = Make<DorvoTra_Background>("town 3 minigame background");
+			for (int i = 0; i < 2; i++) Make<MeshRenderer>("tile", background.gameObject).size = new Vector3(20, 10, 0);
+			tile = background.transform.GetChild(1).gameObject;
+			tile.transform.position = new Vector3(20, 0, 0);
+			recycler = Make<Fly4Destroyer>("left strip");
+			overBar = Make<Fly4Destroyer>("over bar");
+			overBar.isOverBar = true;
+		});
+		Engine.Frame();
+		Assert.Equal(8, obsGroup.transform.childCount);
+		var player = character.GetComponent<miniGameDuckFlyFour.Fly4Player>();
+		player.Down();
+		Input.mousePosition = new Vector3(640, 600, 0);
+		Engine.Seconds(1.5f);
+		player.Up();
+		Assert.True(character.transform.position.y > 3);
+		Assert.True(obsGroup.transform.position.x < -3);
+		Assert.True(tile.transform.position.x < 20 - 0.3f * 20);
+		Transform back = tile.transform.parent.GetChild(0);
+		Assert.True(Engine.RunUntil(() => back.position.x > tile.transform.position.x, 200));
+		Assert.Equal(20, back.position.x - tile.transform.position.x, 3);
+
+		Transform first = obsGroup.transform.GetChild(0);
+		recycler.SendMessage("OnTriggerEnter2D", first.GetChild(0).GetComponent<Collider2D>());
+		Engine.Frames(2);
+		Assert.True(first == null);
+		Assert.Equal(8, obsGroup.transform.childCount);
+
+		float score = player.totalScore;
+		overBar.SendMessage("OnTriggerEnter2D", character.GetComponent<Collider2D>());
+		EndsWithResults(AccessData.typeEXP.expFly, score);
 	}
 }
