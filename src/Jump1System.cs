@@ -59,7 +59,7 @@ public class Jump1System : MonoBehaviour {
         MinigameInformationUI.score = this.score;
 
         if (this.allowGameover) {
-            this.delayGameOver -= Time.deltaTime;
+            if (this.delayGameOver != -99) this.delayGameOver -= Time.deltaTime;
             // -99 marks the payout as done, so experience and the coin deposit happen once. The
             // return keeps spawning stopped while waiting.
             if (this.delayGameOver < 0 && this.delayGameOver != -99) {

@@ -72,7 +72,7 @@ public class Jump2System : MonoBehaviour {
         }
 
         if (this.allowGameover) {
-            this.delayGameOver -= Time.deltaTime;
+            if (this.delayGameOver != -99) this.delayGameOver -= Time.deltaTime;
             // -99 marks the payout as done, so it happens only once.
             if (this.delayGameOver < 0 && this.delayGameOver != -99) {
                 this.delayGameOver = -99;

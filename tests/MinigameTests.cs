@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,18 @@ public abstract class MinigameTest : GameTest
 		g.GetComponent<BoxCollider2D>().size = new Vector2(w, h);
 		g.transform.position = new Vector3(x, y, 0);
 		return g;
+	}
+
+	/// <summary>The host's collision with a floor: the body stops falling with its centre at y.</summary>
+	protected class Floor : MonoBehaviour
+	{
+		public Rigidbody2D body;
+		public float y;
+		void Update()
+		{
+			if (body != null && body.position.y < y) body.velocity = new Vector2(body.velocity.x, 0);
+			if (body != null && body.position.y < y) body.position = new Vector2(body.position.x, y);
+		}
 	}
 
 	protected static Rigidbody2D Body(GameObject g, float gravity)
@@ -421,5 +434,122 @@ public class FlyTests : MinigameTest
 		float score = player.totalScore;
 		overBar.SendMessage("OnTriggerEnter2D", character.GetComponent<Collider2D>());
 		EndsWithResults(AccessData.typeEXP.expFly, score);
+	}
+}
+
+public class JumpTests : MinigameTest
+{
+	[Fact]
+	public void Jump1_duck_runs_and_jumps_until_a_falling_box_crushes_it()
+	{
+		GameObject player = null;
+		Engine.Build(() =>
+		{
+			Cam();
+			var sys = Make<Jump1System>("EventSystem");
+			sys.duckSpeed = 3;
+			sys.duckJump = 300;
+			sys.delaySpawnBox = 1;
+			sys.delayBoxFall = 0.3f;
+			sys.delaySpawnCoin = 1;
+			sys.exp = 1;
+			sys.canvas = Make("Canvas");
+			Make("Box Group");
+			Body(Make("UI Coin", null, typeof(CircleCollider2D)), 0);
+			Make("Sign Master");
+			Make("Sign Coin Master");
+			Box("ground", 0, -1, 20, 1);
+			for (int i = 1; i <= 11; i++)
+			{
+				GameObject box = Box("box" + i, 2, 8);
+				Body(box, 1).isKinematic = true;
+				var look = box.AddComponent<Jump1RandomBox>();
+				look.b1 = Make("b1", box);
+				look.b2 = Make("b2", box);
+			}
+			var floor = Make<Floor>("floor");
+			player = Make("Player", null, typeof(BoxCollider2D), typeof(CircleCollider2D));
+			player.transform.position = new Vector3(-2, 0, 0);
+			floor.body = Body(player, 1);
+			player.AddComponent<Jump1Control>();
+			Duck();
+		});
+		Engine.Frame();
+		Input.PressKey(KeyCode.RightArrow);
+		Engine.Frames(25);
+		Input.ReleaseKey(KeyCode.RightArrow);
+		Assert.Equal(-0.56f, player.transform.position.x, 2);
+		Assert.Equal("run", GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>().currentActingName);
+		Input.PressKey(KeyCode.Space);
+		Engine.Frames(10);
+		Assert.True(player.transform.position.y > 0.5f);
+		Assert.True(Engine.RunUntil(() => player.transform.position.y == 0, 100));
+
+		Assert.Equal(new Vector3(2, 5, 0), GameObject.Find("Sign Master(Clone)").transform.position);
+		Input.PressKey(KeyCode.RightArrow);
+		Engine.Frames(40);
+		Input.ReleaseKey(KeyCode.RightArrow);
+		Assert.Equal(1.84f, player.transform.position.x, 2);
+		GameObject falling = null;
+		Assert.True(Engine.RunUntil(() => (falling = System.Array.Find(Object.FindObjectsOfType<Jump1Box>(),
+			b => b.transform.position.y < 1.5f && b.transform.position.y > 0.5f)?.gameObject) != null, 200));
+		falling.SendMessage("OnCollisionEnter2D", new Collision2D(player));
+		Engine.Frame();
+		Assert.Null(player.GetComponent<Jump1Control>());
+		Assert.True(player.GetComponent<BoxCollider2D>().isTrigger);
+		EndsWithResults(AccessData.typeEXP.expJump);
+	}
+
+	[Fact]
+	public void Jump2_duck_bounces_along_its_tilt_and_a_tilted_landing_ends_the_round()
+	{
+		GameObject duck = null;
+		Engine.Build(() =>
+		{
+			Cam();
+			var sys = Make<Jump2System>("EventSystem");
+			sys.speedScene = 0.02f;
+			sys.platformDistance = 1;
+			sys.rotationSpeed = 3;
+			sys.jumpPower = 300;
+			sys.platformPref = Make("platform template");
+			sys.platformPref.AddComponent<MeshRenderer>().size = new Vector3(4, 1, 0);
+			sys.platformPref.transform.position = new Vector3(-6, -3, 0);
+			sys.coinsPref = Make("coins template");
+			sys.timeSpawnCoins = 1;
+			sys.exp = 1;
+			sys.canvas = Make("Canvas");
+			Make("Platform");
+			Make("wall1");
+			Make("wall2");
+			duck = Make("Duck", null, typeof(Jump2Duck));
+			Body(duck, 1);
+		});
+		Engine.Frames(3);
+		Assert.Equal(-8.89f, GameObject.Find("wall1").transform.position.x, 2);
+		Assert.Equal(new[] { "p1", "p2", "p3" }, new[] { 0, 1, 2 }.Select(i => GameObject.Find("Platform").transform.GetChild(i).name));
+		var rig = duck.GetComponent<Rigidbody2D>();
+		void land()
+		{
+			rig.velocity = new Vector2(rig.velocity.x, 0);
+			duck.SendMessage("OnCollisionEnter2D", new Collision2D(GameObject.Find("p1"), new ContactPoint2D()));
+		}
+		Engine.RunUntil(() => duck.transform.position.y < -2, 100);
+		land();
+		Assert.Equal(0, rig.velocity.x, 3);
+		Assert.True(rig.velocity.y > 4);
+
+		Input.PressKey(KeyCode.RightArrow);
+		Engine.Frames(10);
+		Input.ReleaseKey(KeyCode.RightArrow);
+		land();
+		Engine.Frame();
+		Assert.True(rig.velocity.x > 2);
+
+		Input.PressKey(KeyCode.RightArrow);
+		Engine.Frames(20);
+		Assert.True(duck.transform.rotation.z < -0.6f);
+		land();
+		EndsWithResults(AccessData.typeEXP.expJump);
 	}
 }
