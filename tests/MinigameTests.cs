@@ -43,15 +43,18 @@ public abstract class MinigameTest : GameTest
 		return g;
 	}
 
-	/// <summary>The host's collision with a floor: the body stops falling with its centre at y.</summary>
+	/// <summary>The host's collisions with a floor and a wall: the body's centre stops at y from
+	/// above and at x from the left.</summary>
 	protected class Floor : MonoBehaviour
 	{
 		public Rigidbody2D body;
-		public float y;
+		public float y = float.MinValue, x = float.MaxValue;
 		void Update()
 		{
-			if (body != null && body.position.y < y) body.velocity = new Vector2(body.velocity.x, 0);
-			if (body != null && body.position.y < y) body.position = new Vector2(body.position.x, y);
+			if (body == null) return;
+			if (body.position.y < y) body.velocity = new Vector2(body.velocity.x, 0);
+			if (body.position.x > x) body.velocity = new Vector2(0, body.velocity.y);
+			body.position = new Vector2(System.Math.Min(body.position.x, x), System.Math.Max(body.position.y, y));
 		}
 	}
 
@@ -471,6 +474,7 @@ public class JumpTests : MinigameTest
 			player = Make("Player", null, typeof(BoxCollider2D), typeof(CircleCollider2D));
 			player.transform.position = new Vector3(-2, 0, 0);
 			floor.body = Body(player, 1);
+			floor.y = 0;
 			player.AddComponent<Jump1Control>();
 			Duck();
 		});
@@ -551,5 +555,71 @@ public class JumpTests : MinigameTest
 		Assert.True(duck.transform.rotation.z < -0.6f);
 		land();
 		EndsWithResults(AccessData.typeEXP.expJump);
+	}
+}
+
+public class RunSwimTests : MinigameTest
+{
+	/// <summary>Obstacle templates name1..nameN, each with coins c1 and c2.</summary>
+	static void Obstacles(string name, int n, float y)
+	{
+		for (int i = 1; i <= n; i++)
+		{
+			GameObject obs = Box(name + i, -100, y);
+			Box("c1", 0, 1, 0.5f, 0.5f, obs);
+			Box("c2", 0, 2, 0.5f, 0.5f, obs);
+		}
+	}
+
+	[Fact]
+	public void Run4_duck_jumps_and_slides_until_an_obstacle_holds_it_behind_the_view()
+	{
+		GameObject player = null, obsGroup = null;
+		Floor floor = null;
+		Engine.Build(() =>
+		{
+			Cam(true);
+			Obstacles("obst", 4, -2);
+			var sys = Make<Run4System>("EventSystem");
+			sys.sceneSpeed = 3;
+			sys.chanceSpawnCoins = 100;
+			sys.distanceObstacleMin = sys.distanceObstacleMax = 6;
+			sys.slideSpeed = 3;
+			sys.jumpPower = 300;
+			sys.exp = 1;
+			sys.everyXsecondsIncrease = 1;
+			obsGroup = sys.obsGroup = Make("Obstacle Group");
+			floor = Make<Floor>("floor");
+			player = Make("Player", null, typeof(CircleCollider2D));
+			player.transform.position = new Vector3(-2, -2, 0);
+			floor.body = Body(player, 1);
+			floor.y = -2;
+			player.AddComponent<Run4Control>().duck = Duck();
+		});
+		Engine.Frames(5);
+		Assert.Equal(5, obsGroup.transform.childCount);
+		Assert.Equal(5, obsGroup.transform.Cast<Transform>().Sum(o => o.childCount));
+		var duck = GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>();
+
+		Input.PressKey(KeyCode.UpArrow);
+		Engine.Frames(10);
+		Input.ReleaseKey(KeyCode.UpArrow);
+		Assert.True(player.transform.position.y > -1.5f);
+		Assert.True(Engine.RunUntil(() => player.transform.position.y == -2, 100));
+		player.SendMessage("OnCollisionEnter2D", new Collision2D(Make("floor1")));
+		Engine.Frame();
+		Assert.Equal("run", duck.currentActingName);
+
+		Input.PressKey(KeyCode.DownArrow);
+		Engine.Frame();
+		Assert.Equal(0.5f, player.GetComponent<CircleCollider2D>().radius);
+		Assert.Equal("slide_down", duck.currentActingName);
+		Assert.True(Engine.RunUntil(() => player.GetComponent<CircleCollider2D>().radius == 1, 50));
+
+		Transform first = obsGroup.transform.GetChild(0);
+		floor.x = first.position.x - 1;
+		Assert.True(Engine.RunUntil(() => player == null, 1000));
+		Assert.True(Engine.RunUntil(() => first == null, 100));
+		EndsWithResults(AccessData.typeEXP.expRun);
 	}
 }
