@@ -171,7 +171,7 @@ public class Swim1Control : MonoBehaviour {
 
 			velo.y = 0;
 			rig.velocity = velo;
-			pos.y = (pos.y - waterLinePos.y)/8;
+			pos.y -= (pos.y - waterLinePos.y)/8;
 			transform.position = pos;
 
 			if(transform.rotation.z == 0)

@@ -59,7 +59,7 @@ public class Swim1System : MonoBehaviour {
 
 		// ถ้า gameover แล้วจะไม่ทำอะไรเก็บเสียง
 		if (allowGameover == true) {
-			delayGameOver -= Time.deltaTime;
+			if (delayGameOver != -99) delayGameOver -= Time.deltaTime;
 			if (delayGameOver < 0 && delayGameOver!=-99) {
 				delayGameOver = -99;
 

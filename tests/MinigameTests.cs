@@ -622,4 +622,53 @@ public class RunSwimTests : MinigameTest
 		Assert.True(Engine.RunUntil(() => first == null, 100));
 		EndsWithResults(AccessData.typeEXP.expRun);
 	}
+
+	[Fact]
+	public void Swim1_duck_swims_on_the_water_line_dives_and_is_left_behind_at_a_log()
+	{
+		GameObject player = null, obsGroup = null;
+		Floor log = null;
+		Engine.Build(() =>
+		{
+			Cam(true);
+			Obstacles("Obs", 7, -1);
+			for (int i = 98; i <= 99; i++) { GameObject head = Box("Obs" + i, -100, -1); Make("explosion", head); Make("head", head); }
+			var sys = Make<Swim1System>("EventSystem");
+			sys.sceneSpeed = 2;
+			sys.obstacleDistanceMin = sys.obstacleDistanceMax = 5;
+			sys.chanceSpawnCoins = 100;
+			sys.exp = 1;
+			sys.canvas = Make("Canvas");
+			obsGroup = Make("Obstacle Group");
+			Make("Water Line1").transform.position = new Vector3(0, -1, 0);
+			Make("Water Line2");
+			log = Make<Floor>("log");
+			player = Make("Player", null, typeof(CircleCollider2D));
+			log.body = Body(player, 0);
+			player.AddComponent<Swim1Control>();
+			Duck();
+		});
+		Engine.Seconds(1);
+		Assert.Equal(5, obsGroup.transform.childCount);
+		Assert.Equal(-1, player.transform.position.y, 1);
+		Assert.Equal("swim", GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>().currentActingName);
+		float x = player.transform.position.x;
+		Input.PressKey(KeyCode.RightArrow);
+		Engine.Frames(10);
+		Input.ReleaseKey(KeyCode.RightArrow);
+		Assert.InRange(player.transform.position.x - x, 0.7f, 0.8f);
+
+		Input.PressKey(KeyCode.DownArrow);
+		Engine.Frames(10);
+		Assert.True(player.transform.position.y < -2);
+		Assert.True(Engine.RunUntil(() => player.transform.position.y > -1, 200));
+		Engine.Frames(50);
+		Assert.Equal(-1, player.transform.position.y, 1);
+
+		Transform first = obsGroup.transform.GetChild(0);
+		log.x = first.position.x - 1;
+		Assert.True(Engine.RunUntil(() => first == null, 1000));
+		Assert.True(player == null);
+		EndsWithResults(AccessData.typeEXP.expSwim);
+	}
 }
