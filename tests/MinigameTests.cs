@@ -66,15 +66,17 @@ public abstract class MinigameTest : GameTest
 	}
 
 	/// <summary>The round pays its exp (the score the HUD showed) once and AutoFade brings up the
-	/// results scene after its fade.</summary>
+	/// results scene after its 2 s fade.</summary>
 	protected void EndsWithResults(string type, float? exp = null)
 	{
 		float? hud = null;
+		int paidAt = 0;
 		Assert.True(Engine.RunUntil(() =>
 		{
-			if (hud == null && PlayerPrefs.HasKey(AccessData.currentsave + "." + type)) hud = MinigameInformationUI.score;
+			if (hud == null && PlayerPrefs.HasKey(AccessData.currentsave + "." + type)) { hud = MinigameInformationUI.score; paidAt = Engine.frameCount; }
 			return Application.loadedLevelName == "minigame_endscene";
 		}, 1500));
+		Assert.InRange(Engine.frameCount - paidAt, 99, 101);
 		Assert.Equal(type, AccessData.typeToString(AccessData.lastAddExp));
 		float gained = AccessData.currentExp - AccessData.oldExp;
 		Assert.True(gained > 0);
@@ -233,6 +235,7 @@ public class ClimbTests : MinigameTest
 			gen.groundPrefab = Tagged(Box("ground template", 0, -100, 12, 0.5f), "Ground");
 			gen.coinPrefab = Tagged(Box("coin template", 0, -100), "Coin");
 			gen.coinPrefab.AddComponent<miniGameDuckClimbOne.Collectible>();
+			gen.CoinRespawnPercent = 100;
 			gen.fencePrefab = Box("fence template", 0, -100);
 			gen.endBarPrefab = Box("end bar template", 0, -100);
 			gen.endBarPrefab.AddComponent<miniGameDuckClimbOne.EndLadderBar>();
@@ -259,8 +262,11 @@ public class ClimbTests : MinigameTest
 		Assert.True(player.transform.position.y > y + 0.5f);
 		Assert.True(player.GetComponent<Collider2D>().isTrigger);
 
-		player.SendMessage("OnTriggerEnter2D", GameObject.Find("coin template").GetComponent<Collider2D>());
+		GameObject coin = GameObject.Find("coin template(Clone)");
+		player.SendMessage("OnTriggerEnter2D", coin.GetComponent<Collider2D>());
+		coin.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
 		Engine.Frame();
+		Assert.True(coin == null);
 		Assert.Equal(1, MinigameInformationUI.coin);
 
 		checkBar.SendMessage("OnTriggerEnter2D", GameObject.Find("ground").GetComponent<Collider2D>());
