@@ -59,7 +59,7 @@ public class Swim1System : MonoBehaviour {
 
 		// ถ้า gameover แล้วจะไม่ทำอะไรเก็บเสียง
 		if (allowGameover == true) {
-			delayGameOver -= Time.deltaTime;
+			if (delayGameOver != -99) delayGameOver -= Time.deltaTime;
 			if (delayGameOver < 0 && delayGameOver!=-99) {
 				delayGameOver = -99;
 
@@ -175,7 +175,7 @@ public class Swim1System : MonoBehaviour {
 		newOb.name = "obs"+number;
 
 		//Create Control
-		newOb.AddComponent<Run3Obstacle>();
+		newOb.AddComponent<Run4Obstacle>();
 
 		//ตังจระเข้ให้ใช้เคือ่งword
 		if (number == 6 || number == 7) {
