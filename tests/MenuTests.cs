@@ -30,6 +30,11 @@ public class MenuTests : GameTest
 		Assert.Equal("UI Setting", Application.loadedLevelName);
 		Assert.Equal("town3", setting_control.backScene);
 
+		menu.facebook();
+		menu.emailUS();
+		Assert.StartsWith("https://www.facebook.com/", Application.openedURLs[0]);
+		Assert.Matches("^mailto:[^?]+\\?subject=[^ ]+&body=[^ ]*Model%3A%20Stand-in%20device", Application.openedURLs[1]);
+
 		menu.deleteAllSave();
 		Assert.False(PlayerPrefs.HasKey("duckGroupData"));
 	}

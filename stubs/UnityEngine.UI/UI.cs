@@ -13,7 +13,6 @@ namespace UnityEngine.Events
 	{
 		[NonSerialized] List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) { calls.Add(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (UnityAction call in calls.ToArray()) call(); }
 	}
 }
@@ -47,10 +46,7 @@ namespace UnityEngine.UI
 	}
 
 	[RequireComponent(typeof(RectTransform))]
-	public class Selectable : MonoBehaviour
-	{
-		public bool interactable { get; set; } = true;
-	}
+	public class Selectable : MonoBehaviour { }
 
 	public class Button : Selectable
 	{

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public Vector2 velocity { get; set; }
 		public float angularVelocity { get; set; }
 		public float gravityScale { get; set; } = 1f;
-		public float mass { get; set; } = 1f;
 		public bool isKinematic { get; set; }
 		public bool freezeRotation { get; set; }
 		public CollisionDetectionMode2D collisionDetectionMode { get; set; }
@@ -30,7 +29,7 @@ namespace UnityEngine
 		public void AddForce(Vector2 force) => AddForce(force, ForceMode2D.Force);
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
-			if (!isKinematic) velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Engine.Step;
+			if (!isKinematic) velocity += mode == ForceMode2D.Impulse ? force : force * Engine.Step;
 		}
 		public void MovePosition(Vector2 p) { moveTo = p; }
 
@@ -47,7 +46,7 @@ namespace UnityEngine
 	{
 		public bool isTrigger { get; set; }
 		public Vector2 offset { get; set; }
-		protected virtual Vector2 Size => Vector2.one;
+		protected virtual Vector2 Size => new Vector2(1, 1);
 		public Bounds bounds
 		{
 			get
@@ -61,7 +60,7 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size { get; set; } = Vector2.one;
+		public Vector2 size { get; set; } = new Vector2(1, 1);
 		protected override Vector2 Size => size;
 	}
 
@@ -73,11 +72,7 @@ namespace UnityEngine
 
 	public class PolygonCollider2D : Collider2D { }
 
-	public struct ContactPoint2D
-	{
-		public Vector2 point { get; set; }
-		public Vector2 normal { get; set; }
-	}
+	public struct ContactPoint2D { }
 
 	/// <summary>A contact the host delivers with SendMessage("OnCollisionEnter2D", ...).</summary>
 	public class Collision2D
@@ -88,8 +83,6 @@ namespace UnityEngine
 			this.contacts = contacts;
 		}
 		public GameObject gameObject { get; }
-		public Transform transform => gameObject.transform;
-		public Collider2D collider => gameObject.GetComponent<Collider2D>();
 		public ContactPoint2D[] contacts { get; }
 	}
 

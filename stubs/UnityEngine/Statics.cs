@@ -10,8 +10,8 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+	public enum RuntimePlatform { OSXPlayer = 1, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum LogType { Log = 3, Exception = 4 }
 
 	public static class Application
 	{
@@ -82,7 +82,7 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1f; time = 0; deltaTime = Engine.Step; }
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
+	public enum KeyCode { Return = 13, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
 	public struct Touch
@@ -126,7 +126,6 @@ namespace UnityEngine
 				case "down": return KeyCode.DownArrow;
 				case "space": return KeyCode.Space;
 				case "return": return KeyCode.Return;
-				case "escape": return KeyCode.Escape;
 				default: throw new ArgumentException("Input Key named: " + name + " is unknown");
 			}
 		}
@@ -135,7 +134,7 @@ namespace UnityEngine
 		internal static void Reset() { held.Clear(); EndFrame(); axes.Clear(); touches.Clear(); mousePosition = Vector3.zero; }
 	}
 
-	public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
+	public enum ScreenOrientation { Portrait = 1, Landscape = 3 }
 
 	public static class Screen
 	{
@@ -167,12 +166,10 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Application.Log(message?.ToString() ?? "Null", "", LogType.Log);
 		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-		public static void LogWarning(object message) => Application.Log(message?.ToString(), "", LogType.Warning);
-		public static void LogError(object message) => Application.Log(message?.ToString(), "", LogType.Error);
 		public static void LogException(Exception e) => Application.Log(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception);
 	}
 
-	public enum CursorMode { Auto = 0, ForceSoftware = 1 }
+	public enum CursorMode { Auto = 0 }
 
 	public static class Cursor
 	{
