@@ -4,13 +4,7 @@ using Xunit;
 /// <summary>Job 31: scrolling and parallax backgrounds, the follow camera and the helpers that track the view.</summary>
 public class BackgroundCameraTests : GameTest
 {
-	static Camera Cam()
-	{
-		GameObject g = Make("Main Camera", null, typeof(Camera));
-		g.tag = "MainCamera";
-		g.transform.position = new Vector3(0, 0, -10);
-		return g.GetComponent<Camera>();
-	}
+	static Camera Cam() => MainCamera().GetComponent<Camera>();
 
 	/// <summary>A 4 x 3 tile: a sprite, or a vector-art prefab drawn by a mesh.</summary>
 	static Sprite Sprite() => UnityEngine.Sprite.Create(new Texture2D(400, 300), new Rect(0, 0, 400, 300), Vector2.zero);

@@ -14,6 +14,8 @@ using Xunit;
 public abstract class GameTest
 {
 	protected readonly List<string> log = new List<string>();
+	/// <summary>Exceptions the engine caught in the game's callbacks.</summary>
+	protected readonly List<string> errors = new List<string>();
 
 	static readonly List<(FieldInfo field, object value)> statics = typeof(DuckCreator).Assembly.GetTypes()
 		.Where(t => !t.IsGenericTypeDefinition)
@@ -27,7 +29,11 @@ public abstract class GameTest
 	{
 		foreach (var s in statics) s.field.SetValue(null, Copy(s.value));
 		Engine.Reset();
-		Application.logMessageReceived += (message, stack, type) => log.Add(message);
+		Application.logMessageReceived += (message, stack, type) =>
+		{
+			log.Add(message);
+			if (type == LogType.Exception) errors.Add(message + stack);
+		};
 	}
 
 	/// <summary>A scene object with these components, under parent when one is given.</summary>
@@ -54,6 +60,15 @@ public abstract class GameTest
 		DuckCreator.currentExpRun = runExp;
 		DuckCreator.currentExpEn = energyExp;
 		DuckCreator.saveToPlayerPrefs();
+	}
+
+	/// <summary>The main camera at z -10, with these components besides the Camera.</summary>
+	protected static GameObject MainCamera(params Type[] types)
+	{
+		GameObject cam = Make("Main Camera", null, types.Prepend(typeof(Camera)).ToArray());
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 0, -10);
+		return cam;
 	}
 
 	/// <summary>A DuckMaster rig from its prefab view, drawing the duck of this slot ("9999": an NPC).</summary>

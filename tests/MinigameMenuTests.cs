@@ -3,10 +3,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Job 17: the mini-game HUD with its tutorial panel; job 32: the developers' mini-game select.</summary>
-public class MinigameMenuTests : GameTest, System.IDisposable
+public class MinigameMenuTests : GameTest
 {
-	public void Dispose() { AssignControl.keyboard = false; TownUI.sexpmultipier = 0; }
-
 	static Text Label(string name, GameObject parent = null) => Make<Text>(name, parent);
 
 	[Fact]

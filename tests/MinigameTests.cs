@@ -6,32 +6,12 @@ using Xunit;
 /// <summary>The host's part of a mini-game scene: camera, duck, bodies, and the end of a round.</summary>
 public abstract class MinigameTest : GameTest
 {
-	protected readonly List<string> errors = new List<string>();
-
-	protected MinigameTest()
-	{
-		selecttrain.expadd = true;
-		DeveloperMode.expmul = 1;
-		CoinSystem.coinInPocket = 0;
-		AssignControl.keyboard = false;
-		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception) errors.Add(message + stack); };
-	}
-
 	/// <summary>The main camera at z -10 (moved by a kinematic body when the game scrolls it).</summary>
 	protected static Camera Cam(bool body = false)
 	{
-		GameObject g = Make("Main Camera", null, typeof(Camera));
-		g.tag = "MainCamera";
-		g.transform.position = new Vector3(0, 0, -10);
+		GameObject g = MainCamera();
 		if (body) g.AddComponent<Rigidbody2D>().isKinematic = true;
 		return g.GetComponent<Camera>();
-	}
-
-	protected static GameObject Duck()
-	{
-		var duck = (GameObject)Object.Instantiate(Resources.Load("duck_animator/_pref/DuckMaster"));
-		duck.name = "DuckMaster";
-		return duck;
 	}
 
 	/// <summary>An object with a box collider of this size at (x, y).</summary>
@@ -120,7 +100,7 @@ public class ClimbTests : MinigameTest
 			player = climb.player = Box("Player", 0, -3);
 			Body(player, 0);
 			var control = player.AddComponent<Climb2Control>();
-			control.duck = Duck();
+			control.duck = Duck("9999");
 			control.cloudGroup = climb.cloudGroup;
 		});
 		Engine.Frame();
@@ -159,7 +139,7 @@ public class ClimbTests : MinigameTest
 			sys.canvas = Make("Canvas");
 			player = Make("Player", null, typeof(CircleCollider2D));
 			Body(player, 0);
-			duck = player.AddComponent<Climb3Control>().duck = Duck();
+			duck = player.AddComponent<Climb3Control>().duck = Duck("9999");
 		});
 		Engine.Seconds(1);
 		Assert.Equal(3, GameObject.Find("Terrain").transform.childCount);
@@ -224,7 +204,7 @@ public class ClimbTests : MinigameTest
 			deadBar = Box("Dead Bar", 0, -5, 20, 0.5f, cam.gameObject);
 			deadBar.AddComponent<miniGameDuckClimbOne.DeadBar>();
 			checkBar = Make("CheckFloorBar", null, typeof(miniGameDuckClimbOne.CheckFloorBar));
-			Duck();
+			Duck("9999");
 			player = Tagged(Box("Player", 0, 0), "Player");
 			Body(player, 1);
 			player.AddComponent<miniGameDuckClimbOne.PlayerController>().climbSpeed = 3;
@@ -293,7 +273,7 @@ public class ClimbTests : MinigameTest
 			floors.groundHolder = floors.gameObject;
 			Cam().gameObject.AddComponent<miniGameDuckClimbFour.CameraController>().startTime = 0.2f;
 			Make("CheckFloorBar", null, typeof(miniGameDuckClimbFour.CheckFloorBar));
-			Duck();
+			Duck("9999");
 			character = Box("Character", 0, 0);
 			Body(character, 0);
 			var climber = character.AddComponent<miniGameDuckClimbFour.PlayerController>();
@@ -357,7 +337,7 @@ public class FlyTests : MinigameTest
 			sys.canvas = Make("Canvas");
 			sys.food1Pref = Box("food template", 0, 100, 0.5f, 0.5f);
 			sys.food1Pref.AddComponent<Fly_1_Food>();
-			duck = Duck();
+			duck = Duck("9999");
 			duck.transform.position = new Vector3(0, -2, 0);
 			duck.AddComponent<BoxCollider2D>();
 			duck.AddComponent<Fly_1_Properties>().type = "player";
@@ -409,7 +389,7 @@ public class FlyTests : MinigameTest
 			character = Box("Character", -5, 0);
 			Body(character, 0);
 			character.AddComponent<miniGameDuckFlyFour.Fly4Player>();
-			Duck();
+			Duck("9999");
 			obsGroup = Make("ObsGroup");
 			Body(obsGroup, 0);
 			var background = Make<DorvoTra_Background>("town 3 minigame background");
@@ -482,7 +462,7 @@ public class JumpTests : MinigameTest
 			floor.body = Body(player, 1);
 			floor.y = 0;
 			player.AddComponent<Jump1Control>();
-			Duck();
+			Duck("9999");
 		});
 		Engine.Frame();
 		Input.PressKey(KeyCode.RightArrow);
@@ -600,7 +580,7 @@ public class RunSwimTests : MinigameTest
 			player.transform.position = new Vector3(-2, -2, 0);
 			floor.body = Body(player, 1);
 			floor.y = -2;
-			player.AddComponent<Run4Control>().duck = Duck();
+			player.AddComponent<Run4Control>().duck = Duck("9999");
 		});
 		Engine.Frames(5);
 		Assert.Equal(5, obsGroup.transform.childCount);
@@ -652,7 +632,7 @@ public class RunSwimTests : MinigameTest
 			player = Make("Player", null, typeof(CircleCollider2D));
 			log.body = Body(player, 0);
 			player.AddComponent<Swim1Control>();
-			Duck();
+			Duck("9999");
 		});
 		Engine.Seconds(1);
 		Assert.Equal(5, obsGroup.transform.childCount);

@@ -11,11 +11,9 @@ using UnityEngine.UI;
 public abstract class TownTest : GameTest
 {
 	protected static readonly string[] Stats = { "Running", "Swimming", "Flying", "Climbing", "Jumping", "Intelligence", "Energy" };
-	protected readonly List<string> errors = new List<string>();
 
 	protected TownTest()
 	{
-		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception) errors.Add(message + stack); };
 		Engine.SceneLoaded += scene =>
 		{
 			if (scene.StartsWith("town")) BuildTown(scene);
@@ -31,14 +29,6 @@ public abstract class TownTest : GameTest
 		return g;
 	}
 
-	protected static GameObject MainCamera(params Type[] types)
-	{
-		GameObject cam = Make("Main Camera", null, types.Prepend(typeof(Camera)).ToArray());
-		cam.tag = "MainCamera";
-		return cam;
-	}
-
-	/// <summary>A field of fields: each race with the player and rivals running at this stat.</summary>
 	protected static tournamentducksetting.mapparam[] Fields(int races, int ducks, float rivalRun)
 	{
 		var maps = new tournamentducksetting.mapparam[races];
