@@ -78,6 +78,7 @@ namespace UnityEngine
 		/// <summary>The asset at this path, the same object on every call; null where there is none.</summary>
 		public static Object Load(string path)
 		{
+			if (loaded.TryGetValue(path, out Object known)) return known;
 			string dir = Path.Combine(root, Path.GetDirectoryName(path) ?? "");
 			string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f).FirstOrDefault() : null;
 			if (file == null) return null;
