@@ -521,6 +521,7 @@ public class ScrollByPointer : MonoBehaviour {
 					var p3 = GameObject.Find ("keybg").GetComponent<RectTransform> ().anchoredPosition;
 					p3.y = 0f;
 					GameObject.Find ("keybg").GetComponent<RectTransform> ().anchoredPosition = p3;
+					GameObject.Find ("keybg").transform.localScale = Vector3.one;
 					return;
 				}
 

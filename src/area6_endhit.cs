@@ -5,8 +5,8 @@ public class area6_endhit : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D other) {
 	if (other.gameObject == GameObject.Find ("player")) {
 			Debug.Log("Finish");
-		// Loads the final scene by name, so that scene must be in the build.
-		Application.LoadLevel("area_6_final");
+		// The finish of the final stage ends the single-player story with its cutscene.
+		Application.LoadLevel("cutscene_ending");
 		}
 	} 
 	// Use this for initialization

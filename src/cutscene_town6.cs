@@ -14,6 +14,7 @@ public class cutscene_town6 : MonoBehaviour {
 		Destroy(GameObject.Find(""+current));
 		current++;
 		if(Application.loadedLevelName == "cutscene_ending" && current>2) {
+			PlayerPrefs.SetString("EndSinglePlayerMode", "yes");
 			Application.LoadLevel("town6");
 		}
 		else if(Application.loadedLevelName == "cutscene_opening" && current>4) {

@@ -180,7 +180,7 @@ public class questdetector : MonoBehaviour
 				
 			}		
 
-		if (PlayerPrefs.HasKey ("EndSinglePlayerMode") && PlayerPrefs.GetString ("EndSinglePlayerMode")=="true") {
+		if (PlayerPrefs.HasKey ("EndSinglePlayerMode") && PlayerPrefs.GetString ("EndSinglePlayerMode")=="yes") {
 			GameObject o = GameObject.Find ("Unlocked Crown");
 			Vector3 v5 = o.GetComponent<RectTransform> ().anchoredPosition;
 			v5.x = 0; 
@@ -236,7 +236,7 @@ public class questdetector : MonoBehaviour
 				
 				o.transform.localScale = Vector3.zero;
 			}
-			// Any value counts here.
+			// Any value counts here, unlike the "yes" check above.
 			if( PlayerPrefs.HasKey ("EndSinglePlayerMode" ))
 			{
 				

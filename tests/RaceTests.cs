@@ -6,11 +6,31 @@ using Xunit;
 public class RaceTests : TownTest
 {
 	[Fact]
-	public void Single_race_from_the_town_tap_to_its_rewards_and_back()
+	public void Single_race_from_the_town_tap_to_its_rewards_and_back_and_a_repeat_win_pays_60()
 	{
 		SaveDuck("Izzy");
 		Engine.LoadScene("town2");
 		Engine.Frame();
+		WinTownRace();
+		Assert.Equal("1ST", TextOf("Text Position"));
+		Assert.Equal("pass", PlayerPrefs.GetString("town2Quest1"));
+		Assert.Equal("ok", PlayerPrefs.GetString("key1"));
+		Assert.Equal("ok", PlayerPrefs.GetString("ticket2"));
+		Assert.Equal(150f, CoinSystem.balance());
+		Assert.Equal("150", GameObject.Find("Coin/Text").GetComponent<UnityEngine.UI.Text>().text);
+		GameObject.Find("Result").GetComponent<raceres>().conclick();
+		Engine.Frame();
+		Assert.Equal("town2", Application.loadedLevelName);
+		Engine.Frame();
+		Assert.Equal(0f, GameObject.Find("keybg2").transform.localPosition.y);
+		WinTownRace();
+		Assert.Equal(210f, CoinSystem.balance());
+		Assert.Equal("60", GameObject.Find("Coin/Text").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Empty(errors);
+	}
+
+	static void WinTownRace()
+	{
 		Tap("race");
 		Engine.Frame();
 		Assert.Equal("UI Talk with NPC_Remaster", Application.loadedLevelName);
@@ -24,18 +44,6 @@ public class RaceTests : TownTest
 		RunRace();
 		Assert.Equal("raceresult", Application.loadedLevelName);
 		Engine.Frame();
-		Assert.Equal("1ST", TextOf("Text Position"));
-		Assert.Equal("pass", PlayerPrefs.GetString("town2Quest1"));
-		Assert.Equal("ok", PlayerPrefs.GetString("key1"));
-		Assert.Equal("ok", PlayerPrefs.GetString("ticket2"));
-		Assert.Equal(150f, CoinSystem.balance());
-		Assert.Equal("150", GameObject.Find("Coin/Text").GetComponent<UnityEngine.UI.Text>().text);
-		GameObject.Find("Result").GetComponent<raceres>().conclick();
-		Engine.Frame();
-		Assert.Equal("town2", Application.loadedLevelName);
-		Engine.Frame();
-		Assert.Equal(0f, GameObject.Find("keybg2").transform.localPosition.y);
-		Assert.Empty(errors);
 	}
 
 	static void BuildTournament(string scene)

@@ -123,7 +123,7 @@ public class StoryTests : TownTest
 	}
 
 	[Fact]
-	public void Town6_box_opens_with_three_keys_into_its_cutscene_and_the_ending_returns_to_town6()
+	public void Town6_box_opens_with_three_keys_into_its_cutscene_and_the_ending_returns_to_town6_with_the_crown_once()
 	{
 		PlayerPrefs.SetString("key1", "ok");
 		PlayerPrefs.SetString("key2", "ok");
@@ -151,11 +151,17 @@ public class StoryTests : TownTest
 		Engine.Frames(2);
 		Play(2);
 		Assert.Equal("town6", Application.loadedLevelName);
+		Engine.Frame();
+		Assert.Equal(Vector2.zero, GameObject.Find("Unlocked Crown").GetComponent<RectTransform>().anchoredPosition);
+		GameObject.Find("Town").GetComponent<questdetector>().hidecw();
+		Application.LoadLevel("town6");
+		Engine.Frames(2);
+		Assert.Equal(800f, GameObject.Find("Unlocked Crown").GetComponent<RectTransform>().anchoredPosition.y);
 		Assert.Empty(errors);
 	}
 
 	[Fact]
-	public void Area6_hazards_fall_and_are_cleared_the_platform_turns_at_its_limits_and_the_end_loads_the_final()
+	public void Area6_hazards_fall_and_are_cleared_the_platform_turns_at_its_limits_and_the_end_loads_the_ending()
 	{
 		GameObject player = null, platform = null, left = null, right = null;
 		Engine.Build(() =>
@@ -195,7 +201,7 @@ public class StoryTests : TownTest
 		Assert.Contains("Reach >> Check Point2", log);
 		GameObject.Find("end").SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
 		Engine.Frame();
-		Assert.Equal("area_6_final", Application.loadedLevelName);
+		Assert.Equal("cutscene_ending", Application.loadedLevelName);
 		Assert.Empty(errors);
 	}
 }

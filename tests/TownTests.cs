@@ -22,7 +22,7 @@ public class TownTests : TownTest
 		PlayerPrefs.SetInt("minigame5", 1);
 		PlayerPrefs.SetString("town2Quest1", "pass");
 		PlayerPrefs.SetString("ticket2", "ok");
-		PlayerPrefs.SetString("EndSinglePlayerMode", "true");
+		PlayerPrefs.SetString("EndSinglePlayerMode", "yes");
 		Engine.SceneLoaded += scene =>
 		{
 			TownUI ui = GameObject.Find("Town").GetComponent<TownUI>();
@@ -126,8 +126,10 @@ public class TownTests : TownTest
 		Tap("finalrace");
 		Engine.Frame();
 		Assert.Equal("YOU NEED 2 KEYS TO UNLOCK", TextOf("moretext"));
+		Assert.Equal(Vector3.one, GameObject.Find("keybg").transform.localScale);
 		Assert.True(GameObject.Find("k2ok").GetComponent<SVGImage>().enabled);
 		Assert.Equal("town6", Application.loadedLevelName);
+		GameObject.Find("Town").GetComponent<questdetector>().hidekey();
 		PlayerPrefs.SetString("key1", "ok");
 		PlayerPrefs.SetString("key3", "ok");
 		Tap("finalrace");
