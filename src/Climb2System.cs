@@ -77,7 +77,7 @@ public class Climb2System : MonoBehaviour
 				delayGameOver = -99;
 				print ("------------------ Game Over------------------");
 
-				AccessData.addExp(AccessData.typeEXP.expClimb,score);
+				AccessData.addExp(AccessData.typeEXP.expClimb,MinigameInformationUI.getExp(score));
 				CoinSystem.deposit();
 
 				AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);

@@ -57,7 +57,7 @@ public class Climb3System : MonoBehaviour
 			if(delayGameOver < 0 && delayGameOver != -99){
 				delayGameOver = -99;
 				print("------------------ Game Over------------------");
-				AccessData.addExp(AccessData.typeEXP.expClimb,score);
+				AccessData.addExp(AccessData.typeEXP.expClimb,MinigameInformationUI.getExp(score));
 				CoinSystem.deposit();
 
 				AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);

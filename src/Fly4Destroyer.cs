@@ -28,9 +28,9 @@ public class Fly4Destroyer : MonoBehaviour {
             if (coll.transform.name == "Character") {
                 //remember if is over and score!
                 coll.gameObject.GetComponent<miniGameDuckFlyFour.Fly4Player>().isOver = true;
-                // Experience equals the player's totalScore at the moment of contact.
+                // Experience is the HUD figure of the player's totalScore at the moment of contact.
                 var exp = coll.gameObject.GetComponent<miniGameDuckFlyFour.Fly4Player>().totalScore;
-                AccessData.addExp(AccessData.typeEXP.expFly, exp);
+                AccessData.addExp(AccessData.typeEXP.expFly, MinigameInformationUI.getExp(exp));
                 CoinSystem.deposit();
                 AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
             }

@@ -140,7 +140,7 @@ public class Fly_1_GameSystem : MonoBehaviour {
 			Camera.main.transform.position = tempDuck;
 		} else if (cameraPos.y - tempDuck.y > 7 && !gameOver) {
 			gameOver = true;
-			AccessData.addExp (AccessData.typeEXP.expFly, score);
+			AccessData.addExp (AccessData.typeEXP.expFly, MinigameInformationUI.getExp(score));
 			CoinSystem.deposit ();
 			AutoFade.LoadLevel ("minigame_endscene", 2f, 2f, Color.white);
 		}

@@ -65,7 +65,7 @@ public class Jump1System : MonoBehaviour {
             if (this.delayGameOver < 0 && this.delayGameOver != -99) {
                 this.delayGameOver = -99;
                 print ("------------------ Game Over------------------");
-                AccessData.addExp(AccessData.typeEXP.expJump , this.score);
+                AccessData.addExp(AccessData.typeEXP.expJump , MinigameInformationUI.getExp(this.score));
                 CoinSystem.deposit();
                 AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
             }

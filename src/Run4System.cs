@@ -56,7 +56,7 @@ public class Run4System : MonoBehaviour {
 
 
 				print ("------------------ Game Over------------------");
-				AccessData.addExp (AccessData.typeEXP.expRun,score);
+				AccessData.addExp (AccessData.typeEXP.expRun,MinigameInformationUI.getExp(score));
 				CoinSystem.deposit();
 
 				AutoFade.LoadLevel ("minigame_endscene", 2f,2f,Color.white);

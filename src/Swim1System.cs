@@ -66,7 +66,7 @@ public class Swim1System : MonoBehaviour {
 
 
 				print ("------------------ Game Over------------------");
-				AccessData.addExp (AccessData.typeEXP.expSwim,score);
+				AccessData.addExp (AccessData.typeEXP.expSwim,MinigameInformationUI.getExp(score));
 				CoinSystem.deposit();
 
 				AutoFade.LoadLevel ("minigame_endscene", 2f,2f,Color.white);

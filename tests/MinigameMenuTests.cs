@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Job 17: the mini-game HUD with its tutorial panel; job 32: the developers' mini-game select.</summary>
-public class MinigameMenuTests : GameTest
+public class MinigameMenuTests : MinigameTest
 {
 	static Text Label(string name, GameObject parent = null) => Make<Text>(name, parent);
 
@@ -11,19 +11,12 @@ public class MinigameMenuTests : GameTest
 	public void Tutorial_shows_the_keyboard_lines_and_pauses_until_closed_while_the_HUD_shows_score_and_coins()
 	{
 		AssignControl.keyboard = true;
-		TownUI.sexpmultipier = 0.1f;
 		MinigameInformationUI hud = null;
 		ReadTutorial tutorial = null;
 		Engine.Build(() =>
 		{
-			hud = Make<MinigameInformationUI>("Minigame UI");
-			hud.topGroup = Make("Top", hud.gameObject);
-			hud.bottomGroup = Make("Bottom", hud.gameObject);
-			hud.scoreNumberTop = Label("Score", hud.topGroup).gameObject;
-			hud.coinNumberTop = Label("Coin", hud.topGroup).gameObject;
-			hud.scoreNumberBottom = Label("Score", hud.bottomGroup).gameObject;
-			hud.coinNumberBottom = Label("Coin", hud.bottomGroup).gameObject;
-			GameObject panel = Make("protect touch", hud.gameObject);
+			hud = Hud();
+			GameObject panel = GameObject.Find("Minigame UI/protect touch");
 			tutorial = Make<ReadTutorial>("Tutorial", panel);
 			tutorial.gameObject.AddComponent<SceneAnalytics>();
 			tutorial.tutorialName = "tut_climb4";

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The host's part of a mini-game scene: camera, duck, bodies, and the end of a round.</summary>
@@ -45,15 +46,42 @@ public abstract class MinigameTest : GameTest
 		return rig;
 	}
 
-	/// <summary>The round pays its exp (the score the HUD showed) once and AutoFade brings up the
-	/// results scene after its 2 s fade.</summary>
-	protected void EndsWithResults(string type, float? exp = null)
+	/// <summary>The scene's score and coin HUD with its tutorial panel, in a town paying a tenth
+	/// of the score as exp.</summary>
+	protected static MinigameInformationUI Hud()
+	{
+		TownUI.sexpmultipier = 0.1f;
+		var hud = Make<MinigameInformationUI>("Minigame UI");
+		hud.topGroup = Make("Top", hud.gameObject);
+		hud.bottomGroup = Make("Bottom", hud.gameObject);
+		hud.scoreNumberTop = Make<Text>("Score", hud.topGroup).gameObject;
+		hud.coinNumberTop = Make<Text>("Coin", hud.topGroup).gameObject;
+		hud.scoreNumberBottom = Make<Text>("Score", hud.bottomGroup).gameObject;
+		hud.coinNumberBottom = Make<Text>("Coin", hud.bottomGroup).gameObject;
+		Make("protect touch", hud.gameObject);
+		return hud;
+	}
+
+	/// <summary>Builds a mini-game scene with its HUD, runs its first frame and closes the tutorial.</summary>
+	protected static void Scene(System.Action build)
+	{
+		Engine.Build(() => { Hud(); build(); });
+		Engine.Frame();
+		GameObject.Find("Minigame UI").GetComponent<MinigameInformationUI>().onClick("closeTutorial");
+	}
+
+	protected static float Shown(string figure) => float.Parse(GameObject.Find("Minigame UI/Top/" + figure).GetComponent<Text>().text);
+
+	/// <summary>The round pays the exp its HUD shows once and AutoFade brings up the results scene
+	/// after its 2 s fade.</summary>
+	protected void EndsWithResults(string type)
 	{
 		float? hud = null;
 		int paidAt = 0;
 		Assert.True(Engine.RunUntil(() =>
 		{
-			if (hud == null && PlayerPrefs.HasKey(AccessData.currentsave + "." + type)) { hud = MinigameInformationUI.score; paidAt = Engine.frameCount; }
+			if (paidAt > 0 && hud == null) hud = Shown("Score");
+			if (paidAt == 0 && PlayerPrefs.HasKey(AccessData.currentsave + "." + type)) paidAt = Engine.frameCount;
 			return Application.loadedLevelName == "minigame_endscene";
 		}, 1500));
 		Assert.InRange(Engine.frameCount - paidAt, 99, 101);
@@ -61,7 +89,7 @@ public abstract class MinigameTest : GameTest
 		float gained = AccessData.currentExp - AccessData.oldExp;
 		Assert.True(gained > 0);
 		Assert.Equal(gained, AccessData.getExp(type), 3);
-		Assert.Equal(exp ?? hud.Value, gained, 3);
+		Assert.Equal(hud.Value, gained, 3);
 		Assert.True(errors.Count == 0, string.Join("\n", errors));
 	}
 }
@@ -73,7 +101,7 @@ public class ClimbTests : MinigameTest
 	{
 		GameObject player = null;
 		TomAPI_Timer timer = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Cam();
 			Make("Button In");
@@ -119,7 +147,7 @@ public class ClimbTests : MinigameTest
 	public void Climb3_a_slow_zone_drops_the_duck_below_the_rising_view_and_ends_the_round()
 	{
 		GameObject player = null, duck = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Cam(true);
 			for (int i = 1; i <= 13; i++)
@@ -194,7 +222,7 @@ public class ClimbTests : MinigameTest
 	{
 		GameObject player = null, floors = null, deadBar = null, checkBar = null;
 		miniGameDuckClimbOne.ButtonController buttons = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Camera cam = Cam();
 			var follow = cam.gameObject.AddComponent<miniGameDuckClimbOne.CameraController>();
@@ -208,7 +236,7 @@ public class ClimbTests : MinigameTest
 			player = Tagged(Box("Player", 0, 0), "Player");
 			Body(player, 1);
 			player.AddComponent<miniGameDuckClimbOne.PlayerController>().climbSpeed = 3;
-			player.AddComponent<miniGameDuckClimbOne.PlayerData>();
+			player.AddComponent<miniGameDuckClimbOne.PlayerData>().scoreIncreaseRate = 1;
 			buttons = Make<miniGameDuckClimbOne.ButtonController>("Buttons");
 			floors = Make("Floors");
 			var gen = floors.AddComponent<miniGameDuckClimbOne.FloorGenerator>();
@@ -256,16 +284,15 @@ public class ClimbTests : MinigameTest
 		ladder.SendMessage("OnTriggerExit2D", player.GetComponent<Collider2D>());
 		Assert.True(Engine.RunUntil(() => deadBar.transform.position.y >= player.transform.position.y, 300));
 		Assert.True(Camera.main.transform.position.y > 0);
-		float score = player.GetComponent<miniGameDuckClimbOne.PlayerData>().totalScore;
 		deadBar.SendMessage("OnCollisionEnter2D", new Collision2D(player));
-		EndsWithResults(AccessData.typeEXP.expClimb, (int)score);
+		EndsWithResults(AccessData.typeEXP.expClimb);
 	}
 
 	[Fact]
-	public void Climb4_duck_changes_lane_and_a_falling_snowball_ends_the_round()
+	public void Climb4_duck_changes_lane_catches_a_coin_and_a_falling_snowball_ends_the_round_paying_once()
 	{
 		GameObject character = null, fallers = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			var floors = Make<miniGameDuckClimbFour.FloorGenerator>("Floors");
 			floors.polePrefab = Box("pole template", 0, -100);
@@ -278,7 +305,7 @@ public class ClimbTests : MinigameTest
 			Body(character, 0);
 			var climber = character.AddComponent<miniGameDuckClimbFour.PlayerController>();
 			climber.pos1 = -4.5f; climber.pos2 = -1.5f; climber.pos3 = 1.5f; climber.pos4 = 4.5f;
-			climber.climbSpeed = 1;
+			climber.climbSpeed = climber.scoreRate = 1;
 			var sky = Make<miniGameDuckClimbFour.FallFromSky>("Sky");
 			sky.fallEveryN = 0.5f;
 			sky.percCoin = 0;
@@ -306,10 +333,16 @@ public class ClimbTests : MinigameTest
 		}
 		Assert.True(Engine.RunUntil(inLane, 1000));
 		Assert.True(Camera.main.transform.position.y > 0);
-		float score = character.GetComponent<miniGameDuckClimbFour.PlayerController>().score;
+		GameObject coin = Box("coin", 0, 0);
+		coin.AddComponent<miniGameDuckClimbFour.Collectible>();
+		coin.SendMessage("OnCollisionEnter2D", new Collision2D(character));
+		Engine.Frames(2);
+		Assert.True(coin == null);
+		Assert.Equal(1f, Shown("Coin"));
 		ball.SendMessage("OnCollisionEnter2D", new Collision2D(character));
 		Assert.Equal("fall", GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>().currentActingName);
-		EndsWithResults(AccessData.typeEXP.expClimb, score);
+		ball.SendMessage("OnCollisionEnter2D", new Collision2D(character));
+		EndsWithResults(AccessData.typeEXP.expClimb);
 	}
 }
 
@@ -319,7 +352,7 @@ public class FlyTests : MinigameTest
 	public void Fly1_duck_eats_food_steers_runs_out_of_speed_and_the_fall_pays_exp_once()
 	{
 		GameObject duck = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Box("overbox", 0, -6, 20, 0.5f, Cam().gameObject);
 			for (int i = 1; i <= 6; i++) Make("foodzone" + i);
@@ -333,7 +366,7 @@ public class FlyTests : MinigameTest
 			sys.rotateSpeed = 90;
 			sys.distanceFoodMin = sys.distanceFoodMax = 3;
 			sys.countCreateFood2 = sys.countCreateCoin = 1;
-			sys.expPerSecond = 1;
+			sys.expPerSecond = 20;
 			sys.canvas = Make("Canvas");
 			sys.food1Pref = Box("food template", 0, 100, 0.5f, 0.5f);
 			sys.food1Pref.AddComponent<Fly_1_Food>();
@@ -378,7 +411,7 @@ public class FlyTests : MinigameTest
 	{
 		GameObject character = null, obsGroup = null, tile = null;
 		Fly4Destroyer recycler = null, overBar = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			var spawner = Cam().gameObject.AddComponent<miniGameDuckFlyFour.Fly4Camera>();
 			spawner.obsSpeed = 30;
@@ -420,9 +453,8 @@ public class FlyTests : MinigameTest
 		Assert.True(first == null);
 		Assert.Equal(8, obsGroup.transform.childCount);
 
-		float score = player.totalScore;
 		overBar.SendMessage("OnTriggerEnter2D", character.GetComponent<Collider2D>());
-		EndsWithResults(AccessData.typeEXP.expFly, score);
+		EndsWithResults(AccessData.typeEXP.expFly);
 	}
 }
 
@@ -432,7 +464,7 @@ public class JumpTests : MinigameTest
 	public void Jump1_duck_runs_and_jumps_until_a_falling_box_crushes_it()
 	{
 		GameObject player = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Cam();
 			var sys = Make<Jump1System>("EventSystem");
@@ -494,7 +526,7 @@ public class JumpTests : MinigameTest
 	public void Jump2_duck_bounces_along_its_tilt_and_a_tilted_landing_ends_the_round()
 	{
 		GameObject duck = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Cam();
 			var sys = Make<Jump2System>("EventSystem");
@@ -562,7 +594,7 @@ public class RunSwimTests : MinigameTest
 	{
 		GameObject player = null, obsGroup = null;
 		Floor floor = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Cam(true);
 			Obstacles("obst", 4, -2);
@@ -614,7 +646,7 @@ public class RunSwimTests : MinigameTest
 	{
 		GameObject player = null, obsGroup = null;
 		Floor log = null;
-		Engine.Build(() =>
+		Scene(() =>
 		{
 			Cam(true);
 			Obstacles("Obs", 7, -1);

@@ -18,14 +18,14 @@ namespace miniGameDuckClimbFour
 		/// </summary>
 		void OnCollisionEnter2D (Collision2D collision2) 
 		{
-			if(collision2.gameObject.name == "Character")
+			if(collision2.gameObject.name == "Character" && !collision2.gameObject.GetComponent<PlayerController>().isGameOver)
 			{
 				DuckSpriteAnimationControl.setPlay(duck,DuckSpriteAnimationControl.ActingList.fall,1);
 				BoxCollider2D col = GetComponent<BoxCollider2D>();
 				col.isTrigger = true;
 				collision2.gameObject.GetComponent<PlayerController>().isGameOver = true;
 
-				AccessData.addExp(AccessData.typeEXP.expClimb,collision2.gameObject.GetComponent<PlayerController>().score);
+				AccessData.addExp(AccessData.typeEXP.expClimb,MinigameInformationUI.getExp(collision2.gameObject.GetComponent<PlayerController>().score));
 				CoinSystem.deposit();
 
 				AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);

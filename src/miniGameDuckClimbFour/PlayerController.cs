@@ -173,8 +173,8 @@ namespace miniGameDuckClimbFour{
 			duck.transform.position = transform.position + Vector3.up*0.295f;
 			rigid2D.velocity = new Vector2 (curXPos, climbSpeed);
 
-			// Score grows by scoreRate every frame.
-			score += scoreRate;
+			// Score grows by scoreRate every frame until the round is over.
+			if (!isGameOver) score += scoreRate;
 			MinigameInformationUI.coin = CoinSystem.coinInPocket;
 			MinigameInformationUI.score = score;
 			GameObject.Find ("CheckFloorBar").transform.position = transform.position + new Vector3(0,18,0);

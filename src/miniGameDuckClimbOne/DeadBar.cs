@@ -5,8 +5,8 @@ namespace miniGameDuckClimbOne
     public class DeadBar : MonoBehaviour
     {
         /// <summary>
-        /// Ends the run. The cast truncates the score, so 12.9 gives 12 climb experience, awarded
-        /// before the end scene loads.
+        /// Ends the run. The cast truncates the score, so 12.9 counts as 12; the climb experience
+        /// shown for it on the HUD is awarded before the end scene loads.
         /// </summary>
         private void OnCollisionEnter2D(Collision2D coll)
         {
@@ -14,7 +14,7 @@ namespace miniGameDuckClimbOne
             {
                 Debug.Log("GameOver");
                 int passEXPscore = (int)coll.gameObject.GetComponent<PlayerData>().totalScore;
-                AccessData.addExp(AccessData.typeEXP.expClimb, passEXPscore);
+                AccessData.addExp(AccessData.typeEXP.expClimb, MinigameInformationUI.getExp(passEXPscore));
                 CoinSystem.deposit();
                 AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
             }
