@@ -274,8 +274,8 @@ public class DuckManagement : MonoBehaviour {
     }
     else if (button.name == "back")
     {
-      // Only these three events deposit coins on back.
-      if ((sceneEvent.ToString() == "delete_for_buy") || (sceneEvent.ToString() == "hat_to_duck") || (sceneEvent.ToString() == "costume_to_duck"))
+      // Only the purchase events deposit coins on back, refunding the price.
+      if ((sceneEvent.ToString() == "delete_for_buy") || (sceneEvent.ToString() == "hat_to_duck") || (sceneEvent.ToString() == "hair_to_duck") || (sceneEvent.ToString() == "costume_to_duck"))
       {
         CoinSystem.deposit2();
       }

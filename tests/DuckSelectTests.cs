@@ -102,9 +102,9 @@ public class DuckSelectTests : GameTest
 
 	[Theory]
 	[InlineData(DuckManagement.eventList.hat_to_duck, 140)]
-	[InlineData(DuckManagement.eventList.hair_to_duck, 100)]
+	[InlineData(DuckManagement.eventList.hair_to_duck, 140)]
 	[InlineData(DuckManagement.eventList.select_duck, 100)]
-	public void Back_refunds_the_pocket_where_the_code_says_so(DuckManagement.eventList sceneEvent, float balance)
+	public void Back_refunds_a_purchase_but_not_a_plain_select(DuckManagement.eventList sceneEvent, float balance)
 	{
 		SaveDuck("Izzy");
 		PlayerPrefs.SetFloat("GlobalSave.coin", 100);

@@ -117,7 +117,8 @@ public abstract class GameTest
 		input.textComponent = Make<Text>("Name", input.gameObject);
 		creation.inPutField = input.gameObject;
 		creation.textField = input.textComponent.gameObject;
-		creation.xml = Table(("name", new[] { "Mo", "Ned", "Garrivia" }));
+		creation.xml = Strings("duck_names");
+		creation.xmlHeadName = Strings("duck_head_names");
 		creation.itemView = Grid(Make("Item View"), null).gameObject;
 		Make<Text>("DuplicateName");
 		Make("Shop_Button", Make("Canvas"));
@@ -125,11 +126,6 @@ public abstract class GameTest
 		return creation;
 	}
 
-	protected static TextAsset Table(params (string id, string[] lines)[] texts)
-	{
-		string xml = "<string_table><texts>";
-		foreach (var t in texts)
-			xml += "<text id=\"" + t.id + "\"><lines><line>" + string.Join("</line><line>", t.lines) + "</line></lines></text>";
-		return new TextAsset(xml + "</texts></string_table>");
-	}
+	/// <summary>A string table of the project, as an inspector TextAsset would hold it.</summary>
+	protected static TextAsset Strings(string name) => (TextAsset)Resources.Load("strings/" + name);
 }

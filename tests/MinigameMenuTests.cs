@@ -20,9 +20,9 @@ public class MinigameMenuTests : MinigameTest
 			tutorial = Make<ReadTutorial>("Tutorial", panel);
 			tutorial.gameObject.AddComponent<SceneAnalytics>();
 			tutorial.tutorialName = "tut_climb4";
-			tutorial.xml = Table(("tut_climb4", new[] { "Tap a side to change pole" }));
-			tutorial.xml2 = Table(("tut_climb4", new[] { "Left and right keys change pole", "Catch the coins", "Dodge the snowballs" }));
-			tutorial.xmlMinigameName = Table(("tut_climb4", new[] { "Pole Climb" }));
+			tutorial.xml = Strings("tutorial_touch");
+			tutorial.xml2 = Strings("tutorial_keyboard");
+			tutorial.xmlMinigameName = Strings("minigame_names");
 			tutorial.minigameName = Label("Title", panel).gameObject;
 			tutorial.line1 = Label("line1", panel).gameObject;
 			tutorial.line2 = Label("line2", panel).gameObject;
@@ -32,7 +32,7 @@ public class MinigameMenuTests : MinigameTest
 		Engine.Frame();
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(-500, hud.bottomGroup.transform.position.y);
-		Assert.Equal("Pole Climb", tutorial.minigameName.GetComponent<Text>().text);
+		Assert.Equal("Climb 4", tutorial.minigameName.GetComponent<Text>().text);
 		Assert.Equal("Catch the coins", tutorial.line2.GetComponent<Text>().text);
 		Assert.True(tutorial.line3.activeSelf);
 		Assert.False(tutorial.line4.activeSelf);

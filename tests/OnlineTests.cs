@@ -84,12 +84,12 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void Facebook_sign_in_brings_the_friends_to_the_online_friends_screen()
+	public void Facebook_sign_in_brings_the_friends_with_or_without_a_picture_to_the_online_friends_screen()
 	{
 		FB.player = "100";
 		FB.friends.Clear();
 		FB.friends.Add(new FBFriend { id = "222", name = "Bo", picture = Picture });
-		FB.friends.Add(new FBFriend { id = "333", name = "Cy", picture = Picture });
+		FB.friends.Add(new FBFriend { id = "333", name = "Cy" });
 		Engine.SceneLoaded += scene => { if (scene == "onlineselectfriend") BuildFriendScreen(); };
 		var facebook = Make<FacebookControl>("Facebook");
 		facebook.autoFacebookLogin = true;
@@ -102,6 +102,7 @@ public class OnlineTests : GameTest
 		Assert.Equal("onlineselectfriend", Application.loadedLevelName);
 		Assert.Equal("Cy", GameObject.Find("List/333/FriendName").GetComponent<Text>().text);
 		Assert.Equal("Bo", GameObject.Find("List/222/FriendName").GetComponent<Text>().text);
+		Assert.Empty(errors);
 	}
 
 	[Fact]

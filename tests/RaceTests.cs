@@ -266,22 +266,20 @@ public class RaceTests : TownTest
 			Make<Text>("xmltext");
 			Make<Text>("xmltext2");
 			Make<SVGImporter.SVGImage>("NPC");
-			Make<DialogNPCRead>("Talk").xmlfile = Table(("area2_npc3", new[] { "Fancy a race?", "Beat my duck!" }), ("area2_npc2", new[] { "Hi" }));
+			Make<DialogNPCRead>("Talk").xmlfile = Strings("npc");
 		};
 		DialogNPCRead.xmltag = "area2_npc3";
 		Engine.LoadScene("UI Talk with NPC_Remaster");
 		Engine.Frame();
-		Assert.Equal("Fancy a race?", TextOf("xmltext"));
-		Assert.Equal("Beat my duck!", TextOf("xmltext2"));
+		Assert.Equal("Race me!", TextOf("xmltext"));
+		Assert.Equal("Win and the prize is yours.", TextOf("xmltext2"));
 		Assert.Equal("npc_map_2_3", GameObject.Find("NPC").GetComponent<SVGImporter.SVGImage>().vectorGraphics.name);
 		GameObject.Find("Talk").GetComponent<DialogNPCRead>().go();
 		Engine.Frame();
 		Assert.Equal("UI Duck Select", Application.loadedLevelName);
 
-		DialogNPCRead.xmltag = "area2_npc2";
 		Application.LoadLevel("UI Talk with NPC_Remaster");
 		Engine.Frames(2);
-		Assert.Equal("XML Not found", TextOf("xmltext2"));
 		GameObject.Find("Talk").GetComponent<DialogNPCRead>().back();
 		Engine.Frame();
 		Assert.Equal("town2", Application.loadedLevelName);

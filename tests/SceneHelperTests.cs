@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -116,10 +117,10 @@ public class SceneHelperTests : GameTest
 	[Fact]
 	public void String_example_logs_the_ids_and_tut_climb4()
 	{
-		Engine.Build(() => Make<StringExample>("strings").xml =
-			Table(("tut_run1", new[] { "Run" }), ("tut_climb4", new[] { "Climb", "Hold", "Jump to the top" })));
+		Engine.Build(() => Make<StringExample>("strings").xml = Strings("tutorial_keyboard"));
 		Engine.Frame();
-		Assert.Equal(new[] { "tut_run1", "tut_climb4", "3", "Jump to the top" }, log);
+		Assert.Contains("tut_climb4", log);
+		Assert.Equal(new[] { "3", "Dodge the snowballs" }, log.TakeLast(2));
 	}
 
 	[Fact]

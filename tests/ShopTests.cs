@@ -59,6 +59,7 @@ public class ShopTests : GameTest
 		Assert.StartsWith("1,0.8627", PlayerPrefs.GetString("duckData1_bodycolor"));
 		Assert.Equal("1,1,1,1", PlayerPrefs.GetString("duckData1_eyecolor"));
 		Assert.True(PlayerPrefs.HasKey("checkIzzyName"));
+		Assert.Empty(errors);
 	}
 
 	[Fact]
@@ -74,7 +75,7 @@ public class ShopTests : GameTest
 		Assert.NotNull(GameObject.Find("Crest_Button"));
 
 		creation.onClick("create");
-		Assert.Contains(creation.textField.GetComponent<Text>().text, new[] { "Mo", "Ned" });
+		Assert.Contains(creation.textField.GetComponent<Text>().text, new[] { "Mo", "Ned", "Pip", "Dot", "Bo" });
 		creation.inPutField.GetComponent<InputField>().text = "izzy";
 		creation.onClick("add name okay");
 		Assert.Equal("You can't use this name.", GameObject.Find("DuplicateName").GetComponent<Text>().text);
@@ -135,6 +136,7 @@ public class ShopTests : GameTest
 		Assert.Equal("  Free", Price("Scarf"));
 		Assert.False(GameObject.Find("Blue Egg_Button").GetComponent<ShopItemButton>().tokenImage.activeSelf);
 		Assert.Null(GameObject.Find("Crown_Button"));
+		Assert.Null(GameObject.Find("Sleepy Eyes_Button"));
 
 		Click("Blue Egg");
 		Assert.Equal(-500, GameObject.Find("shop npc2").transform.position.x);
@@ -163,7 +165,6 @@ public class ShopTests : GameTest
 		OpenShop();
 		Assert.NotNull(GameObject.Find("Crown_Button"));
 		Click("Top Hat");
-		Click("Sleepy Eyes");
 		Engine.Frame();
 		Assert.Equal("shop", Application.loadedLevelName);
 		Assert.Equal(30, CoinSystem.balance());

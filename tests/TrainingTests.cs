@@ -19,7 +19,7 @@ public class TrainingTests : GameTest
 		TownUI._levelBlock = 20;
 		Engine.Build(() =>
 		{
-			Make<DialogTrainerRead>("Trainer").xmlfile = Table(("area2_trainer", new[] { "Welcome to the pool" }), ("swim1", new[] { "Swim past logs" }));
+			Make<DialogTrainerRead>("Trainer").xmlfile = Strings("trainer");
 			Make<Text>("EXP Text");
 			Make<Image>("Exp Gage");
 			Make<Text>("Text Description");
@@ -48,7 +48,7 @@ public class TrainingTests : GameTest
 
 		Assert.Equal("5/20", GameObject.Find("EXP Text").GetComponent<Text>().text);
 		Assert.Equal(0.25f, GameObject.Find("Exp Gage").GetComponent<Image>().fillAmount);
-		Assert.Equal("Welcome to the pool", GameObject.Find("Text Description").GetComponent<Text>().text);
+		Assert.Equal("I train swimming. Pick a game.", GameObject.Find("Text Description").GetComponent<Text>().text);
 		Assert.Equal("Shop_TrainNpc2", GameObject.Find("IM Shopkeeper").GetComponent<Image>().sprite.texture.name);
 		GameObject locked = GameObject.Find("B Minigame 1");
 		Assert.True(locked.GetComponent<selecttrain>().islock);
@@ -60,7 +60,7 @@ public class TrainingTests : GameTest
 
 		Click("B Minigame 2");
 		Assert.Equal("Swim 1", GameObject.Find("Text Header").GetComponent<Text>().text);
-		Assert.Equal("Swim past logs", GameObject.Find("Text Description").GetComponent<Text>().text);
+		Assert.Equal("Trains swimming.", GameObject.Find("Text Description").GetComponent<Text>().text);
 		Click("B Train");
 		Engine.Frame();
 		Assert.Equal("Swim1", Application.loadedLevelName);

@@ -47,7 +47,7 @@ namespace EvteVan.Facebook{
 				UserLists.FBUsers[i] = new FBUser{ id = friends[i].id, name = friends[i].name, image = friends[i].picture };
 				PlayerPrefs.SetString("FB_friend.id." + i, friends[i].id);
 				PlayerPrefs.SetString("FB_friend.name." + i, friends[i].name);
-				PlayerPrefs.SetString("FB_friend.pic." + i, friends[i].picture);
+				if (!string.IsNullOrEmpty(friends[i].picture)) PlayerPrefs.SetString("FB_friend.pic." + i, friends[i].picture);
 			}
 			PlayerPrefs.SetInt("FB_friend.count", friends.Count);
 			UserLists.Save();
