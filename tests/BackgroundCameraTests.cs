@@ -99,5 +99,9 @@ public class BackgroundCameraTests : GameTest
 		Near(new Vector3(20 - 2 * 8.889f, -5 + 5, 0), corner.transform.position);
 		Assert.Equal(20 - 8.889f, sky.transform.position.x, 2);
 		Near(duck.transform.position, rope.GetComponent<LineRenderer>().positions[1]);
+
+		Object.Destroy(picture);
+		Engine.Frames(2);
+		Assert.Null(duck.transform.Find("Duck Body"));
 	}
 }

@@ -59,6 +59,10 @@ public class MinigameMenuTests : MinigameTest
 			Make<selectminigamescene>("Select");
 		});
 		Engine.Frame();
+		canvas.transform.Find("11").GetComponent<Button>().onClick.Invoke();
+		Engine.Frame();
+		Assert.NotNull(GameObject.Find("Select"));
+		Assert.Contains("A scene with no name cannot be loaded.", log);
 		canvas.transform.Find("19").GetComponent<Button>().onClick.Invoke();
 		Engine.Frame();
 		Assert.Equal("fly4", Application.loadedLevelName);

@@ -314,7 +314,7 @@ public class ClimbTests : MinigameTest
 			sky.SnowBallPrefab.AddComponent<miniGameDuckClimbFour.Deadball>();
 			Body(sky.SnowBallPrefab, 1);
 			sky.coinPrefab = Box("coin template", 0, -100);
-			sky.redWarnPrefab = sky.greenWarnPrefab = Make("warning template", null, typeof(miniGameDuckClimbFour.shower));
+			sky.redWarnPrefab = sky.greenWarnPrefab = Engine.Prefab(() => Make("warning template", null, typeof(miniGameDuckClimbFour.shower)));
 			var bg = Make<miniGameDuckClimbFour.BGGenerator>("Backgrounds");
 			bg.BG1Prefab = bg.BG2Prefab = bg.BG3Prefab = Make("bg template");
 			bg.BGHolder = bg.gameObject;

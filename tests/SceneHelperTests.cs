@@ -98,9 +98,11 @@ public class SceneHelperTests : GameTest
 		Assert.Equal(0f, At(clip));
 		Assert.True(At(free) > 0);
 
+		clip.GetComponent<Animator>().Play("spin", 0, 0.5f);
 		clip.SendMessage("Play");
 		Engine.Frame();
-		Assert.True(At(clip) > 0);
+		Assert.Equal("spin", clip.GetComponent<Animator>().state);
+		Assert.True(At(clip) > 0.5f);
 	}
 
 	[Fact]

@@ -131,7 +131,7 @@ namespace UnityEngine
 				string scene = pendingScene;
 				pendingScene = null;
 				foreach (GameObject g in objects.ToArray())
-					if (g.transform.parent == null && !g.keepOnLoad && !g.isTemplate) DestroyNow(g);
+					if (g.tr.parent == null && !g.keepOnLoad && !g.isTemplate) DestroyNow(g);
 				coroutines.RemoveAll(c => c.owner.destroyed);
 				LoadScene(scene);
 			}

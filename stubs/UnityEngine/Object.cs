@@ -84,7 +84,7 @@ namespace UnityEngine
 			foreach (Type t in components) AddComponent(t);
 		}
 
-		public Transform transform => tr;
+		public Transform transform => destroyed ? throw new MissingReferenceException(name) : tr;
 		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !isTemplate && !destroyed && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
@@ -119,13 +119,13 @@ namespace UnityEngine
 		public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 		public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 
-		/// <summary>Calls the named method on every component of this object that has it: the way the
-		/// host delivers engine messages (contacts, clicks, animation events).</summary>
+		/// <summary>Calls the named method on every script (MonoBehaviour) of this object that has it: the
+		/// way the host delivers engine messages (contacts, clicks, animation events).</summary>
 		public void SendMessage(string methodName) => SendMessage(methodName, null);
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component c in components.ToArray())
-				if (!c.destroyed) Engine.Call(c, methodName, value);
+				if (!c.destroyed && c is MonoBehaviour) Engine.Call(c, methodName, value);
 		}
 
 		/// <summary>The first active object with this name, or at the end of this path ("a/b").</summary>
@@ -158,7 +158,7 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		public GameObject gameObject => go;
-		public virtual Transform transform => go.tr;
+		public virtual Transform transform => destroyed || go.destroyed ? throw new MissingReferenceException(go.name) : go.tr;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
@@ -195,5 +195,11 @@ namespace UnityEngine
 	public class UnassignedReferenceException : SystemException
 	{
 		public UnassignedReferenceException(string message) : base(message) { }
+	}
+
+	/// <summary>Thrown on a use of an object that has been destroyed.</summary>
+	public class MissingReferenceException : SystemException
+	{
+		public MissingReferenceException(string message) : base("The object " + message + " has been destroyed but is still used.") { }
 	}
 }

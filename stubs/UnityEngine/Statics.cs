@@ -11,7 +11,7 @@ using System.Text.Json;
 namespace UnityEngine
 {
 	public enum RuntimePlatform { OSXPlayer = 1, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-	public enum LogType { Log = 3, Exception = 4 }
+	public enum LogType { Error = 0, Log = 3, Exception = 4 }
 
 	public static class Application
 	{
@@ -43,8 +43,12 @@ namespace UnityEngine
 
 		static Application() { Reset(); }
 
-		/// <summary>Loads the scene at the end of the frame.</summary>
-		public static void LoadLevel(string name) { Engine.pendingScene = name; }
+		/// <summary>Loads the scene at the end of the frame; an empty name is refused with an error.</summary>
+		public static void LoadLevel(string name)
+		{
+			if (string.IsNullOrEmpty(name)) Debug.LogError("A scene with no name cannot be loaded.");
+			else Engine.pendingScene = name;
+		}
 		public static AsyncOperation LoadLevelAsync(string levelName) => Engine.pendingAsync = new AsyncOperation(levelName);
 		public static void OpenURL(string url) { openedURLs.Add(url); }
 		public static void Quit() { quitRequested = true; }
@@ -166,6 +170,7 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Application.Log(message?.ToString() ?? "Null", "", LogType.Log);
 		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
+		public static void LogError(object message) => Application.Log(message?.ToString() ?? "Null", "", LogType.Error);
 		public static void LogException(Exception e) => Application.Log(e.GetType().Name + ": " + e.Message, e.StackTrace, LogType.Exception);
 	}
 
