@@ -65,9 +65,10 @@ public abstract class MinigameTest : GameTest
 	/// <summary>Builds a mini-game scene with its HUD, runs its first frame and closes the tutorial.</summary>
 	protected static void Scene(System.Action build)
 	{
-		Engine.Build(() => { Hud(); build(); });
+		MinigameInformationUI hud = null;
+		Engine.Build(() => { hud = Hud(); build(); });
 		Engine.Frame();
-		GameObject.Find("Minigame UI").GetComponent<MinigameInformationUI>().onClick("closeTutorial");
+		hud.onClick("closeTutorial");
 	}
 
 	protected static float Shown(string figure) => float.Parse(GameObject.Find("Minigame UI/Top/" + figure).GetComponent<Text>().text);

@@ -158,7 +158,7 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		public GameObject gameObject => go;
-		public virtual Transform transform => destroyed || go.destroyed ? throw new MissingReferenceException(go.name) : go.tr;
+		public virtual Transform transform => destroyed ? throw new MissingReferenceException(go.name) : go.tr;
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
