@@ -46,6 +46,7 @@ public class Climb3Terrain : MonoBehaviour
 			Vector3 cloneScale=clone.transform.localScale;
 			cloneScale.x = 2.5f;
 			cloneScale.y = 2.5f;
+			clone.transform.localScale = cloneScale;
 			Bounds bounds = clone.GetComponent<BoxCollider2D> ().bounds;
 			Vector3 pos = clone.transform.position;
 			pos.x=0.0f;

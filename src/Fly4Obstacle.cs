@@ -67,8 +67,7 @@ public class Fly4Obstacle : MonoBehaviour {
             // three spawns land at 5, 10 and 15.
             this.objPosX += this.objDiff;
             this.objPos = new Vector3(this.objPosX, this.objPos.y, this.objPos.z);
-            // The int Random.Range excludes 9, so obj10 is never picked.
-            GameObject newObs =  Instantiate(this.objs[Random.Range(0, 9)], this.objPos, Quaternion.identity);
+            GameObject newObs =  Instantiate(this.objs[Random.Range(0, 10)], this.objPos, Quaternion.identity);
             newObs.transform.name = "obj";
             newObs.transform.SetParent(this.aGroup.transform);
             this.objList.Add(newObs);

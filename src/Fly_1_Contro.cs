@@ -226,9 +226,10 @@ public class Fly_1_Contro : MonoBehaviour {
 		tempQ.eulerAngles = new Vector3(0,0,currentAngle);
 		transform.rotation = tempQ;
 		// Horizontal movement uses speed_x and vertical uses speed. For example, a currentAngle of
-		// 180 gives fakeAngle 270 and sin of -1, which is straight down.
-		vect.x += Mathf.Cos(fakeAngle * Mathf.PI / 180) * speed_x;
-		vect.y += Mathf.Sin(fakeAngle * Mathf.PI / 180) * speed;
+		// 180 gives fakeAngle 270 and sin of -1, which is straight down. Speeds are distances per
+		// frame at the 60 frames a second the town sets, scaled by this frame's time.
+		vect.x += Mathf.Cos(fakeAngle * Mathf.PI / 180) * speed_x * Time.deltaTime * 60;
+		vect.y += Mathf.Sin(fakeAngle * Mathf.PI / 180) * speed * Time.deltaTime * 60;
 		transform.position = vect;
 
 		if(fall == false){
@@ -242,12 +243,12 @@ public class Fly_1_Contro : MonoBehaviour {
 			background2.transform.position = temp;
 		}
 		if (fall) {
-			// Falling accelerates by 0.002 each frame.
-			speed += 0.002f;
+			// Falling accelerates by 0.002 each 60th of a second.
+			speed += 0.002f * Time.deltaTime * 60;
 			print("currentAngle = " + currentAngle + ",fakeAngle = "+fakeAngle);
 		}
 		else {
-			speed -= reduceSpeed;
+			speed -= reduceSpeed * Time.deltaTime * 60;
 
 			// Running out of speed mirrors the angle. For example, currentAngle 20 becomes 160 and
 			// fakeAngle becomes 250, and the steering sense flips.

@@ -36,12 +36,12 @@ public class Swim1CrocodileHead : MonoBehaviour {
 
 		Quaternion rotation = Quaternion.Euler (0, 0, angleDegree);
 		if (myPos.y > targetPos.y) {
-			if ((transform.rotation.z * 180) > 70) {
+			if (Mathf.DeltaAngle(0, transform.eulerAngles.z) > 70) {
 				return;
 			}
 		} 
 		if (myPos.y < targetPos.y) {
-			if ((transform.rotation.z * 180) < -70) {
+			if (Mathf.DeltaAngle(0, transform.eulerAngles.z) < -70) {
 				return;
 			}
 		} 

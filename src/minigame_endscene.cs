@@ -126,7 +126,8 @@ public class minigame_endscene : MonoBehaviour{
 		}else{ // if not Level up then Do:
 			gage.fillAmount +=  (c_exp / newMax - gage.fillAmount) / 8.0f;
 			Debug.Log(gage.fillAmount +","+ (c_exp / newMax));
-			if( gage.fillAmount >= c_exp / newMax){
+			// As above, the eased bar stops just short of its target, so it is snapped within 0.01.
+			if( gage.fillAmount >= c_exp / newMax - 0.01f){
 				gage.fillAmount = c_exp / newMax;
 				Debug.Log (GameObject.Find ("Button"));
 				if(GameObject.Find ("Button")!=null) Destroy(GameObject.Find ("Button"));

@@ -28,8 +28,8 @@ public class selectminigamescene : MonoBehaviour
     {
         for (int i = 0; i < 31; i++)
         {
-            // Every entry is set true here, so the off-screen branch below never runs unless this
-            // loop changes.
+            // Every entry is set true here, so only a slot with no scene name goes to the
+            // off-screen branch below.
             hasminigame[i] = true;
         }
         minigamelist[0] = "minigamerun1";
@@ -68,7 +68,7 @@ public class selectminigamescene : MonoBehaviour
             // Find returns null if a numbered button is missing, and the GetComponent call then
             // throws.
             Button buttoname = GameObject.Find("Canvas/" + i).GetComponent<Button>();
-            if (hasminigame[i -1])
+            if (hasminigame[i -1] && minigamelist[i - 1] != "")
             {
                 // Copied into a per-iteration local so each listener keeps its own name instead of
                 // the shared loop variable.

@@ -59,10 +59,9 @@ public class MinigameMenuTests : MinigameTest
 			Make<selectminigamescene>("Select");
 		});
 		Engine.Frame();
-		canvas.transform.Find("11").GetComponent<Button>().onClick.Invoke();
-		Engine.Frame();
-		Assert.NotNull(GameObject.Find("Select"));
-		Assert.Contains("A scene with no name cannot be loaded.", log);
+		Button empty = canvas.transform.Find("11").GetComponent<Button>();
+		Assert.False(empty.enabled);
+		Assert.Equal(-10000000, empty.transform.position.x);
 		canvas.transform.Find("19").GetComponent<Button>().onClick.Invoke();
 		Engine.Frame();
 		Assert.Equal("fly4", Application.loadedLevelName);

@@ -349,8 +349,8 @@ public class ClimbTests : MinigameTest
 
 public class FlyTests : MinigameTest
 {
-	[Fact]
-	public void Fly1_duck_eats_food_steers_runs_out_of_speed_and_the_fall_pays_exp_once()
+	/// <summary>The fly_1 scene with its duck at y -2, tutorial closed.</summary>
+	static GameObject Fly1()
 	{
 		GameObject duck = null;
 		Scene(() =>
@@ -377,6 +377,13 @@ public class FlyTests : MinigameTest
 			duck.AddComponent<Fly_1_Properties>().type = "player";
 			duck.AddComponent<Fly_1_Contro>().speed_x = 0.05f;
 		});
+		return duck;
+	}
+
+	[Fact]
+	public void Fly1_duck_eats_food_steers_runs_out_of_speed_and_the_fall_pays_exp_once()
+	{
+		GameObject duck = Fly1();
 		Engine.Seconds(1);
 		Assert.True(duck.transform.position.y > -1);
 		Assert.Equal(5, GameObject.Find("Cloud Group 1").transform.childCount);
@@ -388,6 +395,22 @@ public class FlyTests : MinigameTest
 		Assert.True(duck.transform.position.x < 0);
 		Assert.True(Camera.main.transform.position.y > 2);
 		EndsWithResults(AccessData.typeEXP.expFly);
+	}
+
+	[Fact]
+	public void Fly1_duck_climbs_as_far_in_the_same_time_at_twice_the_frame_rate()
+	{
+		float Climb(float timeScale)
+		{
+			Engine.Reset();
+			GameObject duck = Fly1();
+			Assert.True(Engine.RunUntil(() => duck.GetComponent<Fly_1_Contro>().speed > 0));
+			Time.timeScale = timeScale;
+			float from = duck.transform.position.y;
+			Engine.Frames((int)(20 / timeScale));
+			return duck.transform.position.y - from;
+		}
+		Assert.InRange(Climb(0.5f) - Climb(1), -0.05f, 0.05f);
 	}
 
 	[Fact]

@@ -171,7 +171,7 @@ namespace miniGameDuckClimbFour{
 			transform.position = pos;
 			// The visible duck follows 0.295 units above this body.
 			duck.transform.position = transform.position + Vector3.up*0.295f;
-			rigid2D.velocity = new Vector2 (curXPos, climbSpeed);
+			rigid2D.velocity = new Vector2 (0, climbSpeed);
 
 			// Score grows by scoreRate every frame until the round is over.
 			if (!isGameOver) score += scoreRate;

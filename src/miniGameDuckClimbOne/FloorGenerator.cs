@@ -54,7 +54,7 @@ namespace miniGameDuckClimbOne
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
             parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY + fenceGap), Quaternion.Euler(new Vector3(0, 0, 90)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
-            fenceY += fenceGap;
+            fenceY += 2 * fenceGap;
             currentLadderPos = 0;
             parentSetter[0] = (GameObject)Instantiate(groundPrefab, new Vector2(x, y), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
@@ -130,7 +130,7 @@ namespace miniGameDuckClimbOne
             lastLadderPos = currentLadderPos;
             // ladderY advances by the same floorGap as y but is tracked apart from it. The
             // ladder-to-floor offset stays fixed: 6.25 - (-1.9) = 8.15.
-            var currentLadderX = Random.Range(-3.5f, 3.5f);
+            var currentLadderX = Random.Range(ladderRangeStart, ladderRangeEnd);
             parentSetter[0] = (GameObject)Instantiate(ladderPrefab,
                 new Vector3(currentLadderX, ladderY, 0.015f), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
