@@ -2,6 +2,7 @@ using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
 using DG.Tweening;
+using System.Globalization;
 public class DuckCreation : MonoBehaviour
 {
 	public static string backScene;
@@ -69,7 +70,7 @@ public class DuckCreation : MonoBehaviour
 		body.GetComponent<SpriteRenderer> ().color = color ;
 		hair.GetComponent<SpriteRenderer> ().color = color;
 
-		currentSelectBodyColor = color.r + "," + color.g + "," + color.b+",1";
+		currentSelectBodyColor = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},1", color.r, color.g, color.b);
 		colorPlates.SetActive (false);
 
 	}
@@ -89,7 +90,7 @@ public class DuckCreation : MonoBehaviour
 		colorPlatesType = "eye";
 		colorPlates.SetActive (true);
 		eyeFront.GetComponent<SpriteRenderer> ().color = color;
-		currentSelectEyecolor = color.r + "," + color.g + "," + color.b+",1";
+		currentSelectEyecolor = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},1", color.r, color.g, color.b);
 
 	}
 
@@ -132,7 +133,7 @@ public class DuckCreation : MonoBehaviour
 			colorPlates.SetActive (true);
 		}
 		textureBody.GetComponent<SpriteRenderer> ().color = color;
-		currentSelecttextureColor = color.r + "," + color.g + "," + color.b+","+color.a;
+		currentSelecttextureColor = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", color.r, color.g, color.b, color.a);
 
 	}
 	 
@@ -181,7 +182,7 @@ public class DuckCreation : MonoBehaviour
 			} 
 			else 
 			{
-				inPutField.GetComponent<UnityEngine.UI.InputField> ().text = XMLStringTable.getLine ("name", Random.Range (0, XMLStringTable.getID ("name").line.Length - 1));
+				inPutField.GetComponent<UnityEngine.UI.InputField> ().text = XMLStringTable.getLine ("name", Random.Range (0, XMLStringTable.getID ("name").line.Length));
 			}
 		}
 		else if (id == "add name cancel")
@@ -190,7 +191,7 @@ public class DuckCreation : MonoBehaviour
 		}
 		else if (id == "random name")
 		{
-			inPutField.GetComponent<UnityEngine.UI.InputField> ().text =  XMLStringTable.getLine("name",Random.Range(0,XMLStringTable.getID("name").line.Length-1));
+			inPutField.GetComponent<UnityEngine.UI.InputField> ().text =  XMLStringTable.getLine("name",Random.Range(0,XMLStringTable.getID("name").line.Length));
 		}
 		else if (id == "add name okay")
 		{
@@ -322,7 +323,7 @@ public class DuckCreation : MonoBehaviour
 		currentSelectTexture = 0;
 		currentSelectHat = 0;
 		currentSelectcostume = 0;
-		currentSelectBodyColor = colorToDuck.r+","+colorToDuck.g+","+colorToDuck.b+",255";
+		currentSelectBodyColor = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},255", colorToDuck.r, colorToDuck.g, colorToDuck.b);
 		currentSelectEyecolor="1.0,1.0,1.0,1.0";
 		currentSelecttextureColor="1.0,1.0,1.0,1.0";
 
@@ -384,12 +385,12 @@ public class DuckCreation : MonoBehaviour
 		if(colorPlatesType == "texture")
 		{
 			textureBody.GetComponent<SpriteRenderer> ().color = color;
-			currentSelecttextureColor = color.r + "," + color.g + "," + color.b+",1";
+			currentSelecttextureColor = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},1", color.r, color.g, color.b);
 		}
 		else
 		{
 			eyeFront.GetComponent<SpriteRenderer> ().color = color;
-			currentSelectEyecolor = color.r + "," + color.g + "," + color.b+",1";
+			currentSelectEyecolor = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},1", color.r, color.g, color.b);
 		}
 	}
 

@@ -146,11 +146,11 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
   float playDelayFirstTime;
   /// <summary>
   /// The costume is shown only when the duck has a nonzero costume part, while hiding always
-  /// applies. The path depends on this object's name.
+  /// applies. It is looked up under this duck, so a hidden costume is found again.
   /// </summary>
   public void CostumeVisible(bool active)
   {
-    costume = GameObject.Find(this.gameObject.name + "/DuckAll/body/costume");
+    costume = transform.Find("DuckAll/body/costume").gameObject;
     int currentNumber = this.gameObject.GetComponent<DuckSpriteManagement>().getNumberOfDuckParts("costume");
     if (active)
     {

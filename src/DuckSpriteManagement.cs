@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 /// <summary>
 /// Draws a duck from one of four sources: inspector values, a random NPC, a saved slot, or values
@@ -258,11 +259,11 @@ public class DuckSpriteManagement : MonoBehaviour
   
 
 		currentSelectBodyColorx = splitWorld(PlayerPrefs.GetString("duckData" + currentId + "_bodycolor"), ",");
-		currentSelectBodyColor = new Color(float.Parse(currentSelectBodyColorx[0].ToString()),float.Parse(currentSelectBodyColorx[1].ToString()),float.Parse(currentSelectBodyColorx[2].ToString()),float.Parse(currentSelectBodyColorx[3].ToString()));
+		currentSelectBodyColor = new Color(float.Parse(currentSelectBodyColorx[0].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelectBodyColorx[1].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelectBodyColorx[2].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelectBodyColorx[3].ToString(), CultureInfo.InvariantCulture));
 		currentSelectEyecolorx = splitWorld(PlayerPrefs.GetString("duckData" + currentId + "_eyecolor"), ",");
-		currentSelectEyecolor = new Color(float.Parse(currentSelectEyecolorx[0].ToString()),float.Parse(currentSelectEyecolorx[1].ToString()),float.Parse(currentSelectEyecolorx[2].ToString()),float.Parse(currentSelectEyecolorx[3].ToString()));
+		currentSelectEyecolor = new Color(float.Parse(currentSelectEyecolorx[0].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelectEyecolorx[1].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelectEyecolorx[2].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelectEyecolorx[3].ToString(), CultureInfo.InvariantCulture));
 		currentSelecttextureColorx = splitWorld(PlayerPrefs.GetString("duckData" + currentId + "_texturecolor"), ",");
-		currentSelecttextureColor = new Color(float.Parse(currentSelecttextureColorx[0].ToString()),float.Parse(currentSelecttextureColorx[1].ToString()),float.Parse(currentSelecttextureColorx[2].ToString()),float.Parse(currentSelecttextureColorx[3].ToString()));
+		currentSelecttextureColor = new Color(float.Parse(currentSelecttextureColorx[0].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelecttextureColorx[1].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelecttextureColorx[2].ToString(), CultureInfo.InvariantCulture),float.Parse(currentSelecttextureColorx[3].ToString(), CultureInfo.InvariantCulture));
 		
 
     }
@@ -287,11 +288,11 @@ public class DuckSpriteManagement : MonoBehaviour
         currentSelectcostume = costume_json;
 
         currentSelectBodyColorx = splitWorld(bodycolor_json, ",");
-        currentSelectBodyColor = new Color(float.Parse(currentSelectBodyColorx[0].ToString()), float.Parse(currentSelectBodyColorx[1].ToString()), float.Parse(currentSelectBodyColorx[2].ToString()), float.Parse(currentSelectBodyColorx[3].ToString()));
+        currentSelectBodyColor = new Color(float.Parse(currentSelectBodyColorx[0].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelectBodyColorx[1].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelectBodyColorx[2].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelectBodyColorx[3].ToString(), CultureInfo.InvariantCulture));
         currentSelectEyecolorx = splitWorld(eyecolor_json, ",");
-        currentSelectEyecolor = new Color(float.Parse(currentSelectEyecolorx[0].ToString()), float.Parse(currentSelectEyecolorx[1].ToString()), float.Parse(currentSelectEyecolorx[2].ToString()), float.Parse(currentSelectEyecolorx[3].ToString()));
+        currentSelectEyecolor = new Color(float.Parse(currentSelectEyecolorx[0].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelectEyecolorx[1].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelectEyecolorx[2].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelectEyecolorx[3].ToString(), CultureInfo.InvariantCulture));
         currentSelecttextureColorx = splitWorld(texturecolor_json, ",");
-        currentSelecttextureColor = new Color(float.Parse(currentSelecttextureColorx[0].ToString()), float.Parse(currentSelecttextureColorx[1].ToString()), float.Parse(currentSelecttextureColorx[2].ToString()), float.Parse(currentSelecttextureColorx[3].ToString()));
+        currentSelecttextureColor = new Color(float.Parse(currentSelecttextureColorx[0].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelecttextureColorx[1].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelecttextureColorx[2].ToString(), CultureInfo.InvariantCulture), float.Parse(currentSelecttextureColorx[3].ToString(), CultureInfo.InvariantCulture));
 
 
     }

@@ -16,11 +16,11 @@ public class EasyAccessBase {
 	// Get and Set : Position.
 	public static Vector2 		G0_getPosition(GameObject target)				{ 	return target.transform.position; }
 	public static void 			G0_setPosition(GameObject target, float x, float y)
-																				{ Vector2 temp = target.transform.position; temp.x = x; temp.y = y; target.transform.position = temp; }
+																				{ Vector3 temp = target.transform.position; temp.x = x; temp.y = y; target.transform.position = temp; }
 	// Get : Size.
 	public static Vector2 		G0_getSize(GameObject target)					{ 	return (Vector2)target.GetComponent<Renderer>().bounds.size; }
 	// Set : Rotation.
-	public static void 			G0_setRotation(GameObject target,float degree)	{ target.transform.Rotate(Vector3.forward	* degree); }
+	public static void 			G0_setRotation(GameObject target,float degree)	{ target.transform.eulerAngles = Vector3.forward * degree; }
 
 	// Find : Linear.
 	public static float			G0_FindLinear(float x1, float y1, float x2, float y2, float findx) {

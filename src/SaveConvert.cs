@@ -2,6 +2,7 @@ using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 using CompleteProject;
 
 public class SaveConvert : MonoBehaviour {
@@ -123,7 +124,8 @@ public class SaveConvert : MonoBehaviour {
 				
 					string[] dataone = data.Split (new char[]{'='});
 				
-					convertDataTextToShareData (dataone [0], dataone [1]);
+					// A trailing comma or an entry without "=" holds no value and is skipped.
+					if (dataone.Length > 1) convertDataTextToShareData (dataone [0], dataone [1]);
 				}
 			
 				if(PlayerPrefs.HasKey("convertsave"))
@@ -240,7 +242,7 @@ public class SaveConvert : MonoBehaviour {
 				float bodyg = colorBodyg;
 				float bodyb = colorBodyb;
 				
-				DuckCreator.currentSelectBodyColor = (bodyr / 255).ToString () + "," + (bodyg / 255).ToString () + "," + (bodyb / 255).ToString () + "," + 1;
+				DuckCreator.currentSelectBodyColor = (bodyr / 255).ToString (CultureInfo.InvariantCulture) + "," + (bodyg / 255).ToString (CultureInfo.InvariantCulture) + "," + (bodyb / 255).ToString (CultureInfo.InvariantCulture) + "," + 1;
 				
 				print (colorBodyr + "," + colorBodyg + "," + colorBodyb);
 				print ("Duck" + i + " Body Color = " + DuckCreator.currentSelectBodyColor);
@@ -257,7 +259,7 @@ public class SaveConvert : MonoBehaviour {
 				float Eyeg = colorEyeg;
 				float Eyeb = colorEyeb;
 				
-				DuckCreator.currentSelectEyecolor = (Eyer / 255).ToString () + "," + (Eyeg / 255).ToString () + "," + (Eyeb / 255).ToString () + "," + 1;
+				DuckCreator.currentSelectEyecolor = (Eyer / 255).ToString (CultureInfo.InvariantCulture) + "," + (Eyeg / 255).ToString (CultureInfo.InvariantCulture) + "," + (Eyeb / 255).ToString (CultureInfo.InvariantCulture) + "," + 1;
 				
 				print (colorEyer + "," + colorEyeg + "," + colorEyeb);
 				print ("Duck" + i + " Eye Color = " + DuckCreator.currentSelectEyecolor);
@@ -274,7 +276,7 @@ public class SaveConvert : MonoBehaviour {
 				float Textureg = colorTextureg;
 				float Textureb = colorTextureb;
 				
-				DuckCreator.currentSelecttextureColor = (Texturer / 255).ToString () + "," + (Textureg / 255).ToString () + "," + (Textureb / 255).ToString () + "," + 1;
+				DuckCreator.currentSelecttextureColor = (Texturer / 255).ToString (CultureInfo.InvariantCulture) + "," + (Textureg / 255).ToString (CultureInfo.InvariantCulture) + "," + (Textureb / 255).ToString (CultureInfo.InvariantCulture) + "," + 1;
 				
 				print (colorTexturer + "," + colorTextureg + "," + colorTextureb);
 				print ("Duck" + i + " Texture Color = " + DuckCreator.currentSelecttextureColor);
@@ -497,7 +499,7 @@ public class SaveConvert : MonoBehaviour {
 		} catch (FormatException ex) {
 			
 			try {
-				float floatParse = float.Parse(value);
+				float floatParse = float.Parse(value, CultureInfo.InvariantCulture);
 				int intData = System.Convert.ToInt32(floatParse);
 				
 				print(DataName + ":convert float = " +  floatParse + " to int  = " + intData);

@@ -21,7 +21,7 @@ public class TestReadXml : MonoBehaviour {
 		data = null;
 		
 		// The path resolves against the process working directory.
-		XmlReader reader = XmlReader.Create("information.xml");
+		using XmlReader reader = XmlReader.Create("information.xml");
 		while (reader.Read())
 		{
 			

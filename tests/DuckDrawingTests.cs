@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,7 @@ public class DuckDrawingTests : GameTest
 	public void Saved_duck_is_drawn_from_its_slot_and_npc_from_random_parts()
 	{
 		SaveDuck("Izzy", dressed: true);
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 
 		GameObject saved = null, npc = null;
 		Engine.Build(() => { saved = Duck("0"); npc = Duck("9999"); });
@@ -22,6 +24,9 @@ public class DuckDrawingTests : GameTest
 		Assert.False(Part(saved, "body/hair").gameObject.activeSelf);
 		Assert.Equal("duck_eye2_front", Part(saved, "body/eyeFront").sprite.texture.name);
 		Assert.Equal("duck_costume1", Part(saved, "body/costume").sprite.texture.name);
+		saved.GetComponent<DuckSpriteAnimationControl>().CostumeVisible(false);
+		saved.GetComponent<DuckSpriteAnimationControl>().CostumeVisible(true);
+		Assert.True(Part(saved, "body/costume").gameObject.activeSelf);
 		Assert.Equal("stand", saved.GetComponent<Animator>().state);
 
 		Assert.NotNull(Part(npc, "body/eyeFront").sprite);

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -29,6 +30,7 @@ public abstract class GameTest
 	{
 		foreach (var s in statics) s.field.SetValue(null, Copy(s.value));
 		Engine.Reset();
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Application.logMessageReceived += (message, stack, type) =>
 		{
 			log.Add(message);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,7 +10,7 @@ public class SaveDataTests : GameTest
 	const string OldSave = "ducktotal=2,name1=Izzy,hair1=hair2,eye1=eye2,texture1=texture1,accessory1=acc1,"
 		+ "color1a1=255,color2a1=0,color3a1=51,running1=250,energy1=120.6,name2=Mo,hair2=non,eye2=eye1,"
 		+ "lobbyNumber=3,coins=480,arcadeUnlock=U,ms1_unlock=LU,ms2_unlock=ULL,ms3_unlock=LLL,ms4_unlock=LLL,"
-		+ "ms5_unlock=LLL,ms6_unlock=LLL,tournamentUnlock=ULLLLL,lobbyUnlock=UUULLL";
+		+ "ms5_unlock=LLL,ms6_unlock=LLL,tournamentUnlock=ULLLLL,lobbyUnlock=UUULLL,";
 
 	static void Import()
 	{
@@ -25,6 +26,7 @@ public class SaveDataTests : GameTest
 	[Fact]
 	public void Old_save_becomes_ducks_coins_town_and_unlocks_once()
 	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		Application.platform = RuntimePlatform.IPhonePlayer;
 		File.WriteAllText(Application.persistentDataPath + "/duckdata.txt", OldSave);
 		PlayerPrefs.SetFloat("GlobalSave.coin", 35);

@@ -117,6 +117,15 @@ public class SceneHelperTests : GameTest
 	}
 
 	[Fact]
+	public void Easy_access_sets_a_rotation_rather_than_adding_to_it()
+	{
+		GameObject target = Make("target");
+		EA.G0_setRotation(target, 30);
+		EA.G0_setRotation(target, 30);
+		Assert.Equal(30, target.transform.eulerAngles.z, 3);
+	}
+
+	[Fact]
 	public void String_example_logs_the_ids_and_tut_climb4()
 	{
 		Engine.Build(() => Make<StringExample>("strings").xml = Strings("tutorial_keyboard"));

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,6 +21,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void Create_the_first_duck_from_free_items_then_name_it_izzy()
 	{
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 		DuckCreation.firstCreate = true;
 		DuckCreation.backScene = "TutorialRace";
 		DuckCreation.colorToDuck = new Color(1, 1, 1);
