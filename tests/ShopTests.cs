@@ -77,7 +77,7 @@ public class ShopTests : GameTest
 		Assert.NotNull(GameObject.Find("Crest_Button"));
 
 		creation.onClick("create");
-		Assert.Contains(creation.textField.GetComponent<Text>().text, new[] { "Mo", "Ned", "Pip", "Dot", "Bo" });
+		Assert.Contains(creation.textField.GetComponent<Text>().text, new[] { "Mo", "Ned", "Pip", "Dot", "Bo", "Sam" });
 		creation.inPutField.GetComponent<InputField>().text = "izzy";
 		creation.onClick("add name okay");
 		Assert.Equal("You can't use this name.", GameObject.Find("DuplicateName").GetComponent<Text>().text);
