@@ -30,7 +30,7 @@ public class LoadImage : MonoBehaviour
         // LoadImageIntoTexture resizes this 1x1 placeholder to the loaded image's size.
         Texture2D texture = new Texture2D(1, 1);
 
-        var www = new WWW(paht);
+        using var www = new WWW(paht);
 
         yield return www;
 

@@ -578,6 +578,7 @@ public class ScrollByPointer : MonoBehaviour {
 				if (ak == 0) {
 					PlayerPrefs.SetString ("t6boxopened", "ok");
 					bop.transform.localScale = new Vector3 (1,1,1);
+					bop.GetComponent<Button> ().onClick.RemoveAllListeners ();
 					bop.GetComponent<Button> ().onClick.AddListener (() => { gotocutscene (); });
 				} else {
 					bop.transform.localScale = new Vector3 (0, 0, 0);

@@ -11,9 +11,9 @@ public class a6fcheckpoint : MonoBehaviour {
 
 						// Index 12 needs a name of at least 13 characters, or this throws.
 						Debug.Log("Reach >> Check Point" +gameObject.name[12]);
-						// The analytics log is added only while at most one SceneAnalytics is
-						// already on this object.
-						if(gameObject.GetComponents<SceneAnalytics>().Length<=1)
+						// The analytics log is added only while no SceneAnalytics is on this
+						// object yet, so each checkpoint is reported once.
+						if(gameObject.GetComponents<SceneAnalytics>().Length<1)
 						{
 						gameObject.AddComponent<SceneAnalytics>().logData = "Reach >> Check Point " +gameObject.name[12];
 						gameObject.GetComponent<SceneAnalytics>().setLog();
@@ -27,7 +27,7 @@ public class a6fcheckpoint : MonoBehaviour {
 			checkpoint = gameObject;
 			
 			Debug.Log("Reach >> Check Point" +gameObject.name[12]);
-			if(gameObject.GetComponents<SceneAnalytics>().Length<=1)
+			if(gameObject.GetComponents<SceneAnalytics>().Length<1)
 			{
 				gameObject.AddComponent<SceneAnalytics>().logData = "Reach >> Check Point " +gameObject.name[12];
 				gameObject.GetComponent<SceneAnalytics>().setLog();

@@ -4,10 +4,10 @@ public class tournamentMultiduck : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Every map lookup below uses currentindex-1 as the slot; -1 is raised to 0 here before
-		// those lookups.
+		// Every map lookup below uses currentindex-1 as the slot; -1 is raised to 1 here, so
+		// those lookups use the first slot.
 		if (tournamentlist.currentindex == -1) {
-						tournamentlist.currentindex = 0;
+						tournamentlist.currentindex = 1;
 				}
 		Vector3 spwanpos = GameObject.Find("player").transform.position;
 
@@ -84,7 +84,7 @@ public class tournamentMultiduck : MonoBehaviour {
 		// are read.
 		Debug.Log(raceortournament+" "+Application.loadedLevelName[5]+"-"+Application.loadedLevelName[Application.loadedLevelName.Length-1]);
 		gameObject.AddComponent<SceneAnalytics>();
-		gameObject.GetComponent<SceneAnalytics>().logData =  name+" "+Application.loadedLevelName[5]+"-"+Application.loadedLevelName[Application.loadedLevelName.Length-1];
+		gameObject.GetComponent<SceneAnalytics>().logData =  raceortournament+" "+Application.loadedLevelName[5]+"-"+Application.loadedLevelName[Application.loadedLevelName.Length-1];
 		gameObject.GetComponent<SceneAnalytics>().setLog();
 		#endregion
 

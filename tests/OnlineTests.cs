@@ -93,6 +93,7 @@ public class OnlineTests : GameTest
 		Engine.SceneLoaded += scene => { if (scene == "onlineselectfriend") BuildFriendScreen(); };
 		var facebook = Make<FacebookControl>("Facebook");
 		facebook.autoFacebookLogin = true;
+		Assert.Null(facebook.GetFriendData());
 		Engine.Frame();
 		Assert.Equal("100", facebook.facebookid);
 		Assert.Equal("Bo,Cy", string.Join(",", facebook.GetFriendData().FBUsers.Select(u => u.name)));

@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(20) };
 		/// <summary>Host setting: a host the code names → "127.0.0.1:port" on this machine.</summary>
@@ -46,6 +46,9 @@ namespace UnityEngine
 
 		/// <summary>Takes the size of the downloaded PNG (a texture keeps its size otherwise).</summary>
 		public void LoadImageIntoTexture(Texture2D tex) { tex.ReadSize(bytes); }
+
+		/// <summary>Frees the reply and its body.</summary>
+		public void Dispose() { if (request.IsCompletedSuccessfully) request.Result.Dispose(); body = null; }
 
 		public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
 		public static string UnEscapeURL(string s) => WebUtility.UrlDecode(s);

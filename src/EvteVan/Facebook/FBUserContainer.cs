@@ -24,6 +24,8 @@ namespace EvteVan.Facebook{
 		
 		public static FBUserContainer Load()
 		{
+			// Before any Save there is nothing stored, and no container.
+			if (!PlayerPrefs.HasKey("FBUsers")) return null;
 			var serializer = new XmlSerializer(typeof(FBUserContainer));
 			return serializer.Deserialize(new StringReader(PlayerPrefs.GetString("FBUsers"))) as FBUserContainer;
 		}
