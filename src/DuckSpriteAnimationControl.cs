@@ -107,7 +107,9 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
   private bool checkAnimationEnd()
   {
     bool result = false;
-    if (iteration == -1)
+    // The last play is marked as it starts, so its count has finished only once it has reached
+    // its end.
+    if (iteration == -1 && GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime >= 1.0f)
     {
       result = true;
     }

@@ -431,6 +431,8 @@ public class DuckSpriteManagement : MonoBehaviour
             currentSelectHat =0;
             currentSelectHair = itemId;
         }
+        // A refresh still waiting would redraw the saved look over this one.
+        delayRefresh = 99;
         newDuck();
     }
 

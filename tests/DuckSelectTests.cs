@@ -90,6 +90,9 @@ public class DuckSelectTests : GameTest
 		screen.onSelect(1);
 		Engine.Frame();
 		Assert.False(Hat(0).gameObject.activeSelf);
+		screen.onSelect(1);
+		Engine.Frame();
+		if (sceneEvent == DuckManagement.eventList.hat_to_duck) Assert.Equal("duck_hat2", Hat(1).sprite.texture.name);
 
 		screen.onClick(select);
 		Engine.Frame();

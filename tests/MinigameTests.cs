@@ -532,6 +532,9 @@ public class JumpTests : MinigameTest
 		Assert.True(Engine.RunUntil(() => player.transform.position.y == 0, 100));
 
 		Assert.Equal(new Vector3(2, 5, 0), GameObject.Find("Sign Master(Clone)").transform.position);
+		Engine.Frames(10);
+		Assert.Equal("stand", GameObject.Find("DuckMaster").GetComponent<DuckSpriteAnimationControl>().currentActingName);
+		Assert.True(GameObject.Find("DuckMaster").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime > 0.1f);
 		Input.PressKey(KeyCode.RightArrow);
 		Engine.Frames(40);
 		Input.ReleaseKey(KeyCode.RightArrow);
