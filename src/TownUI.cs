@@ -48,6 +48,9 @@ public class TownUI : MonoBehaviour
 		// Copied into statics so other screens, such as the training picker, can read these values
 		// without holding a TownUI reference.
 		_levelBlock = levelBlock;
+		// A boss race left before its result (back at the duck select, quit or out of energy)
+		// returns to a town, and the next race here is no boss race.
+		raceres.boss = false;
 		// The fifth character of the scene name is read as the town number, so "town3" gives 3; a
 		// non-digit there throws FormatException.
 		unlock = System.Convert.ToInt32 (""+Application.loadedLevelName [4]);

@@ -89,7 +89,7 @@ public class raceres : MonoBehaviour {
 						PlayerPrefs.SetString("ticket6","ok");
 					}else{
 						try{
-
+							int.Parse(itemlist.items[i]); // a non-numeric item, such as an owned key, throws here and is skipped
 							coin.SetActive(true);
 							if(!PlayerPrefs.HasKey(town+"QuestC"+index)){
 						
@@ -98,7 +98,6 @@ public class raceres : MonoBehaviour {
 								CoinSystem.deposit2();
 								PlayerPrefs.SetString(town+"QuestC"+index,"ok");
 							}else{
-								int.Parse(itemlist.items[i]); // a non-numeric item throws here and is skipped
 								coin.transform.Find("Text").gameObject.GetComponent<Text>().text="60";
 								CoinSystem.coinInPocket+=60;
 								CoinSystem.deposit2();

@@ -128,16 +128,7 @@ public class RaceTests : TownTest
 	public void Boss_race_won_leads_to_town6_and_lost_back_to_town5(float bossRun, string place, string town)
 	{
 		SaveDuck("Izzy");
-		Engine.Build(() =>
-		{
-			GameObject boss = Make("Boss Race", null, typeof(extrarace), typeof(tournamentlist), typeof(tournamentducksetting), typeof(itemlist));
-			boss.GetComponent<tournamentlist>().runlist = new[] { "race_5_9" };
-			boss.GetComponent<tournamentducksetting>().map = Fields(1, 2, bossRun);
-			boss.GetComponent<itemlist>().item = new[] { "key3" };
-		});
-		Engine.LoadScene("bossrace");
-		Engine.Frames(8);
-		Assert.Equal("UI Duck Select", Application.loadedLevelName);
+		OpenBossRace(bossRun);
 		DuckManagement.selectSaveIndex = "0";
 		Application.LoadLevel(DuckManagement.nextScene);
 		Engine.Frames(2);
@@ -150,6 +141,37 @@ public class RaceTests : TownTest
 		Assert.Equal(town, Application.loadedLevelName);
 		Assert.Equal(place == "1ST", PlayerPrefs.HasKey("key3"));
 		Assert.Empty(errors);
+	}
+
+	[Fact]
+	public void A_boss_race_left_at_its_duck_select_leaves_a_later_town_race_as_it_is()
+	{
+		SaveDuck("Izzy");
+		OpenBossRace(1.5f);
+		Application.LoadLevel(DuckManagement.backScene);
+		Engine.Frame();
+		Assert.Equal("town5", Application.loadedLevelName);
+		Application.LoadLevel("town2");
+		Engine.Frame();
+		WinTownRace();
+		GameObject.Find("Result").GetComponent<raceres>().conclick();
+		Engine.Frame();
+		Assert.Equal("town2", Application.loadedLevelName);
+		Assert.Empty(errors);
+	}
+
+	static void OpenBossRace(float bossRun)
+	{
+		Engine.Build(() =>
+		{
+			GameObject boss = Make("Boss Race", null, typeof(extrarace), typeof(tournamentlist), typeof(tournamentducksetting), typeof(itemlist));
+			boss.GetComponent<tournamentlist>().runlist = new[] { "race_5_9" };
+			boss.GetComponent<tournamentducksetting>().map = Fields(1, 2, bossRun);
+			boss.GetComponent<itemlist>().item = new[] { "key3" };
+		});
+		Engine.LoadScene("bossrace");
+		Engine.Frames(8);
+		Assert.Equal("UI Duck Select", Application.loadedLevelName);
 	}
 
 	[Fact]

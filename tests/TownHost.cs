@@ -17,7 +17,7 @@ public abstract class TownTest : GameTest
 		Engine.SceneLoaded += scene =>
 		{
 			if (scene.StartsWith("town")) BuildTown(scene);
-			else if (scene.StartsWith("race_")) BuildRace();
+			else if (scene.StartsWith("race_")) BuildRace(scene);
 			else if (scene == "raceresult") BuildResult();
 		};
 	}
@@ -95,14 +95,14 @@ public abstract class TownTest : GameTest
 		g.SendMessage("OnMouseUp");
 	}
 
-	static void BuildRace()
+	static void BuildRace(string scene)
 	{
 		CameraClass cam = MainCamera(typeof(CameraClass)).GetComponent<CameraClass>();
 		cam.m_look = cam.gameObject;
 		(cam.limitTopLeft = Make("limit tl")).transform.position = new Vector3(-1000, 1000, 0);
 		(cam.limitBottomRight = Make("limit br")).transform.position = new Vector3(1000, -1000, 0);
 		Make("player");
-		if (raceres.boss) Duck("9999", "boss");
+		if (scene == "race_5_9") Duck("9999", "boss");
 		Make("Race", null, typeof(tournamentMultiduck));
 		Make("finish", null, typeof(BoxCollider2D), typeof(RunChecker)).transform.position = new Vector3(20, 0, 0);
 		GameObject hud = Make("HUD", null, typeof(RectTransform), typeof(raceui));
