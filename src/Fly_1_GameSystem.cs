@@ -121,7 +121,7 @@ public class Fly_1_GameSystem : MonoBehaviour {
 
 
 			}
-		} else { // if started game, start calculation score (score++ every timeExp second)
+		} else if (!gameOver) { // if started game, start calculation score (score++ every timeExp second) until the round is paid
 			timeExp -= Time.deltaTime;
 			if (timeExp < 0) {
 				// Keeping the remainder awards expPerSecond once per second.

@@ -73,15 +73,15 @@ public abstract class MinigameTest : GameTest
 
 	protected static float Shown(string figure) => float.Parse(GameObject.Find("Minigame UI/Top/" + figure).GetComponent<Text>().text);
 
-	/// <summary>The round pays the exp its HUD shows once and AutoFade brings up the results scene
-	/// after its 2 s fade.</summary>
+	/// <summary>The round pays the exp its HUD shows to the end once and AutoFade brings up the
+	/// results scene after its 2 s fade.</summary>
 	protected void EndsWithResults(string type)
 	{
 		float? hud = null;
 		int paidAt = 0;
 		Assert.True(Engine.RunUntil(() =>
 		{
-			if (paidAt > 0 && hud == null) hud = Shown("Score");
+			if (paidAt > 0 && GameObject.Find("Minigame UI") != null) hud = Shown("Score");
 			if (paidAt == 0 && PlayerPrefs.HasKey(AccessData.currentsave + "." + type)) paidAt = Engine.frameCount;
 			return Application.loadedLevelName == "minigame_endscene";
 		}, 1500));
@@ -320,6 +320,7 @@ public class ClimbTests : MinigameTest
 			bg.BG1Prefab = bg.BG2Prefab = bg.BG3Prefab = Make("bg template");
 			bg.BGHolder = bg.gameObject;
 		});
+		Assert.Equal(0, character.GetComponent<miniGameDuckClimbFour.PlayerController>().score);
 		Engine.Frame();
 		Assert.Equal(-1.5f, character.transform.position.x);
 		Input.PressKey(KeyCode.LeftArrow);

@@ -173,8 +173,8 @@ namespace miniGameDuckClimbFour{
 			duck.transform.position = transform.position + Vector3.up*0.295f;
 			rigid2D.velocity = new Vector2 (0, climbSpeed);
 
-			// Score grows by scoreRate every frame until the round is over.
-			if (!isGameOver) score += scoreRate;
+			// Score grows by scoreRate every frame that is not paused, until the round is over.
+			if (!isGameOver && Time.timeScale != 0) score += scoreRate;
 			MinigameInformationUI.coin = CoinSystem.coinInPocket;
 			MinigameInformationUI.score = score;
 			GameObject.Find ("CheckFloorBar").transform.position = transform.position + new Vector3(0,18,0);

@@ -14,6 +14,8 @@ namespace miniGameDuckClimbOne
             {
                 Debug.Log("GameOver");
                 int passEXPscore = (int)coll.gameObject.GetComponent<PlayerData>().totalScore;
+                // The score stops where it is paid, so the HUD keeps showing the exp awarded.
+                coll.gameObject.GetComponent<PlayerData>().scoreIncreaseRate = 0;
                 AccessData.addExp(AccessData.typeEXP.expClimb, MinigameInformationUI.getExp(passEXPscore));
                 CoinSystem.deposit();
                 AutoFade.LoadLevel("minigame_endscene", 2, 2, Color.white);
