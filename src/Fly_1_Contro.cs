@@ -227,9 +227,11 @@ public class Fly_1_Contro : MonoBehaviour {
 		transform.rotation = tempQ;
 		// Horizontal movement uses speed_x and vertical uses speed. For example, a currentAngle of
 		// 180 gives fakeAngle 270 and sin of -1, which is straight down. Speeds are distances per
-		// frame at the 60 frames a second the town sets, scaled by this frame's time.
-		vect.x += Mathf.Cos(fakeAngle * Mathf.PI / 180) * speed_x * Time.deltaTime * 60;
-		vect.y += Mathf.Sin(fakeAngle * Mathf.PI / 180) * speed * Time.deltaTime * 60;
+		// frame at the 60 frames a second the town sets, so they are scaled by this frame's time
+		// in 60ths of a second.
+		float frames = Time.deltaTime * 60;
+		vect.x += Mathf.Cos(fakeAngle * Mathf.PI / 180) * speed_x * frames;
+		vect.y += Mathf.Sin(fakeAngle * Mathf.PI / 180) * speed * frames;
 		transform.position = vect;
 
 		if(fall == false){
@@ -244,11 +246,11 @@ public class Fly_1_Contro : MonoBehaviour {
 		}
 		if (fall) {
 			// Falling accelerates by 0.002 each 60th of a second.
-			speed += 0.002f * Time.deltaTime * 60;
+			speed += 0.002f * frames;
 			print("currentAngle = " + currentAngle + ",fakeAngle = "+fakeAngle);
 		}
 		else {
-			speed -= reduceSpeed * Time.deltaTime * 60;
+			speed -= reduceSpeed * frames;
 
 			// Running out of speed mirrors the angle. For example, currentAngle 20 becomes 160 and
 			// fakeAngle becomes 250, and the steering sense flips.
