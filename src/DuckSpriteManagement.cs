@@ -102,8 +102,7 @@ public class DuckSpriteManagement : MonoBehaviour
     /// </summary>
     public float randomNumber(float a, float b)
     {
-          float r= Random.Range (a,b);
-           return r;
+        return Random.Range (a,b);
     }
 
     /// <summary>
@@ -248,14 +247,12 @@ public class DuckSpriteManagement : MonoBehaviour
         ArrayList currentSelectEyecolorx = new ArrayList();
         ArrayList currentSelecttextureColorx = new ArrayList();
 
-        Color colorTemp = new Color();
-
         currentSelectName = PlayerPrefs.GetString("duckData" + currentId + "_name");
-        currentSelectHair = (int)PlayerPrefs.GetInt("duckData" + currentId + "_hair");
-        currentSelectEye = (int)PlayerPrefs.GetInt("duckData" + currentId + "_eye");
-        currentSelectTexture = (int)PlayerPrefs.GetInt("duckData" + currentId + "_texture");
-        currentSelectHat = (int)PlayerPrefs.GetInt("duckData" + currentId + "_hat");
-		currentSelectcostume = (int)PlayerPrefs.GetInt("duckData" + currentId + "_costume");
+        currentSelectHair = PlayerPrefs.GetInt("duckData" + currentId + "_hair");
+        currentSelectEye = PlayerPrefs.GetInt("duckData" + currentId + "_eye");
+        currentSelectTexture = PlayerPrefs.GetInt("duckData" + currentId + "_texture");
+        currentSelectHat = PlayerPrefs.GetInt("duckData" + currentId + "_hat");
+		currentSelectcostume = PlayerPrefs.GetInt("duckData" + currentId + "_costume");
   
 
 		currentSelectBodyColorx = splitWorld(PlayerPrefs.GetString("duckData" + currentId + "_bodycolor"), ",");
@@ -277,8 +274,6 @@ public class DuckSpriteManagement : MonoBehaviour
         ArrayList currentSelectBodyColorx = new ArrayList();
         ArrayList currentSelectEyecolorx = new ArrayList();
         ArrayList currentSelecttextureColorx = new ArrayList();
-
-        Color colorTemp = new Color();
 
         currentSelectName = name_json;
         currentSelectHair = hair_json;
