@@ -76,7 +76,7 @@ public class CreateItemDisplay : MonoBehaviour
                 {
                     row++;
                     print(row + "---------------------------------------------------------------------");
-                    buttonI = Instantiate(buttonPrefab) as GameObject;
+                    buttonI = Instantiate(buttonPrefab);
                     ShopItemButton comp = buttonI.GetComponent<ShopItemButton>();
 
                     string itemPath = string.Empty;
@@ -192,9 +192,9 @@ public class CreateItemDisplay : MonoBehaviour
                     int colorr = int.Parse(setColorx[0]);
                     int colorg = int.Parse(setColorx[1]);
                     int colorb = int.Parse(setColorx[2]);
-                    float cr_ = (float)colorr;
-                    float cg_ = (float)colorg;
-                    float cb_ = (float)colorb;
+                    float cr_ = colorr;
+                    float cg_ = colorg;
+                    float cb_ = colorb;
                     comp.color = new Color(cr_ / 255f, cg_ / 255f, cb_ / 255f, 1f);
 
 
@@ -209,9 +209,9 @@ public class CreateItemDisplay : MonoBehaviour
                         colorr = int.Parse(setColorx[0]);
                         colorg = int.Parse(setColorx[1]);
                         colorb = int.Parse(setColorx[2]);
-                         cr_ = (float)colorr;
-                         cg_ = (float)colorg;
-                         cb_ = (float)colorb;
+                         cr_ = colorr;
+                         cg_ = colorg;
+                         cb_ = colorb;
 
                         comp.eggtextureColor = new Color(cr_ / 255f, cg_ / 255f, cb_ / 255f, 1f);
                         print(" - ----------------------------- comp.eggtextureColor = " + comp.eggtextureColor);
