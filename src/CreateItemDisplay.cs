@@ -156,10 +156,10 @@ public class CreateItemDisplay : MonoBehaviour
                     // 100 has its middle at 90, so it moves (128-90)*scale.
                     float spriteMidPosX = (spriteRect.width / 2) + spriteRect.x;
                     float spriteMidPosY = (spriteRect.height / 2) + spriteRect.y;
-                    float newWidthtest = ((itemTexture.width / 2) - spriteMidPosX) * resizefloat;
-                    float newHeighttest = ((itemTexture.height / 2) - spriteMidPosY) * resizefloat;
-                    Vector3 temp = comp.itemImage.GetComponent<RectTransform>().localPosition;
-                    temp.x = newWidthtest;
+                    float shiftX = ((itemTexture.width / 2) - spriteMidPosX) * resizefloat;
+                    float shiftY = ((itemTexture.height / 2) - spriteMidPosY) * resizefloat;
+                    Vector3 position = comp.itemImage.GetComponent<RectTransform>().localPosition;
+                    position.x = shiftX;
 
                     if (data.ic[i].type == "Hair")
                     {
@@ -167,19 +167,19 @@ public class CreateItemDisplay : MonoBehaviour
                         // For hair, y moves by the top edge of the image minus the top edge of the
                         // box, then down 2.3. For example, a box 150 high, an image 200 high and y
                         // of 0 give 100-75-2.3 = 22.7.
-                        float sizeYtest = (temp.y + (itemTexture.height * resizefloat) / 2);
-                        float mtemltestboxYtest = temp.y + buttonIBoxSize.y / 2;
-                        float movefloor = (sizeYtest - mtemltestboxYtest);
+                        float imageTop = (position.y + (itemTexture.height * resizefloat) / 2);
+                        float boxTop = position.y + buttonIBoxSize.y / 2;
+                        float movefloor = (imageTop - boxTop);
 
-                        temp.y += movefloor - 2.3f;
+                        position.y += movefloor - 2.3f;
                     }
                     else
                     {
-                        temp.y = temp.y + newHeighttest;
+                        position.y = position.y + shiftY;
                     }
 
 
-                    comp.itemImage.GetComponent<RectTransform>().localPosition = temp;
+                    comp.itemImage.GetComponent<RectTransform>().localPosition = position;
 
                     // Colours are given as 0-255 integers, "r,g,b". For example, "255,128,0"
                     // becomes (1, 0.502, 0, 1). Fewer than three fields throws.
