@@ -195,78 +195,78 @@ public class DuckCreation : MonoBehaviour
 		}
 		else if (id == "add name okay")
 		{
-			bool b = true;
+			bool nameFree = true;
 			
-			string tmp = string.Empty;
+			string saveId = string.Empty;
 
-			string tmp2;
-			string tmp3 = textField.GetComponent<Text> ().text.ToUpper ();
+			string savedName;
+			string newName = textField.GetComponent<Text> ().text.ToUpper ();
 
-			//check save if dumplicate name then make b = false
+			//check save if dumplicate name then make nameFree = false
 			if (DuckCreator.hasIndexSave (0)) 
 			{
-				tmp = DuckCreator.duckGroupData [0].ToString ();
-				tmp2 = PlayerPrefs.GetString ("duckData" + tmp + "_name");
-				print (tmp2+"/"+ tmp3);
-				if (tmp2.ToUpper() == tmp3) 
+				saveId = DuckCreator.duckGroupData [0].ToString ();
+				savedName = PlayerPrefs.GetString ("duckData" + saveId + "_name");
+				print (savedName+"/"+ newName);
+				if (savedName.ToUpper() == newName) 
 				{
-					b = false;
+					nameFree = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave (1)) 
 			{
-				tmp = DuckCreator.duckGroupData [1].ToString ();
-				tmp2 = PlayerPrefs.GetString ("duckData" + tmp + "_name");
-				print (tmp2+"/"+ tmp3);
-				if (tmp2.ToUpper() == tmp3) 
+				saveId = DuckCreator.duckGroupData [1].ToString ();
+				savedName = PlayerPrefs.GetString ("duckData" + saveId + "_name");
+				print (savedName+"/"+ newName);
+				if (savedName.ToUpper() == newName) 
 				{
-					b = false;
+					nameFree = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave (2)) 
 			{
-				tmp = DuckCreator.duckGroupData [2].ToString ();
-				tmp2 = PlayerPrefs.GetString ("duckData" + tmp + "_name");
-				print (tmp2+"/"+ tmp3);
-				if (tmp2.ToUpper() == tmp3) 
+				saveId = DuckCreator.duckGroupData [2].ToString ();
+				savedName = PlayerPrefs.GetString ("duckData" + saveId + "_name");
+				print (savedName+"/"+ newName);
+				if (savedName.ToUpper() == newName) 
 				{
-					b = false;
+					nameFree = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave (3)) 
 			{
-				tmp = DuckCreator.duckGroupData [3].ToString ();
-				tmp2 = PlayerPrefs.GetString ("duckData" + tmp + "_name");
-				print (tmp2.ToUpper () +"/"+tmp3);
-				if (tmp2.ToUpper() == tmp3) 
+				saveId = DuckCreator.duckGroupData [3].ToString ();
+				savedName = PlayerPrefs.GetString ("duckData" + saveId + "_name");
+				print (savedName.ToUpper () +"/"+newName);
+				if (savedName.ToUpper() == newName) 
 				{
-					b = false;
+					nameFree = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave (4)) 
 			{
-				tmp = DuckCreator.duckGroupData [4].ToString ();
-				tmp2 = PlayerPrefs.GetString ("duckData" + tmp + "_name");
-				print (tmp2.ToUpper ()+"/"+ tmp3);
-				if (tmp2.ToUpper() == tmp3) 
+				saveId = DuckCreator.duckGroupData [4].ToString ();
+				savedName = PlayerPrefs.GetString ("duckData" + saveId + "_name");
+				print (savedName.ToUpper ()+"/"+ newName);
+				if (savedName.ToUpper() == newName) 
 				{
-					b = false;
+					nameFree = false;
 				}
 			}
 			if (DuckCreator.hasIndexSave (5)) 
 			{
-				tmp = DuckCreator.duckGroupData [5].ToString ();
-				tmp2 = PlayerPrefs.GetString ("duckData" + tmp + "_name");
-				print (tmp2.ToUpper() +"/"+ tmp3);
-				if (tmp2.ToUpper() == tmp3) 
+				saveId = DuckCreator.duckGroupData [5].ToString ();
+				savedName = PlayerPrefs.GetString ("duckData" + saveId + "_name");
+				print (savedName.ToUpper() +"/"+ newName);
+				if (savedName.ToUpper() == newName) 
 				{
-					b = false;
+					nameFree = false;
 				}
 			}
 			
 			//name checking show "you can't use this name." or confirm page
 			GameObject duplicateName = GameObject.Find ("DuplicateName");
-			if (b)
+			if (nameFree)
 			{
 				print(">>>>>>>>>>>>>>>> 1");
 				duplicateName.GetComponent<Text> ().text = string.Empty;
