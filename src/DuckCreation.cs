@@ -340,7 +340,7 @@ public class DuckCreation : MonoBehaviour
 		lastInPutField = string.Empty;
 		addNamePanel.SetActive(false);
 		cancelButton = GameObject.Find ("Canvas/Shop_Button");
-		if (!DuckCreator.hasIndexSave(int.Parse("0")))
+		if (!DuckCreator.hasIndexSave(0))
 		{
 			cancelButton.SetActive(false);
 		}

@@ -26,9 +26,9 @@ public class mainmenu : MonoBehaviour {
 
 	public void playClick(){
 		DuckCreator.loadData();
-		Debug.Log("Have Duck : "+DuckCreator.hasIndexSave(int.Parse("0")));
+		Debug.Log("Have Duck : "+DuckCreator.hasIndexSave(0));
 
-		if (DuckCreator.hasIndexSave(int.Parse("0"))) {
+		if (DuckCreator.hasIndexSave(0)) {
 			if(PlayerPrefs.HasKey("town"))
 			{
 				Application.LoadLevel (PlayerPrefs.GetString ("town"));
