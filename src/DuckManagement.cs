@@ -298,11 +298,11 @@ public class DuckManagement : MonoBehaviour {
     // Marks that no duck has been dressed for preview yet.
     lastNumberSelect = 99;
     selectFrame = GameObject.Find("UI Duck Select/Tournament Select Duck Panel/Duck Slot Selected");
-    string tempString = "Header ????";
+    string heading = "Header ????";
 
     if (sceneEvent.ToString() == "delete_for_buy")
     {
-      tempString = "PLEASE REMOVE YOUR DUCK";
+      heading = "PLEASE REMOVE YOUR DUCK";
 
       // onClick matches this name. The name is also used as the root of the label path on the next
       // line.
@@ -331,7 +331,7 @@ public class DuckManagement : MonoBehaviour {
     else
     if (sceneEvent.ToString() == "delete_for_manage")
     {
-      tempString = "Duck Manage";
+      heading = "Duck Manage";
 
       button2.name = "delete";
       GameObject tempObject = GameObject.Find(button2.name + "/Text");
@@ -356,7 +356,7 @@ public class DuckManagement : MonoBehaviour {
     else
     if (sceneEvent.ToString() == "select_duck")
     {
-      tempString = "SELECT DUCK";
+      heading = "SELECT DUCK";
       button2.name = "select";
       GameObject tempObject = GameObject.Find(button2.name + "/Text");
       tempObject.GetComponent<Text>().text = "SELECT";
@@ -379,7 +379,7 @@ public class DuckManagement : MonoBehaviour {
     else
     if (sceneEvent.ToString() == "hat_to_duck")
     {
-      tempString = "SELECT DUCK";
+      heading = "SELECT DUCK";
       button2.name = "select";
       GameObject tempObject = GameObject.Find(button2.name + "/Text");
       tempObject.GetComponent<Text>().text = "SELECT";
@@ -388,7 +388,7 @@ public class DuckManagement : MonoBehaviour {
     else
     if (sceneEvent.ToString() == "hair_to_duck")
     {
-      tempString = "SELECT DUCK";
+      heading = "SELECT DUCK";
       button2.name = "select";
       GameObject tempObject = GameObject.Find(button2.name + "/Text");
       tempObject.GetComponent<Text>().text = "SELECT";
@@ -397,7 +397,7 @@ public class DuckManagement : MonoBehaviour {
     else
     if (sceneEvent.ToString() == "costume_to_duck")
     {
-      tempString = "SELECT DUCK";
+      heading = "SELECT DUCK";
       button2.name = "select";
       GameObject tempObject = GameObject.Find(button2.name + "/Text");
       tempObject.GetComponent<Text>().text = "SELECT";
@@ -412,7 +412,7 @@ public class DuckManagement : MonoBehaviour {
       buttonDeleteGroup[i].SetActive(false);
 
     }
-    GameObject.Find("UI Duck Select/Tournament Select Duck Panel/Heading").GetComponent<Text>().text = tempString;
+    GameObject.Find("UI Duck Select/Tournament Select Duck Panel/Heading").GetComponent<Text>().text = heading;
 
     button1.name = "back";
   }
