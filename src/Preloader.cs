@@ -14,11 +14,11 @@ public class Preloader : MonoBehaviour {
 	
 	
 	void OnGUI(){
-		string a = "Loading "+ loadOp.progress * 100 +"%";
+		string label = "Loading "+ loadOp.progress * 100 +"%";
 		// counter counts OnGUI calls, which can run several times per frame.
 		counter++;
-		a += " ("+counter+")";
-		GUILayout.Label(a);
+		label += " ("+counter+")";
+		GUILayout.Label(label);
 	}
 	
 	// Update is called once per frame
