@@ -13,9 +13,9 @@ public class drawLineAToB : MonoBehaviour
     {
         // Needs a LineRenderer with two positions and a DistanceJoint2D that has a connected body.
         LineRenderer lineRenderer = GetComponent<LineRenderer>();
-        GameObject b =((DistanceJoint2D)GetComponent<DistanceJoint2D>()).connectedBody.gameObject;
+        GameObject connected = GetComponent<DistanceJoint2D>().connectedBody.gameObject;
 
         lineRenderer.SetPosition(0, transform.position);
-        lineRenderer.SetPosition(1, b.transform.position);
+        lineRenderer.SetPosition(1, connected.transform.position);
     }
 }
