@@ -28,10 +28,10 @@ using UnityEngine.UI;
      /// </summary>
      public void showdialog(float y, string name)
      {
-                 GameObject btn = GameObject.Find(name);
-                 Vector2 pos = (btn.GetComponent<RectTransform>()).anchoredPosition;
+                 GameObject panel = GameObject.Find(name);
+                 Vector2 pos = panel.GetComponent<RectTransform>().anchoredPosition;
                  pos.y = y;
-                 btn.GetComponent<RectTransform>().anchoredPosition = pos;
+                 panel.GetComponent<RectTransform>().anchoredPosition = pos;
      }
      public void onClick(string id)                                                              // Object Click
      {
