@@ -37,8 +37,6 @@ public class LoadingScene : MonoBehaviour
         if (!delayHide.Equals(-99f)) {
             delayHide -= Time.deltaTime;
 
-            float ratio = delayHide/this.timeDelay;
-
             if (delayHide < 0)
             {
                 delayHide = -99f;
