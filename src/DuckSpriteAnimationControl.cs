@@ -66,7 +66,7 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
   // Use this for initialization
   void Start ()
   {
-    firstPLay = true;
+    firstPlay = true;
     // The first blink starts one second after Start.
     closeEyeTime = 1;//open time sec.
     objName = this.gameObject.name;
@@ -84,7 +84,7 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
   
   private void nowAnimation(int loopNumber, string acName)
   {
-    firstPLay = true;
+    firstPlay = true;
     currentActingName = acName;
     iteration = loopNumber;
   }
@@ -144,7 +144,7 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
     }
   }
 
-  bool firstPLay;
+  bool firstPlay;
   float playDelayFirstTime;
   /// <summary>
   /// The costume is shown only when the duck has a nonzero costume part, while hiding always
@@ -173,11 +173,11 @@ public class DuckSpriteAnimationControl : MonoBehaviour {
   // Update is called once per frame
   void Update ()
   {
-    if (firstPLay)
+    if (firstPlay)
     {
       if (playDelayFirstTime <= 0)
       {
-        firstPLay = false;
+        firstPlay = false;
 
         if (iteration == 0)
         {
