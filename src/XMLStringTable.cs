@@ -6,7 +6,7 @@ public class XMLStringTable {
 	
 	
 	/// <summary>
-	/// The root name is also passed to the XmlSerializer constructor at 636.
+	/// The root name is also passed to the XmlSerializer constructor in Read.
 	/// </summary>
 	[XmlRootAttribute("string_table")]
 	public class StringTable
