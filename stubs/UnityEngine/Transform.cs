@@ -117,6 +117,6 @@ namespace UnityEngine
 	public static class RectTransformUtility
 	{
 		public static Vector2 WorldToScreenPoint(Camera cam, Vector3 worldPoint)
-			=> cam == null ? (Vector2)worldPoint : (Vector2)cam.WorldToScreenPoint(worldPoint);
+			=> cam == null ? worldPoint : cam.WorldToScreenPoint(worldPoint);
 	}
 }
