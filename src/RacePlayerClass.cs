@@ -23,7 +23,7 @@ public class RacePlayerClass : MonoBehaviour {
 
 		}
 
-		CameraClass cc = (CameraClass) gameObject.GetComponent<CameraClass>();
+		CameraClass cc = gameObject.GetComponent<CameraClass>();
 		// playercount must be between 1 and 10, since only keys 0 to 9 exist; zero or more than
 		// ten throws KeyNotFoundException here.
 		cc.m_look = playerlist[playercount-1];

@@ -418,7 +418,7 @@ public class ScrollByPointer : MonoBehaviour {
 				newFood.transform.localScale = foodp.transform.localScale;
 				newFood.transform.position = foodp.transform.position;
 				Vector3 sr = newFood.transform.position;
-				sr.x = sr.x + Random.Range ((float)-0.5, (float)0.5);
+				sr.x = sr.x + Random.Range (-0.5f, 0.5f);
 				newFood.transform.position = sr;
 				newFood.GetComponent<SpriteRenderer> ().enabled = true;
 

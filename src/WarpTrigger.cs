@@ -44,7 +44,7 @@ public class WarpTrigger : MonoBehaviour
 						playergb.warpto = warpTo;
 
 
-						vfxaura = (GameObject)GameObject.Instantiate (vfxauram);
+						vfxaura = GameObject.Instantiate (vfxauram);
 						other.gameObject.GetComponent<PlayerClass> ().warpaura = vfxaura;
 						vfxaura.AddComponent<Warp_AP> ().player = other.gameObject;
 						// The aura hides 0.15 s before the warp delay ends, shows again 0.3 s
@@ -110,10 +110,10 @@ public class WarpTrigger : MonoBehaviour
 						gameObject.transform.localScale = new Vector3(0,1,1);
 					hidewhen = -1;
 					// One effect is placed at the player and a second at the warp destination.
-					GameObject vfxwarp = (GameObject)GameObject.Instantiate (vfxwarpm);
+					GameObject vfxwarp = GameObject.Instantiate (vfxwarpm);
 					
 					vfxwarp.transform.position = player.transform.position + Vector3.up*0.75f;
-					vfxwarp = (GameObject)GameObject.Instantiate (vfxwarpm);
+					vfxwarp = GameObject.Instantiate (vfxwarpm);
 					vfxwarp.GetComponent<Animator>().speed = 1;
 					vfxwarp.transform.position = player.GetComponent<PlayerClass>().warpto.transform.position+Vector3.up*0.75f;
 				}

@@ -20,7 +20,7 @@ public class area_6_point : MonoBehaviour {
 	timecount -=Time.deltaTime;
 		if(timecount<0)
 		{		timecount =Random.Range (timeloop.x, timeloop.y);
-			GameObject pai = (GameObject)GameObject.Instantiate (masterObject);
+			GameObject pai = GameObject.Instantiate (masterObject);
 			pai.transform.position= transform.position;
 			// This name lets area_6_delete_obj find and destroy the hazard.
 			pai.transform.name="killplayer";

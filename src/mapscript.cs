@@ -43,7 +43,7 @@ public class mapscript : MonoBehaviour
 				Debug.Log("lock" + (i));
 				// Needs an active object named "lock" to copy. Removing the Button leaves the
 				// locked planet visible but not clickable.
-				GameObject cccc = (GameObject)Instantiate(GameObject.Find("lock"));
+				GameObject cccc = Instantiate(GameObject.Find("lock"));
 				cccc.transform.parent = GameObject.Find("B Planet 0"+ (i)).transform;
 				cccc.GetComponent<RectTransform > ().anchoredPosition = new Vector2 (0f, 0f);
 				cccc.GetComponent<RectTransform > ().localScale = new Vector3 (3f,3f,3f);

@@ -15,7 +15,7 @@ public class onlineselectfriendCtrl : MonoBehaviour
         Debug.Log(num);
         for (int i = 0; i < num; i++)
         {
-            GameObject b1 = (GameObject)Instantiate(button);
+            GameObject b1 = Instantiate(button);
             b1.transform.parent = button.transform.parent;
             b1.GetComponent<LoadImage>().paht = PlayerPrefs.GetString("FB_friend.pic." + i);
             Debug.Log(PlayerPrefs.GetString("FB_friend.name." + i));

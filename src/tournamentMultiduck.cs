@@ -20,15 +20,15 @@ public class tournamentMultiduck : MonoBehaviour {
 		// copy made from it start with a fully transparent sprite. The visible duck comes from the
 		// separate picture object.
 		b4Duck1.GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,0f);
-		GameObject pre = (GameObject)Instantiate(b4Duck1);
+		GameObject pre = Instantiate(b4Duck1);
 		GameObject duckPref = (GameObject)Resources.Load("duck_animator/_pref/DuckMaster");
 		GameObject slopeeffect = (GameObject)Resources.Load ("tounament prf/splashloop");
 		pre.layer = 31;
 		PlayerClass script = pre.GetComponent<PlayerClass>();
 		script.playername = "Okabe rintuaro";
 		script.duckindex = 0;
-		script.picture = (GameObject)Instantiate(duckPref);
-		script.slopeeffect = (GameObject)Instantiate(slopeeffect);
+		script.picture = Instantiate(duckPref);
+		script.slopeeffect = Instantiate(slopeeffect);
 		// A zero x scale keeps the splash effect flat until something rescales it.
 		script.slopeeffect.transform.localScale = new Vector3(0f,0.5f,0.5f);
 		pre.name = "yourduck";
@@ -46,17 +46,17 @@ public class tournamentMultiduck : MonoBehaviour {
 			if(DuckManagement.selectSaveIndex=="99"){
 			
 					Debug.Log("Duck use :"+tournamentlist.currentindex+","+(TournamentDuckImageMove.duckindex[tournamentlist.currentindex-1]-1));
-					duckSprite.spriteRefresh((string)""+(TournamentDuckImageMove.duckindex[tournamentlist.currentindex-1]-1),1.0f,10000);
-					duckSprite.saveIndex = (string)""+(TournamentDuckImageMove.duckindex[tournamentlist.currentindex-1]-1);
+					duckSprite.spriteRefresh(""+(TournamentDuckImageMove.duckindex[tournamentlist.currentindex-1]-1),1.0f,10000);
+					duckSprite.saveIndex = ""+(TournamentDuckImageMove.duckindex[tournamentlist.currentindex-1]-1);
 				}else{
-					duckSprite.spriteRefresh((string)""+DuckManagement.selectSaveIndex,2.0f,10000);
+					duckSprite.spriteRefresh(""+DuckManagement.selectSaveIndex,2.0f,10000);
 					duckSprite.saveIndex = DuckManagement.selectSaveIndex;
 				}
 			DuckSpriteAnimationControl.setPlay(script.picture,DuckSpriteAnimationControl.ActingList.stand,0);
 		}
 		// saveIndex must parse as an int and be a valid index into duckGroupData. When
 		// comefromtown is false, it is whatever the prefab already holds.
-		string datasaving = PlayerPrefs.GetString("duckData"+(string)DuckCreator.duckGroupData[System.Convert.ToInt32(duckSprite.saveIndex)]+"_name");
+		string datasaving = PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[System.Convert.ToInt32(duckSprite.saveIndex)]+"_name");
 		AccessData.currentsave = int.Parse(DuckCreator.duckGroupData[int.Parse(duckSprite.saveIndex)].ToString()).ToString();
 		pre.name = datasaving;
 
@@ -92,13 +92,13 @@ public class tournamentMultiduck : MonoBehaviour {
 			// Each rival spawns 1 unit above the previous one. With 6 ducks they sit at +1 to +5
 			// from the player.
 			spwanpos.y+=1f;
-			pre = (GameObject)Instantiate(b4Duck1);
+			pre = Instantiate(b4Duck1);
 			pre.name = "NPC";
 			pre.layer = 31;
 			script = pre.GetComponent<PlayerClass>();
 			script.playername = "NPC";
 			script.duckindex = i;
-			script.slopeeffect = (GameObject)Instantiate(slopeeffect);
+			script.slopeeffect = Instantiate(slopeeffect);
 			script.slopeeffect.transform.localScale =  new Vector3(0f,0.5f,0.5f);
 
 			// In fields under 4 ducks, the first rival reuses an existing scene object instead of
@@ -110,7 +110,7 @@ public class tournamentMultiduck : MonoBehaviour {
 			}else if(i==1 && tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length<4 && GameObject.Find("DuckMaster")!=null){
 				script.picture = GameObject.Find("DuckMaster");
 			}else{
-				script.picture = (GameObject)Instantiate(duckPref);
+				script.picture = Instantiate(duckPref);
 			}
 			duckSprite = script.picture.GetComponent<DuckSpriteManagement>();
 			duckAction = script.picture.GetComponent<DuckSpriteAnimationControl>();
