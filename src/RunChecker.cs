@@ -1,20 +1,20 @@
 using UnityEngine;
 
 /// <summary>
-/// A race's start and finish line. delaystart is the start countdown; ducllist holds the racers'
+/// A race's start and finish line. delaystart is the start countdown; ducklist holds the racers'
 /// pictures in finishing order and is kept into the result scene. When the player's duck crosses,
 /// its place goes into tournamentducksetting.teamrank for the race being run and the result scene
 /// opens.
 /// </summary>
 public class RunChecker : MonoBehaviour {
 
-	public static GameObject[] ducllist;
+	public static GameObject[] ducklist;
 	public static float delaystart;
 	int finished = 0;
 
 	void Start () {
 		delaystart = 3;
-		ducllist = new GameObject[tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length];
+		ducklist = new GameObject[tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length];
 	}
 
 	void Update () {
@@ -24,7 +24,7 @@ public class RunChecker : MonoBehaviour {
 	void OnTriggerEnter2D (Collider2D other) {
 		if (other.tag == "Player") {
 			PlayerClass racer = other.gameObject.GetComponent<PlayerClass>();
-			ducllist[finished] = racer.picture;
+			ducklist[finished] = racer.picture;
 			DontDestroyOnLoad(racer.picture);
 			finished++;
 			if (racer.duckindex == 0) {

@@ -76,13 +76,13 @@ public class TownUI : MonoBehaviour
 		sexpmultipier = expmultipier;
 
 
-		if (RunChecker.ducllist != null) {
-			for (int i = 0; i < RunChecker.ducllist.Length; i ++) {
-				if(RunChecker.ducllist [i]!=null)
+		if (RunChecker.ducklist != null) {
+			for (int i = 0; i < RunChecker.ducklist.Length; i ++) {
+				if(RunChecker.ducklist [i]!=null)
 				{
 					// Entries are nulled after Destroy so a later pass skips them.
-					Destroy (RunChecker.ducllist [i]);
-					RunChecker.ducllist [i] = null;
+					Destroy (RunChecker.ducklist [i]);
+					RunChecker.ducklist [i] = null;
 				}
 			}
 		}

@@ -17,7 +17,7 @@ public class TownTests : TownTest
 		canvas.transform.Find("keybg2/key3").GetComponent<SVGImage>().color = new Color(0, 0, 1, 1);
 		GameObject leftover = null;
 		Engine.Build(() => leftover = Duck("9999"));
-		RunChecker.ducllist = new[] { leftover, null };
+		RunChecker.ducklist = new[] { leftover, null };
 		raceres.presentkey = "2";
 		PlayerPrefs.SetInt("minigame5", 1);
 		PlayerPrefs.SetString("town2Quest1", "pass");
