@@ -5,7 +5,7 @@ public class tournamentbotton : MonoBehaviour {
 	/// <summary>
 	/// "Soaring" appears twice, so it is drawn twice as often as the other adjectives.
 	/// </summary>
-	public static string[] name = { "Yellow", "Mighty", "Mega", "Giant", "Soaring", "Crazy", "Wild", "Ultimate" ,"Tenacious", "Blue", "Black" ,"Fighting", "Amazing", "Devastating", "Blazing","Soaring" ,"Killer", "Donald", "Green", "Levitating", "Bruising", "Radioactive", "Wicked" ,"Loonie" ,"Hungry" ,"Gold" ,"Courageous" , "Orange" , "Brave", "Strong" 
+	public static string[] adjectives = { "Yellow", "Mighty", "Mega", "Giant", "Soaring", "Crazy", "Wild", "Ultimate" ,"Tenacious", "Blue", "Black" ,"Fighting", "Amazing", "Devastating", "Blazing","Soaring" ,"Killer", "Donald", "Green", "Levitating", "Bruising", "Radioactive", "Wicked" ,"Loonie" ,"Hungry" ,"Gold" ,"Courageous" , "Orange" , "Brave", "Strong" 
 	};
 	public float delayshow = 0.5f;
 
@@ -31,7 +31,7 @@ public class tournamentbotton : MonoBehaviour {
 		// Random.Range(0,0) returns 0, namelist[0] throws, and the catch leaves the text
 		// unchanged.
 		remove =  Random.Range(0,namelist.Count);
-		inpteamname.text = name[Random.Range(0,name.Length)]+" "+namelist[remove];
+		inpteamname.text = adjectives[Random.Range(0,adjectives.Length)]+" "+namelist[remove];
 		currentteam = inpteamname.text;
 		}catch{}
 	}

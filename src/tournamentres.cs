@@ -10,7 +10,7 @@ public class tournamentres : MonoBehaviour {
 		for(int i = 1;i<5;i++){
 			UnityEngine.UI.Text teamname = GameObject.Find("Text Team "+i).GetComponent<UnityEngine.UI.Text>();
 			int rrange = Random.Range(0,tournamentbotton.namelist.Count);
-			teamname.text = tournamentbotton.name[Random.Range(0,tournamentbotton.name.Length)]+" "+tournamentbotton.namelist[rrange];
+			teamname.text = tournamentbotton.adjectives[Random.Range(0,tournamentbotton.adjectives.Length)]+" "+tournamentbotton.namelist[rrange];
 			tournamentbotton.namelist.RemoveAt(rrange);
 		}
 		cutscene = false;
