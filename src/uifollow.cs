@@ -35,19 +35,17 @@ public class uifollow : MonoBehaviour {
 
             RectTransform rt = canvas.GetComponent<RectTransform>();
             RectTransform ui = GetComponent<RectTransform>();
-            var uirect = GetComponent<RectTransform>();
             // Screen point of the camera view's top-right corner, taken from the camera position
             // plus aspectset extents; used as the right and top limits.
-            Vector2 wlorader = RectTransformUtility.WorldToScreenPoint(Camera.main,new Vector3(Camera.main.transform.position.x+aspectset.horzExtent, Camera.main.transform.position.y + aspectset.vertExtent, Camera.main.transform.position.z));
+            Vector2 viewTopRight = RectTransformUtility.WorldToScreenPoint(Camera.main,new Vector3(Camera.main.transform.position.x+aspectset.horzExtent, Camera.main.transform.position.y + aspectset.vertExtent, Camera.main.transform.position.z));
             
-             Debug.Log(ui.rect.width* ui.transform.localScale.x * rt.transform.localScale.x+","+wlorader.x+  "," + guipos.x);
+             Debug.Log(ui.rect.width* ui.transform.localScale.x * rt.transform.localScale.x+","+viewTopRight.x+  "," + guipos.x);
 
             // On-screen size of the label: rect size times its own scale and the canvas scale,
             // e.g. 100 wide at scales 1 and 0.5 gives 50.
             var width = ui.rect.width * ui.transform.localScale.x * rt.transform.localScale.x;
             var height= ui.rect.height *ui.transform.localScale.y *rt.transform.localScale.y;
-            var cx = wlorader.x;
-            if (guipos.x + width / 2 > wlorader.x)
+            if (guipos.x + width / 2 > viewTopRight.x)
             {
 
                 // Flip the label to the mirrored shift rather than clamping, so it sits on the
@@ -57,10 +55,10 @@ public class uifollow : MonoBehaviour {
 
             }
 
-            if (guipos.y + height / 2 > wlorader.y)
+            if (guipos.y + height / 2 > viewTopRight.y)
             {
                 // Push down so the label's top edge sits on the screen's top edge.
-                guipos.y = wlorader.y - height / 2;
+                guipos.y = viewTopRight.y - height / 2;
                 
             }
         }
