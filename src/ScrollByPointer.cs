@@ -147,7 +147,6 @@ public class ScrollByPointer : MonoBehaviour {
 		// With lockY set, the target is pinned to this starting y.
 		y = gameObject.transform.position.y;
 		slide = 0f;
-		GameObject mpopup = GameObject.Find ("Duck Status Popup");
 
 		Application.targetFrameRate = 60;
 		PlayerPrefs.SetString ("town", Application.loadedLevelName);
@@ -453,12 +452,12 @@ public class ScrollByPointer : MonoBehaviour {
 				for (int j = 0; j < templist.Count; j++) {
 					duckdist ddx = (duckdist)templist [j];
 					Debug.Log (ddx.duck.name + ".." + ddx.duck.transform.position.x);
-					townDuckAI tt = ddx.duck.GetComponent<townDuckAI> ();
+					townDuckAI duckAI = ddx.duck.GetComponent<townDuckAI> ();
 
 					// Queue slots start 3 units right of goright and are 0.6 apart: the third duck
 					// (j = 2) waits at +4.2.
-					tt.waitAt (p1.transform.localPosition.x + j*0.6f +3f);
-					tt.waitfor = newFood;
+					duckAI.waitAt (p1.transform.localPosition.x + j*0.6f +3f);
+					duckAI.waitfor = newFood;
 				}
 
 			}
@@ -499,23 +498,23 @@ public class ScrollByPointer : MonoBehaviour {
 				}
 			}
 			if (gameObject.transform.name == "finalrace") {
-				// rk counts the missing keys out of three. A tick is shown for each key owned.
-				int rk = 3;
+				// Counts the missing keys out of three. A tick is shown for each key owned.
+				int missingKeys = 3;
 				if (PlayerPrefs.HasKey ("key1") == true) {
-					rk -= 1;
+					missingKeys -= 1;
 					GameObject.Find ("k1ok").GetComponent<SVGImage>().enabled = true;
 				}
 				if (PlayerPrefs.HasKey ("key2") == true) {
-					rk -= 1;
+					missingKeys -= 1;
 					GameObject.Find ("k2ok").GetComponent<SVGImage>().enabled = true;
 				}
 				if (PlayerPrefs.HasKey ("key3") == true) {
-					rk -= 1;
+					missingKeys -= 1;
 					GameObject.Find ("k3ok").GetComponent<SVGImage>().enabled = true;
 				}
-				if (rk > 0) {
-					GameObject.Find ("moretext").GetComponent<Text> ().text = "YOU NEED " + rk + " KEYS TO UNLOCK";
-					if (rk == 1) {
+				if (missingKeys > 0) {
+					GameObject.Find ("moretext").GetComponent<Text> ().text = "YOU NEED " + missingKeys + " KEYS TO UNLOCK";
+					if (missingKeys == 1) {
 						GameObject.Find ("moretext").GetComponent<Text> ().text = "YOU NEED 1 KEY TO UNLOCK";
 					}
 					var p3 = GameObject.Find ("keybg").GetComponent<RectTransform> ().anchoredPosition;
@@ -543,10 +542,10 @@ public class ScrollByPointer : MonoBehaviour {
 				DuckManagement.nextScene = tournamentlist.getnextrace();
 				DuckManagement.sceneEvent = DuckManagement.eventList.select_duck;
 				raceres.town = Application.loadedLevelName;
-				string hb = gameObject.GetComponent<tournamentlist> ().runlist [0];
+				string index = gameObject.GetComponent<tournamentlist> ().runlist [0];
 				// The race index is the last character of the first run list entry.
-				hb = hb [hb.Length - 1] + "";
-				raceres.index = hb;
+				index = index [index.Length - 1] + "";
+				raceres.index = index;
 				DialogNPCRead.xmltag = npcxml;
 				itemlist.items = gameObject.GetComponent<itemlist> ().item;
 				ScrollByPointer.LoadLevel ("UI Talk with NPC_Remaster");
@@ -558,30 +557,30 @@ public class ScrollByPointer : MonoBehaviour {
 			}
 
 			if (gameObject.transform.name == "Box") {
-				int ak = 3;
+				int missingKeys = 3;
 				if (PlayerPrefs.HasKey ("key1") == true) {
-					ak -= 1;
+					missingKeys -= 1;
 					GameObject.Find ("k1ok").GetComponent<SVGImage>().enabled = true;
 				}
 				if (PlayerPrefs.HasKey ("key2") == true) {
-					ak -= 1;
+					missingKeys -= 1;
 					GameObject.Find ("k2ok").GetComponent<SVGImage>().enabled = true;
 				}
 				if (PlayerPrefs.HasKey ("key3") == true) {
-					ak -= 1;
+					missingKeys -= 1;
 					GameObject.Find ("k3ok").GetComponent<SVGImage>().enabled = true;
 				}
 				GameObject.Find("keybg").transform.localScale = new Vector3(1.0f,1.0f,1.0f);
-				GameObject bop = GameObject.Find ("B Open");
+				GameObject openButton = GameObject.Find ("B Open");
 				// The open button appears only with all three keys, and the box is then marked as
 				// opened.
-				if (ak == 0) {
+				if (missingKeys == 0) {
 					PlayerPrefs.SetString ("t6boxopened", "ok");
-					bop.transform.localScale = new Vector3 (1,1,1);
-					bop.GetComponent<Button> ().onClick.RemoveAllListeners ();
-					bop.GetComponent<Button> ().onClick.AddListener (() => { gotocutscene (); });
+					openButton.transform.localScale = new Vector3 (1,1,1);
+					openButton.GetComponent<Button> ().onClick.RemoveAllListeners ();
+					openButton.GetComponent<Button> ().onClick.AddListener (() => { gotocutscene (); });
 				} else {
-					bop.transform.localScale = new Vector3 (0, 0, 0);
+					openButton.transform.localScale = new Vector3 (0, 0, 0);
 				}
 				var p3 = GameObject.Find ("keybg").GetComponent<RectTransform> ().anchoredPosition;
 				p3 = Vector2.zero;
