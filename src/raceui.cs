@@ -45,8 +45,8 @@ public static float racespeedup=1;
     }
 	public void townClick(){
         Debug.Log("TownClick");
-		GameObject waringPanel = transform.Find ("Quit Comfirmation Panel").gameObject;
-		waringPanel.GetComponent<RectTransform> ().localPosition = new Vector3 (0,0,0);
+		GameObject warningPanel = transform.Find ("Quit Comfirmation Panel").gameObject;
+		warningPanel.GetComponent<RectTransform> ().localPosition = new Vector3 (0,0,0);
 		// Pausing with timeScale 0 stops the race while the dialog is shown; cancel and quit set
 		// it back to 1.
 		Time.timeScale = 0;
@@ -54,9 +54,9 @@ public static float racespeedup=1;
 	public void cancelClick(){
         Debug.Log("cancelClick");
 		Time.timeScale = 1;
-		GameObject waringPanel = transform.Find ("Quit Comfirmation Panel").gameObject;
+		GameObject warningPanel = transform.Find ("Quit Comfirmation Panel").gameObject;
 		// The dialog is hidden by moving it 800 units below the centre, not by deactivating it.
-		waringPanel.GetComponent<RectTransform> ().localPosition = new Vector3 (0,-800,0);
+		warningPanel.GetComponent<RectTransform> ().localPosition = new Vector3 (0,-800,0);
 	}
 	public void quitClick(){
 		Time.timeScale = 1;

@@ -9,18 +9,18 @@ public class tournamentMultiduck : MonoBehaviour {
 		if (tournamentlist.currentindex == -1) {
 						tournamentlist.currentindex = 1;
 				}
-		Vector3 spwanpos = GameObject.Find("player").transform.position;
+		Vector3 spawnpos = GameObject.Find("player").transform.position;
 
 
 		CameraClass cam = Camera.main.GetComponent<CameraClass>();
 		#region Setup
 		cam.m_look = Camera.main.gameObject;
-		GameObject b4Duck1 = (GameObject)Resources.Load("tounament prf/player");
+		GameObject playerPrefab = (GameObject)Resources.Load("tounament prf/player");
 		// This changes the loaded prefab asset before any Instantiate, so the player and every NPC
 		// copy made from it start with a fully transparent sprite. The visible duck comes from the
 		// separate picture object.
-		b4Duck1.GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,0f);
-		GameObject pre = Instantiate(b4Duck1);
+		playerPrefab.GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,0f);
+		GameObject pre = Instantiate(playerPrefab);
 		GameObject duckPref = (GameObject)Resources.Load("duck_animator/_pref/DuckMaster");
 		GameObject slopeeffect = (GameObject)Resources.Load ("tounament prf/splashloop");
 		pre.layer = 31;
@@ -56,9 +56,9 @@ public class tournamentMultiduck : MonoBehaviour {
 		}
 		// saveIndex must parse as an int and be a valid index into duckGroupData. When
 		// comefromtown is false, it is whatever the prefab already holds.
-		string datasaving = PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[System.Convert.ToInt32(duckSprite.saveIndex)]+"_name");
+		string duckName = PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[System.Convert.ToInt32(duckSprite.saveIndex)]+"_name");
 		AccessData.currentsave = int.Parse(DuckCreator.duckGroupData[int.Parse(duckSprite.saveIndex)].ToString()).ToString();
-		pre.name = datasaving;
+		pre.name = duckName;
 
 		// Slot 0 of the map's duck array is always the player. Its defaults are overwritten with
 		// the trained stats, and rivals use slots 1 to Length-1.
@@ -69,7 +69,7 @@ public class tournamentMultiduck : MonoBehaviour {
 		tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck[0].swim  = AccessData.getAttVal(AccessData.typeEXP.expSwim);		
 		tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck[0].intel  = AccessData.getAttVal(AccessData.typeEXP.expInt);
 		tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck[0].en  = AccessData.getEn();
-		pre.transform.position = spwanpos;
+		pre.transform.position = spawnpos;
 		cam.m_look = pre;
 		pre.GetComponent<Rigidbody2D>().collisionDetectionMode = CollisionDetectionMode2D.Continuous;
 		Debug.Log("Duckcount : "+ tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length);
@@ -91,8 +91,8 @@ public class tournamentMultiduck : MonoBehaviour {
 		for(int i = 1;i<tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length;i++){
 			// Each rival spawns 1 unit above the previous one. With 6 ducks they sit at +1 to +5
 			// from the player.
-			spwanpos.y+=1f;
-			pre = Instantiate(b4Duck1);
+			spawnpos.y+=1f;
+			pre = Instantiate(playerPrefab);
 			pre.name = "NPC";
 			pre.layer = 31;
 			script = pre.GetComponent<PlayerClass>();
@@ -121,7 +121,7 @@ public class tournamentMultiduck : MonoBehaviour {
 				duckSprite.spriteRefresh("9999",1.0f,(10000-(1000*i)));
 			}
 			DuckSpriteAnimationControl.setPlay(script.picture,DuckSpriteAnimationControl.ActingList.stand,0);
-			pre.transform.position = spwanpos;
+			pre.transform.position = spawnpos;
 			pre.GetComponent<Rigidbody2D>().collisionDetectionMode = CollisionDetectionMode2D.Continuous;
 		}
 		if(GameObject.Find("duck_rotate_able")!=null){

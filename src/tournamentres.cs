@@ -9,9 +9,9 @@ public class tournamentres : MonoBehaviour {
 		// least 4 entries.
 		for(int i = 1;i<5;i++){
 			UnityEngine.UI.Text teamname = GameObject.Find("Text Team "+i).GetComponent<UnityEngine.UI.Text>();
-			int rrange = Random.Range(0,tournamentbotton.namelist.Count);
-			teamname.text = tournamentbotton.adjectives[Random.Range(0,tournamentbotton.adjectives.Length)]+" "+tournamentbotton.namelist[rrange];
-			tournamentbotton.namelist.RemoveAt(rrange);
+			int cityIndex = Random.Range(0,tournamentbotton.namelist.Count);
+			teamname.text = tournamentbotton.adjectives[Random.Range(0,tournamentbotton.adjectives.Length)]+" "+tournamentbotton.namelist[cityIndex];
+			tournamentbotton.namelist.RemoveAt(cityIndex);
 		}
 		cutscene = false;
 		// This is an integer average: 1, 2, 2 gives 5/3 = 1. Ranks 1 to 4 overwrite that row with
