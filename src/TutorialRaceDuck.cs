@@ -76,19 +76,19 @@ public class TutorialRaceDuck : MonoBehaviour
 			this.buttonDrag.GetComponent<TutorialRaceClicked>().Drop();
 			this.buttonDrag.SetActive(false);
 			Vector3 pos = this.transform.position;
-			Vector3 food = other.gameObject.transform.position;
+			Vector3 foodPos = other.gameObject.transform.position;
 			Vector3 scl = this.transform.localScale;
 			// Places the duck 1 unit on its own side of the food, flipping it when it is on the
 			// right. With food at x 4 and the duck at x 6, the duck moves to x 5 and its scale x
 			// is negated.
-			if (pos.x < food.x)
+			if (pos.x < foodPos.x)
 			{
-				pos.x = food.x - 1;
+				pos.x = foodPos.x - 1;
 			}
 			else
 			{
 				scl.x = -scl.x;
-				pos.x = food.x + 1;
+				pos.x = foodPos.x + 1;
 			}
 			this.transform.localScale = scl;
 			this.transform.position = pos;

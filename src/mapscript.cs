@@ -43,10 +43,10 @@ public class mapscript : MonoBehaviour
 				Debug.Log("lock" + (i));
 				// Needs an active object named "lock" to copy. Removing the Button leaves the
 				// locked planet visible but not clickable.
-				GameObject cccc = Instantiate(GameObject.Find("lock"));
-				cccc.transform.parent = GameObject.Find("B Planet 0"+ (i)).transform;
-				cccc.GetComponent<RectTransform > ().anchoredPosition = new Vector2 (0f, 0f);
-				cccc.GetComponent<RectTransform > ().localScale = new Vector3 (3f,3f,3f);
+				GameObject lockIcon = Instantiate(GameObject.Find("lock"));
+				lockIcon.transform.parent = GameObject.Find("B Planet 0"+ (i)).transform;
+				lockIcon.GetComponent<RectTransform > ().anchoredPosition = new Vector2 (0f, 0f);
+				lockIcon.GetComponent<RectTransform > ().localScale = new Vector3 (3f,3f,3f);
 				Color c = GameObject.Find("B Planet 0"+ (i)).GetComponent<Image>().color;
 				GameObject.Find("B Planet 0"+ (i)).GetComponent<Image>().color = c;
 				Destroy(GameObject.Find("B Planet 0"+ (i)).GetComponent<Button>());

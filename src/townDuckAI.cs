@@ -151,16 +151,16 @@ public class townDuckAI : MonoBehaviour {
 				// The target is 1 unit right of the trigger. Within 0.05 the duck stops and waits
 				// for food. Outside that band it steers toward the target, so a gap of 0.03 causes
 				// neither a stop nor a turn.
-				if (Mathf.Abs (GameObject.Find ("wait food trigger").transform.position.x+(+1) - transform.position.x) < 0.05) {
+				if (Mathf.Abs (GameObject.Find ("wait food trigger").transform.position.x+1 - transform.position.x) < 0.05) {
 					waitfood = true;
 					walktopoint = false;
 				}
 				
-				if (GameObject.Find ("wait food trigger").transform.position.x+(+1) - transform.position.x >0.05) {
+				if (GameObject.Find ("wait food trigger").transform.position.x+1 - transform.position.x >0.05) {
 					dir = 1;
 					
 				}
-				if (GameObject.Find ("wait food trigger").transform.position.x+(+1) - transform.position.x <-0.05) {
+				if (GameObject.Find ("wait food trigger").transform.position.x+1 - transform.position.x <-0.05) {
 					dir = -1;				
 					
 				}

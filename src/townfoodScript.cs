@@ -53,10 +53,10 @@ public class townfoodScript : MonoBehaviour {
 	
 		// Comparing levels before and after the gain detects a level-up and shows the badge, at
 		// full alpha, at the eater's screen position.
-		int bfexp = AccessData.ExptoLevel (AccessData.getExp (AccessData.typeEXP.expEN));
+		int levelBefore = AccessData.ExptoLevel (AccessData.getExp (AccessData.typeEXP.expEN));
 		AccessData.addExp(AccessData.typeEXP.expEN,30);
 
-		if (AccessData.ExptoLevel (AccessData.getExp (AccessData.typeEXP.expEN)) > bfexp) {
+		if (AccessData.ExptoLevel (AccessData.getExp (AccessData.typeEXP.expEN)) > levelBefore) {
 			GameObject g = GameObject.Find("EN Lv Up");
 			g.transform.localScale = new Vector3(1,1,1);  
 			Vector3 temps = Camera.main.WorldToScreenPoint(eater.transform.position);
