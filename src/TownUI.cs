@@ -87,10 +87,10 @@ public class TownUI : MonoBehaviour
 			}
 		}
 
-		GameObject d = Resources.Load ("town prf/Canvas")as GameObject;
-		var f1 = Instantiate (d);
+		GameObject canvasPrefab = Resources.Load ("town prf/Canvas")as GameObject;
+		var canvas = Instantiate (canvasPrefab);
 		// Instantiate appends "(Clone)" to the name; renaming lets lookups by "Canvas" match.
-		f1.name = "Canvas";
+		canvas.name = "Canvas";
 
 		// "-1" means no new key to show. Update sets it back once the fade ends.
 		if (raceres.presentkey != "-1") {

@@ -172,11 +172,11 @@ public class questdetector : MonoBehaviour
 			delayiconquest = 1;
 			for (int i = 1; i < 6; i ++) {
 				GameObject d = GameObject.Find ("quest" + (i));
-				UnityEngine.UI.Image c8 = d.GetComponent<UnityEngine.UI.Image>();
-				Color acc = c8.color;
-				Debug.Log(acc.a);
-				acc.a = 0;
-				c8.color = acc;
+				UnityEngine.UI.Image icon = d.GetComponent<UnityEngine.UI.Image>();
+				Color color = icon.color;
+				Debug.Log(color.a);
+				color.a = 0;
+				icon.color = color;
 				
 			}		
 
@@ -251,16 +251,16 @@ public class questdetector : MonoBehaviour
 		{
 			for (int i = 1; i < 6; i ++) {
 				GameObject d = GameObject.Find ("quest" + (i));
-				UnityEngine.UI.Image c8 = d.GetComponent<UnityEngine.UI.Image>();
-				Color acc = c8.color;
-				acc.a += Time.deltaTime/2;
-				if(acc.a>1)
+				UnityEngine.UI.Image icon = d.GetComponent<UnityEngine.UI.Image>();
+				Color color = icon.color;
+				color.a += Time.deltaTime/2;
+				if(color.a>1)
 				{
 					
-						acc.a=1;
+						color.a=1;
 					
 				}
-				c8.color = acc;
+				icon.color = color;
 				
 			}
 		}
