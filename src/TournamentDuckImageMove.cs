@@ -49,11 +49,11 @@ public class TournamentDuckImageMove : MonoBehaviour {
         {      
             GameObject select = GameObject.Find("select" + i);
             Debug.Log(" = select" + i);
-            Image select1 = select.GetComponent<Image>();
+            Image slotImage = select.GetComponent<Image>();
             RawImage drag = GetComponent<RawImage>();
             // Slot rectangle in the parent's local space: localPosition plus rect.x/y gives the
             // lower-left corner.
-            Rect r1 = new Rect(select1.rectTransform.localPosition.x + select1.rectTransform.rect.x, select1.rectTransform.localPosition.y + select1.rectTransform.rect.y, select1.rectTransform.rect.width, select1.rectTransform.rect.height);
+            Rect r1 = new Rect(slotImage.rectTransform.localPosition.x + slotImage.rectTransform.rect.x, slotImage.rectTransform.localPosition.y + slotImage.rectTransform.rect.y, slotImage.rectTransform.rect.width, slotImage.rectTransform.rect.height);
             // The dragged image is tested as a 1x1 point at its position, so only its pivot has to
             // land inside a slot.
             Rect r2 = new Rect(drag.rectTransform.localPosition.x, drag.rectTransform.localPosition.y, 1, 1);
@@ -72,7 +72,7 @@ public class TournamentDuckImageMove : MonoBehaviour {
 
                     GameObject newDuckM = GameObject.Instantiate(duckM);
                     newDuckM.transform.parent = duckM.transform.parent;
-                    newDuckM.transform.localPosition = select1.transform.localPosition;
+                    newDuckM.transform.localPosition = slotImage.transform.localPosition;
                     newDuckM.transform.localScale = duckM.transform.localScale;
                     RectTransform trans = newDuckM.GetComponent<RectTransform>();
                 trans.sizeDelta = new Vector2(125, 125);
@@ -111,8 +111,8 @@ public class TournamentDuckImageMove : MonoBehaviour {
         // must exist or Find returns null.
         for (int i = 1; i < 7; i++)
         {
-            GameObject fcf = GameObject.Find("Camera Focus Duck " + i);
-            if (fcf.transform.childCount == 0)
+            GameObject focusPoint = GameObject.Find("Camera Focus Duck " + i);
+            if (focusPoint.transform.childCount == 0)
             {
                 GameObject.Find("BG_Duck_Available_Shadow" + i).GetComponent<SpriteRenderer>().enabled = false;
             }

@@ -36,12 +36,12 @@ public class WarpTrigger : MonoBehaviour
 	{
 		if (other.tag == "Player") {
 						Debug.Log ("Warp");
-						PlayerClass playergb = other.gameObject.GetComponent<PlayerClass> ();
-						playergb.warp = true;
+						PlayerClass racer = other.gameObject.GetComponent<PlayerClass> ();
+						racer.warp = true;
 						// Scales the pad delay by intel as a percent: delay 2 with intel 50 gives
 						// 1 second.
-						playergb.warpdelay = warpDelay * tournamentducksetting.currentmapdata [playergb.mapindex].duck [playergb.duckindex].intel / 100f;
-						playergb.warpto = warpTo;
+						racer.warpdelay = warpDelay * tournamentducksetting.currentmapdata [racer.mapindex].duck [racer.duckindex].intel / 100f;
+						racer.warpto = warpTo;
 
 
 						vfxaura = GameObject.Instantiate (vfxauram);
@@ -49,14 +49,14 @@ public class WarpTrigger : MonoBehaviour
 						vfxaura.AddComponent<Warp_AP> ().player = other.gameObject;
 						// The aura hides 0.15 s before the warp delay ends, shows again 0.3 s
 						// after that and is destroyed at 0.5 s.
-						vfxaura.GetComponent<Warp_AP> ().hidewhen = playergb.warpdelay - 0.15f;
-						vfxaura.GetComponent<Warp_AP> ().showwhen = playergb.warpdelay - 0.15f +0.3f ;
-						vfxaura.GetComponent<Warp_AP> ().killwhen = playergb.warpdelay - 0.15f +0.5f ;
+						vfxaura.GetComponent<Warp_AP> ().hidewhen = racer.warpdelay - 0.15f;
+						vfxaura.GetComponent<Warp_AP> ().showwhen = racer.warpdelay - 0.15f +0.3f ;
+						vfxaura.GetComponent<Warp_AP> ().killwhen = racer.warpdelay - 0.15f +0.5f ;
 						if(animationSpeedMode)
 						{
 							// Stretches the animation to fit the time before hiding; a delay of
 							// 0.15 or less gives a zero or negative divisor.
-							vfxaura.GetComponent<Animator>().speed = 1.02f/(playergb.warpdelay - 0.15f);
+							vfxaura.GetComponent<Animator>().speed = 1.02f/(racer.warpdelay - 0.15f);
 						}
 
 

@@ -20,12 +20,12 @@ public class area_6_point : MonoBehaviour {
 	timecount -=Time.deltaTime;
 		if(timecount<0)
 		{		timecount =Random.Range (timeloop.x, timeloop.y);
-			GameObject pai = GameObject.Instantiate (masterObject);
-			pai.transform.position= transform.position;
+			GameObject hazard = GameObject.Instantiate (masterObject);
+			hazard.transform.position= transform.position;
 			// This name lets area_6_delete_obj find and destroy the hazard.
-			pai.transform.name="killplayer";
-			Rigidbody2D rb =  pai.AddComponent<Rigidbody2D>();
-			CircleCollider2D cc = pai.AddComponent<CircleCollider2D>();
+			hazard.transform.name="killplayer";
+			Rigidbody2D rb =  hazard.AddComponent<Rigidbody2D>();
+			CircleCollider2D cc = hazard.AddComponent<CircleCollider2D>();
 			rb.gravityScale = gravity;
 			cc.isTrigger =isTrigger;
 			rb.velocity= startspeed;

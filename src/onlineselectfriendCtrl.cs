@@ -11,9 +11,9 @@ public class onlineselectfriendCtrl : MonoBehaviour
     {
         GameObject button = GameObject.Find("FriendButton");
         // A missing count reads as 0. No buttons are made, and the template is still destroyed.
-        int num = PlayerPrefs.GetInt("FB_friend.count");
-        Debug.Log(num);
-        for (int i = 0; i < num; i++)
+        int friendCount = PlayerPrefs.GetInt("FB_friend.count");
+        Debug.Log(friendCount);
+        for (int i = 0; i < friendCount; i++)
         {
             GameObject b1 = Instantiate(button);
             b1.transform.parent = button.transform.parent;
@@ -45,8 +45,8 @@ public class onlineselectfriendCtrl : MonoBehaviour
     public void click(GameObject go)
     {
         updatedata.id = go.name;
-        string upd = updatedata.download();
-        StartCoroutine(waitforSend(upd));
+        string url = updatedata.download();
+        StartCoroutine(waitforSend(url));
     }
     public IEnumerator waitforSend(string data)
     {
