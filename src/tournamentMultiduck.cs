@@ -35,8 +35,6 @@ public class tournamentMultiduck : MonoBehaviour {
 		script.playername = "YOU";
 		script.picture.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 		DuckSpriteManagement duckSprite = script.picture.GetComponent<DuckSpriteManagement>();
-		DuckManagement duckScript = script.picture.GetComponent<DuckManagement>();
-		DuckSpriteAnimationControl duckAction = script.picture.GetComponent<DuckSpriteAnimationControl>();
 		if(ScrollByPointer.comefromtown ){
 			script.picture.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 			Debug.Log("map"+(tournamentlist.currentindex-1));
@@ -113,7 +111,6 @@ public class tournamentMultiduck : MonoBehaviour {
 				script.picture = Instantiate(duckPref);
 			}
 			duckSprite = script.picture.GetComponent<DuckSpriteManagement>();
-			duckAction = script.picture.GetComponent<DuckSpriteAnimationControl>();
 			script.picture.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 			// Only fields of 4 or more get the "9999" sprite. The last argument falls by 1000 per
 			// rival: 9000 for i=1, 5000 for i=5, against 10000 for the player.
