@@ -7,8 +7,8 @@ public class DialogNPCRead : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		XMLStringTable.Read(xmlfile);
-		Text tetxt1 = GameObject.Find("xmltext").GetComponent<Text>();
-		tetxt1.text=XMLStringTable.getLine(xmltag,0);
+		Text lineText = GameObject.Find("xmltext").GetComponent<Text>();
+		lineText.text=XMLStringTable.getLine(xmltag,0);
 
 		string textTxt2;
 		try{
@@ -19,8 +19,8 @@ public class DialogNPCRead : MonoBehaviour {
 			textTxt2 = "XML Not found";
 		}
 		
-		tetxt1 = GameObject.Find("xmltext2").GetComponent<Text>();
-		tetxt1.text=textTxt2;
+		lineText = GameObject.Find("xmltext2").GetComponent<Text>();
+		lineText.text=textTxt2;
 		
 		int mapnum = (((int.Parse(xmltag[4]+"") - 1) * 3) + (int.Parse(xmltag[9]+"") - 1))+1;
 		Debug.Log("Town NPC/npc_map_" + xmltag[4] + "_" + xmltag[9] );

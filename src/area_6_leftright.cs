@@ -33,8 +33,8 @@ public class area_6_leftright : MonoBehaviour {
 		rb.velocity = new Vector2 (speed, 0);
 		ferrPath.ReCenter();
 		ferrTerr.RecreateCollider();
-		BoxCollider2D b = leftLimit.AddComponent<BoxCollider2D>();
-		BoxCollider2D b1 = rightLimit.AddComponent<BoxCollider2D>();
+		BoxCollider2D leftTrigger = leftLimit.AddComponent<BoxCollider2D>();
+		BoxCollider2D rightTrigger = rightLimit.AddComponent<BoxCollider2D>();
 		// The limits get bodies with zero gravity so trigger events fire without them falling.
 		leftLimit.AddComponent<Rigidbody2D>().gravityScale = 0;
 		rightLimit.AddComponent<Rigidbody2D>().gravityScale = 0;
@@ -44,8 +44,8 @@ public class area_6_leftright : MonoBehaviour {
 		amp2.amp = -1;
 		amp1.target = gameObject;
 		amp2.target = gameObject;
-		b.isTrigger = true;
-		b1.isTrigger = true;
+		leftTrigger.isTrigger = true;
+		rightTrigger.isTrigger = true;
 		
 	}
 	

@@ -15,25 +15,25 @@ public class onlineselectfriendCtrl : MonoBehaviour
         Debug.Log(friendCount);
         for (int i = 0; i < friendCount; i++)
         {
-            GameObject b1 = Instantiate(button);
-            b1.transform.parent = button.transform.parent;
-            b1.GetComponent<LoadImage>().paht = PlayerPrefs.GetString("FB_friend.pic." + i);
+            GameObject friendButton = Instantiate(button);
+            friendButton.transform.parent = button.transform.parent;
+            friendButton.GetComponent<LoadImage>().paht = PlayerPrefs.GetString("FB_friend.pic." + i);
             Debug.Log(PlayerPrefs.GetString("FB_friend.name." + i));
             Debug.Log(PlayerPrefs.GetString("FB_friend.pic." + i));
             // The picture is loaded only when that friend has a stored picture key.
             if(PlayerPrefs.HasKey("FB_friend.pic." + i))
-                b1.GetComponent<LoadImage>().LoadNow();
-            b1.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-            Vector3 pos = b1.GetComponent<RectTransform>().localPosition;
+                friendButton.GetComponent<LoadImage>().LoadNow();
+            friendButton.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+            Vector3 pos = friendButton.GetComponent<RectTransform>().localPosition;
             // Each clone sits 150 units below the previous one. For i = 2, y is the template y
             // minus 300.
             pos.y = button.GetComponent<RectTransform>().localPosition.y -(i * 150);
             pos.x = button.GetComponent<RectTransform>().localPosition.x;
-            b1.GetComponent<RectTransform>().localPosition = pos;
-            b1.transform.Find("FriendName").GetComponent<Text>().text = "" + PlayerPrefs.GetString("FB_friend.name." + i);
-            b1.transform.Find("FriendName").GetComponent<Text>().color = new Color(1f,1f,0f,1);
+            friendButton.GetComponent<RectTransform>().localPosition = pos;
+            friendButton.transform.Find("FriendName").GetComponent<Text>().text = "" + PlayerPrefs.GetString("FB_friend.name." + i);
+            friendButton.transform.Find("FriendName").GetComponent<Text>().color = new Color(1f,1f,0f,1);
             // The button name carries the friend id, which click reads back into updatedata.id.
-            b1.name = PlayerPrefs.GetString("FB_friend.id." + i);
+            friendButton.name = PlayerPrefs.GetString("FB_friend.id." + i);
         }
         Destroy(button);
     }

@@ -36,12 +36,12 @@ public class townDuckAI : MonoBehaviour {
 		GameObject image = go.GetComponent<AttachImage>().image;
 		DuckSpriteManagement dsm = image.GetComponent<DuckSpriteManagement>();
 		g.GetComponent<uifollow>().target=go;
-		string n =PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[Convert.ToInt32(dsm.saveIndex)]+"_name");
+		string duckName =PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[Convert.ToInt32(dsm.saveIndex)]+"_name");
 		AccessData.currentsave = int.Parse(DuckCreator.duckGroupData[int.Parse(dsm.saveIndex)].ToString()).ToString();
 		
-		Text tt = g.transform.Find("Duck Name").GetComponent<Text>();
+		Text nameText = g.transform.Find("Duck Name").GetComponent<Text>();
 		
-		tt.text=n;
+		nameText.text=duckName;
 		
 		Text t;
 		
