@@ -429,7 +429,7 @@ public class ScrollByPointer : MonoBehaviour {
 				newFood.GetComponent<BoxCollider2D> ().isTrigger = true;
 				newFood.AddComponent<Rigidbody2D> ();
 
-				GameObject p1 = GameObject.Find ("goright");
+				GameObject goright = GameObject.Find ("goright");
 				ArrayList templist = new ArrayList ();
 				// Only ducks named p0 to p5 are queued. Each must not be eating and must sit below
 				// y = -2.
@@ -439,7 +439,7 @@ public class ScrollByPointer : MonoBehaviour {
 						if (ddx.GetComponent<townDuckAI> ().eat == null) {
 							if (ddx.transform.position.y < -2f) {
 								duckdist dd;
-								float dist = Mathf.Abs (p1.transform.localPosition.x - ddx.transform.localPosition.x);
+								float dist = Mathf.Abs (goright.transform.localPosition.x - ddx.transform.localPosition.x);
 								dd.distance = dist;
 								dd.duck = ddx;
 								templist.Add (dd);
@@ -456,7 +456,7 @@ public class ScrollByPointer : MonoBehaviour {
 
 					// Queue slots start 3 units right of goright and are 0.6 apart: the third duck
 					// (j = 2) waits at +4.2.
-					duckAI.waitAt (p1.transform.localPosition.x + j*0.6f +3f);
+					duckAI.waitAt (goright.transform.localPosition.x + j*0.6f +3f);
 					duckAI.waitfor = newFood;
 				}
 
