@@ -61,7 +61,7 @@ public class Climb5System : MonoBehaviour
 			// Adding the interval instead of resetting it keeps the leftover time, so spawn
 			// spacing does not drift.
 			delayObstacle += timeSpawnObstacle;
-			GameObject obstacle = Instantiate (obstaclePref) as GameObject;
+			GameObject obstacle = Instantiate (obstaclePref);
 			obstacle.name = "obs";
 			var pos = obstacle.transform.position;
 			// An integer Range gives 1 to 99, so 49 of the 99 outcomes spawn on the left.

@@ -24,7 +24,7 @@ public class Climb5Terrain : MonoBehaviour
 		// Keeps three cliffs as children. For example, with height 10 and min.y 0, the cliff
 		// centres are -5, then -15, then -25.
 		if (transform.childCount < 3) {
-			GameObject cliff = Instantiate (cliffPref) as GameObject;
+			GameObject cliff = Instantiate (cliffPref);
 			var pos = cliff.transform.position;
 			pos.y = _y - height / 2;
 			cliff.transform.position = pos;

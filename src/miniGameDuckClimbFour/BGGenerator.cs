@@ -37,12 +37,12 @@ namespace miniGameDuckClimbFour
 			parentSetter = new GameObject[1];
 
 			// Start places BG1 and BG2, so the first spawned background is BG3.
-			parentSetter[0] = (GameObject) Instantiate(BG1Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
+			parentSetter[0] = Instantiate(BG1Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(BGHolder.transform);
 			nextBG ++;
 			yPos += YPosGap;
 			
-			parentSetter[0] = (GameObject) Instantiate(BG2Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
+			parentSetter[0] = Instantiate(BG2Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(BGHolder.transform);
 			nextBG ++;
 			yPos += YPosGap;
@@ -75,7 +75,7 @@ namespace miniGameDuckClimbFour
 				nextBG = 1;
 			}
 			
-			parentSetter[0] = (GameObject) Instantiate(BGLibrary[nextBG], new Vector3(xPos, yPos, zPos), Quaternion.identity);
+			parentSetter[0] = Instantiate(BGLibrary[nextBG], new Vector3(xPos, yPos, zPos), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(BGHolder.transform);
 			nextBG ++;
 			yPos += YPosGap;

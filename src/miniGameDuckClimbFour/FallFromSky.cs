@@ -83,16 +83,16 @@ namespace miniGameDuckClimbFour
 		void generateFaller()
 		{
 			// Snowballs sit at z -1; the warning is parented to the camera so it stays in view.
-			parentSetter[0] = (GameObject) Instantiate(SnowBallPrefab, new Vector3(fallXPos, highOfFaller, -1), Quaternion.identity);
+			parentSetter[0] = Instantiate(SnowBallPrefab, new Vector3(fallXPos, highOfFaller, -1), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(fallerHolder.transform);
-			parentSetter[0] = (GameObject) Instantiate(redWarnPrefab, new Vector3(fallXPos, highOfWarner, 0), Quaternion.identity);
+			parentSetter[0] = Instantiate(redWarnPrefab, new Vector3(fallXPos, highOfWarner, 0), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(Camera.main.transform);
 		}
 		void generateCoin()
 		{
-			parentSetter[0] = (GameObject) Instantiate(coinPrefab, new Vector3(fallXPos, highOfFaller, 0), Quaternion.identity);
+			parentSetter[0] = Instantiate(coinPrefab, new Vector3(fallXPos, highOfFaller, 0), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(fallerHolder.transform);
-			parentSetter[0] = (GameObject) Instantiate(greenWarnPrefab, new Vector3(fallXPos, highOfWarner, 0), Quaternion.identity);
+			parentSetter[0] = Instantiate(greenWarnPrefab, new Vector3(fallXPos, highOfWarner, 0), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(Camera.main.transform);
 		}
 	}

@@ -36,7 +36,7 @@ namespace miniGameDuckClimbFour
 			// Initial row at y; FallFromSky looks these poles up by the names pole0..pole2.
 			for(int k = 0; k < 3; k++)
 			{
-				parentSetter[0] = (GameObject) Instantiate(polePrefab, new Vector2(pos[k+1], y), Quaternion.identity);
+				parentSetter[0] = Instantiate(polePrefab, new Vector2(pos[k+1], y), Quaternion.identity);
 				parentSetter[0].gameObject.transform.SetParent(groundHolder.transform);
 				parentSetter[0].gameObject.name = "pole"+k;
 			}
@@ -62,7 +62,7 @@ namespace miniGameDuckClimbFour
 				generateNextFloor();
 			}
 			// One gap above the last row: five rows at gap 8 from y 0 sit at 8..40, bar at 48.
-			parentSetter[0] = (GameObject) Instantiate(endBarPrefab, new Vector2 (0, y + floorGap), Quaternion.identity);
+			parentSetter[0] = Instantiate(endBarPrefab, new Vector2 (0, y + floorGap), Quaternion.identity);
 			parentSetter[0].gameObject.transform.SetParent(groundHolder.transform);
 		}
 		
@@ -73,7 +73,7 @@ namespace miniGameDuckClimbFour
 			y += floorGap;
 			for(int k = 0; k < 3; k++)
 			{
-				parentSetter[0] = (GameObject) Instantiate(polePrefab, new Vector2(pos[k+1], y), Quaternion.identity);
+				parentSetter[0] = Instantiate(polePrefab, new Vector2(pos[k+1], y), Quaternion.identity);
 				parentSetter[0].gameObject.transform.SetParent(groundHolder.transform);
 				parentSetter[0].gameObject.name = "pole"+k;
 			}

@@ -35,11 +35,11 @@ BGLibrary.Add(2, BG2Prefab);
 BGLibrary.Add(3, BG3Prefab);
 
 parentSetter = new GameObject[1];
-parentSetter[0] =  Instantiate(BG1Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity) as GameObject;
+parentSetter[0] =  Instantiate(BG1Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
 parentSetter[0].gameObject.transform.SetParent(BGHolder.transform);
 nextBG++;
 yPos = yPos+YPosGap;
-parentSetter[0] =  Instantiate(BG2Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity) as GameObject;
+parentSetter[0] =  Instantiate(BG2Prefab, new Vector3(xPos, yPos, zPos), Quaternion.identity);
 parentSetter[0].gameObject.transform.SetParent(BGHolder.transform);
 nextBG++;
 yPos = yPos+YPosGap;
@@ -62,7 +62,7 @@ void spawnNextBG(){
 
 if (nextBG>3) { nextBG = 1; }
 
-parentSetter[0] =  Instantiate( BGLibrary[ nextBG ], new Vector3(xPos, yPos,zPos), Quaternion.identity) as GameObject;
+parentSetter[0] =  Instantiate( BGLibrary[ nextBG ], new Vector3(xPos, yPos,zPos), Quaternion.identity);
 parentSetter[0].gameObject.transform.SetParent(BGHolder.transform);
 
 nextBG++;

@@ -45,18 +45,18 @@ namespace miniGameDuckClimbOne
             parentSetter = new GameObject[1];
             floorCounter = 0;
             floorCounter++;
-            parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(leftFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 270)));
+            parentSetter[0] = Instantiate(fencePrefab, new Vector2(leftFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 270)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
-            parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 90)));
+            parentSetter[0] = Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 90)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
 
-            parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(leftFencePos, fenceY + fenceGap), Quaternion.Euler(new Vector3(0, 0, 270)));
+            parentSetter[0] = Instantiate(fencePrefab, new Vector2(leftFencePos, fenceY + fenceGap), Quaternion.Euler(new Vector3(0, 0, 270)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
-            parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY + fenceGap), Quaternion.Euler(new Vector3(0, 0, 90)));
+            parentSetter[0] = Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY + fenceGap), Quaternion.Euler(new Vector3(0, 0, 90)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
             fenceY += 2 * fenceGap;
             currentLadderPos = 0;
-            parentSetter[0] = (GameObject)Instantiate(groundPrefab, new Vector2(x, y), Quaternion.identity);
+            parentSetter[0] = Instantiate(groundPrefab, new Vector2(x, y), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
             // Collectible and PlayerData match on the name "ground", so it must stay as it is.
             parentSetter[0].gameObject.name = "ground";
@@ -66,7 +66,7 @@ namespace miniGameDuckClimbOne
             }
 
             // y is the topmost floor here, so the end bar goes one floorGap above it.
-            parentSetter[0] = (GameObject)Instantiate(endBarPrefab, new Vector2(0, y + floorGap), Quaternion.identity);
+            parentSetter[0] = Instantiate(endBarPrefab, new Vector2(0, y + floorGap), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
         }
 
@@ -88,7 +88,7 @@ namespace miniGameDuckClimbOne
                 generateNextFloor();
             }
 
-            parentSetter[0] = (GameObject)Instantiate(endBarPrefab, new Vector2(0, y + floorGap), Quaternion.identity);
+            parentSetter[0] = Instantiate(endBarPrefab, new Vector2(0, y + floorGap), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
         }
 
@@ -100,7 +100,7 @@ namespace miniGameDuckClimbOne
             // Floors sit floorGap apart. Starting at 2.75 with a gap of 3.5, the next floors are
             // 6.25, 9.75, and so on.
             y += floorGap;
-            parentSetter[0] = (GameObject)Instantiate(groundPrefab, new Vector2(x, y), Quaternion.identity);
+            parentSetter[0] = Instantiate(groundPrefab, new Vector2(x, y), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
             parentSetter[0].gameObject.name = "ground";
             randomSpawnLadder();
@@ -110,16 +110,16 @@ namespace miniGameDuckClimbOne
             // 0.9, so roughly one floor in ten gets a coin, 0.875 above it.
             if (Random.value > 1-(CoinRespawnPercent*0.01))
             {
-                parentSetter[0] = (GameObject)Instantiate(coinPrefab, new Vector2(currentCoinX, y + 0.875f), Quaternion.identity);
+                parentSetter[0] = Instantiate(coinPrefab, new Vector2(currentCoinX, y + 0.875f), Quaternion.identity);
                 parentSetter[0].gameObject.transform.SetParent(itemHolder.transform);
             }
         }
 
         private void generateFence()
         {
-            parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 90)));
+            parentSetter[0] = Instantiate(fencePrefab, new Vector2(rightFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 90)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
-            parentSetter[0] = (GameObject)Instantiate(fencePrefab, new Vector2(leftFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 270)));
+            parentSetter[0] = Instantiate(fencePrefab, new Vector2(leftFencePos, fenceY), Quaternion.Euler(new Vector3(0, 0, 270)));
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
 
             fenceY += fenceGap;
@@ -131,7 +131,7 @@ namespace miniGameDuckClimbOne
             // ladderY advances by the same floorGap as y but is tracked apart from it. The
             // ladder-to-floor offset stays fixed: 6.25 - (-1.9) = 8.15.
             var currentLadderX = Random.Range(ladderRangeStart, ladderRangeEnd);
-            parentSetter[0] = (GameObject)Instantiate(ladderPrefab,
+            parentSetter[0] = Instantiate(ladderPrefab,
                 new Vector3(currentLadderX, ladderY, 0.015f), Quaternion.identity);
             parentSetter[0].gameObject.transform.SetParent(groundholder.transform);
             parentSetter[0].gameObject.name = "ladder";
