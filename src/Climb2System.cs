@@ -99,7 +99,6 @@ public class Climb2System : MonoBehaviour
 		if (caveGroup.transform.childCount < 5) {
 			GameObject clone = Instantiate (cavePref);
 			Vector3 pos = clone.transform.position;
-			Vector3 playerPos = player.transform.position;
 			pos.y = caveHeight;
 			clone.transform.position = pos;
 			clone.transform.parent = caveGroup.transform;
@@ -133,7 +132,7 @@ public class Climb2System : MonoBehaviour
 				clone2.name = "sign"+signCount;
 				// signCount makes each sign name unique, so each snow holds the name of its own
 				// sign.
-				clone.GetComponent<Climb2SnowDeleteSign>().signName = ("sign"+signCount).ToString();
+				clone.GetComponent<Climb2SnowDeleteSign>().signName = "sign"+signCount;
 				clone2.transform.parent = Camera.main.transform;
 
 			}
