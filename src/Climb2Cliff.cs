@@ -15,12 +15,12 @@ public class Climb2Cliff : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        DorvoTra_LiveOnFrame ch = new DorvoTra_LiveOnFrame();
-        Bounds cb = GetComponent<BoxCollider2D>().bounds;
-        ch.GetPosOnFrame(cb);
-        // Removed once ch.top minus 1.5 exceeds height, the full view height in world units taken
+        DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame();
+        Bounds bounds = GetComponent<BoxCollider2D>().bounds;
+        frame.GetPosOnFrame(bounds);
+        // Removed once frame.top minus 1.5 exceeds height, the full view height in world units taken
         // in Start.
-        if (ch.top-1.5f > height)
+        if (frame.top-1.5f > height)
         {
             Destroy(gameObject);
 

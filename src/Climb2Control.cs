@@ -98,15 +98,15 @@ public class Climb2Control : MonoBehaviour
             duck.GetComponent<Animator>().speed = 0;
         }
 
-        // Descending stops once ch.bottom is 0 or below.
+        // Descending stops once frame.bottom is 0 or below.
         if(speed<0 )
         {
-            DorvoTra_LiveOnFrame ch = new DorvoTra_LiveOnFrame();
-            Bounds cb = GetComponent<BoxCollider2D>().bounds;
-            ch.GetPosOnFrame(cb);
-            print("j.bottom = "+ch.bottom);
+            DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame();
+            Bounds bounds = GetComponent<BoxCollider2D>().bounds;
+            frame.GetPosOnFrame(bounds);
+            print("j.bottom = "+frame.bottom);
 
-            if ((ch.bottom <= 0))
+            if ((frame.bottom <= 0))
             {
                 speed = 0;
             }

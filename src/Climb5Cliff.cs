@@ -10,12 +10,12 @@ public class Climb5Cliff : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		DorvoTra_LiveOnFrame cal_Pos = new DorvoTra_LiveOnFrame ();
-		Bounds box = GetComponent<BoxCollider2D> ().bounds;
-		cal_Pos.GetPosOnFrame (box);
-		// The cliff is removed once cal_Pos.bottom exceeds GetSizeMinigameCamera.height, and
+		DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame ();
+		Bounds bounds = GetComponent<BoxCollider2D> ().bounds;
+		frame.GetPosOnFrame (bounds);
+		// The cliff is removed once frame.bottom exceeds GetSizeMinigameCamera.height, and
 		// Climb5Terrain then spawns another one below.
-		if (cal_Pos.bottom > GetSizeMinigameCamera.height) {
+		if (frame.bottom > GetSizeMinigameCamera.height) {
 			Destroy (gameObject);
 		}
 	}

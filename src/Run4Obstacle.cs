@@ -16,17 +16,17 @@ public class Run4Obstacle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		DorvoTra_LiveOnFrame get = new DorvoTra_LiveOnFrame ();
+		DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame ();
 		Bounds obsBound = new Bounds();
 		if (GetComponent<BoxCollider2D> ()) {
 			obsBound = GetComponent<BoxCollider2D> ().bounds;
 		} else if (GetComponent<PolygonCollider2D> ()) {
 			obsBound = GetComponent<PolygonCollider2D> ().bounds;			
 		}
-		get.GetPosOnFrame(obsBound);
+		frame.GetPosOnFrame(obsBound);
 		// The obstacle is removed once its reported right edge goes more than 2 units past the
 		// view width.
-		if (get.right > width+2) {
+		if (frame.right > width+2) {
 			Destroy (gameObject);
 		}
 	}
