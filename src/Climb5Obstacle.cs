@@ -39,15 +39,15 @@ public class Climb5Obstacle : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		var temp = transform.position;
-		temp.x += Mathf.Cos (angle * Mathf.PI / 180) * speed;
-		temp.y += Mathf.Sin (angle * Mathf.PI / 180) * speed;
-		transform.position = temp;
+		var pos = transform.position;
+		pos.x += Mathf.Cos (angle * Mathf.PI / 180) * speed;
+		pos.y += Mathf.Sin (angle * Mathf.PI / 180) * speed;
+		transform.position = pos;
 
-		var camera = Camera.main.transform.position;
-		camera.z = 0;
+		var cameraPos = Camera.main.transform.position;
+		cameraPos.z = 0;
 		// Removed once it is more than 20 units from the camera in the xy plane.
-		if (Vector3.Distance (transform.position, camera) > 20) {
+		if (Vector3.Distance (transform.position, cameraPos) > 20) {
 			Destroy (gameObject);
 		}
 	}

@@ -14,7 +14,7 @@ public class Climb5System : MonoBehaviour
 	bool touchDown;
 	bool allowGameover;
 	float delayObstacle;
-	float delayIncrese;
+	float delayIncrease;
 
 	Rigidbody2D rig;
 	// Use this for initialization
@@ -24,7 +24,7 @@ public class Climb5System : MonoBehaviour
 		touchDown = false;
 		allowGameover = false;
 		delayObstacle = timeSpawnObstacle;
-		delayIncrese = 1;
+		delayIncrease = 1;
 		rig = player.GetComponent<Rigidbody2D> ();
 	}
 	
@@ -78,10 +78,10 @@ public class Climb5System : MonoBehaviour
 
 			obstacle.AddComponent<Climb5Obstacle>().player = player;
 		}
-		delayIncrese -= Time.deltaTime;
+		delayIncrease -= Time.deltaTime;
 		// Once per second the spawn interval shrinks by reduceTimeSpawn, never dropping below 0.
-		if (delayIncrese < 0) {
-			delayIncrese++;
+		if (delayIncrease < 0) {
+			delayIncrease++;
 			timeSpawnObstacle -= reduceTimeSpawn;
 			if (timeSpawnObstacle < 0) {
 				timeSpawnObstacle = 0;

@@ -4,7 +4,7 @@ public class Climb5Terrain : MonoBehaviour
 {
 	public GameObject cliffPref;
 	float height;
-	float _y;
+	float bottomY;
 	Bounds myBounds;
 	// Use this for initialization
 	void Start ()
@@ -14,7 +14,7 @@ public class Climb5Terrain : MonoBehaviour
 		// stacked directly below the previous one.
 		myBounds = cliffPref.GetComponent<BoxCollider2D> ().bounds;
 		height = myBounds.max.y - myBounds.min.y;
-		_y = myBounds.min.y;
+		bottomY = myBounds.min.y;
 	}
 	
 	// Update is called once per frame
@@ -26,9 +26,9 @@ public class Climb5Terrain : MonoBehaviour
 		if (transform.childCount < 3) {
 			GameObject cliff = Instantiate (cliffPref);
 			var pos = cliff.transform.position;
-			pos.y = _y - height / 2;
+			pos.y = bottomY - height / 2;
 			cliff.transform.position = pos;
-			_y -= height;
+			bottomY -= height;
 			cliff.transform.parent = transform;
 			cliff.AddComponent<Climb5Cliff> ();
 		}
