@@ -123,9 +123,9 @@ public class Climb2Control : MonoBehaviour
             camPos.y = pos.y;
             cam.transform.position = camPos;
             sys.GetComponent<Climb2System>().AddScore();
-            Vector3 cloundPos = cloudGroup.transform.position;
-            cloundPos.y -= 0.05f;
-            cloudGroup.transform.position = cloundPos;
+            Vector3 cloudPos = cloudGroup.transform.position;
+            cloudPos.y -= 0.05f;
+            cloudGroup.transform.position = cloudPos;
         }
         if (incave)
         {

@@ -32,16 +32,16 @@ public class Climb3Terrain : MonoBehaviour
 	{
 		if (terrain.transform.childCount < 3) {
 			countCliff++;
-			int rnd;
+			int segment;
 			if(countCliff > 2){
 				// Int range picks mg2..mg13; Range(1,1) always returns 1, so the first two
 				// segments are mg1.
-				rnd = UnityEngine.Random.Range(2,14);
+				segment = UnityEngine.Random.Range(2,14);
 			}
 			else{
-				rnd = UnityEngine.Random.Range(1,1);
+				segment = UnityEngine.Random.Range(1,1);
 			}
-			GameObject clone = Instantiate (GameObject.Find("mg"+rnd));
+			GameObject clone = Instantiate (GameObject.Find("mg"+segment));
 			clone.name = "mmg"+countCliff;
 			Vector3 cloneScale=clone.transform.localScale;
 			cloneScale.x = 2.5f;

@@ -109,8 +109,8 @@ public class Run4Control : MonoBehaviour {
 
 	}
 
-	void SetSizeCollider(float i)
+	void SetSizeCollider(float radius)
 	{
-			GetComponent<CircleCollider2D> ().radius = i;
+			GetComponent<CircleCollider2D> ().radius = radius;
 	}
 }
