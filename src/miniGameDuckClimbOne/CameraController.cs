@@ -54,9 +54,9 @@ namespace miniGameDuckClimbOne
                     // If the player's ground is more than 0.5 below the bottom edge, the constant
                     // step is replaced by easing. The camera closes 1/scrollSpeed of the gap: a
                     // gap of -8 at 16 moves it 0.5.
-                    if (miniGameDuckClimbOne.PlayerData.groundY < camera.transform.position.y - miniGameDuckClimbOne.aspectset.vertExtent + 0.5f)
+                    if (PlayerData.groundY < camera.transform.position.y - aspectset.vertExtent + 0.5f)
                     {
-                        posCam.y = camera.transform.position.y + (miniGameDuckClimbOne.PlayerData.groundY - camera.transform.position.y) / scrollSpeed;
+                        posCam.y = camera.transform.position.y + (PlayerData.groundY - camera.transform.position.y) / scrollSpeed;
                     }
 
                     // The speed grows every fixed step. After 1000 steps it is 0.0025 + 0.05 =
@@ -64,16 +64,16 @@ namespace miniGameDuckClimbOne
                     cameraSpeed += cameraSpeedIncreaser;
                 }
 
-                posCam.x = miniGameDuckClimbOne.PlayerData.positionOnScreen;
+                posCam.x = PlayerData.positionOnScreen;
                 // Keeps the view's left edge at -9.975 or right of it, and its right edge at 1.25
                 // or left of it, using the half-width from aspectset.
-                if (posCam.x - miniGameDuckClimbOne.aspectset.horzExtent < -9.975f)
+                if (posCam.x - aspectset.horzExtent < -9.975f)
                 {
-                    posCam.x = -9.975f + miniGameDuckClimbOne.aspectset.horzExtent;
+                    posCam.x = -9.975f + aspectset.horzExtent;
                 }
-                else if (posCam.x + miniGameDuckClimbOne.aspectset.horzExtent > 1.25f)
+                else if (posCam.x + aspectset.horzExtent > 1.25f)
                 {
-                    posCam.x = 1.25f - miniGameDuckClimbOne.aspectset.horzExtent;
+                    posCam.x = 1.25f - aspectset.horzExtent;
                 }
 
                 camera.transform.position = posCam;
@@ -82,13 +82,13 @@ namespace miniGameDuckClimbOne
             {
                 isRun1 = false;
                 posCam.x = PlayerData.positionOnScreen;
-                if (posCam.x - miniGameDuckClimbOne.aspectset.horzExtent < -11.440f)
+                if (posCam.x - aspectset.horzExtent < -11.440f)
                 {
-                    posCam.x = -11.44f + miniGameDuckClimbOne.aspectset.horzExtent;
+                    posCam.x = -11.44f + aspectset.horzExtent;
                 }
-                else if (posCam.x + miniGameDuckClimbOne.aspectset.horzExtent > 11.44f)
+                else if (posCam.x + aspectset.horzExtent > 11.44f)
                 {
-                    posCam.x = 11.44f - miniGameDuckClimbOne.aspectset.horzExtent;
+                    posCam.x = 11.44f - aspectset.horzExtent;
                 }
 
                 camera.transform.position = posCam;
