@@ -15,14 +15,11 @@ public class selectminigamescene : MonoBehaviour
     /// </summary>
     public static string[] minigamelist = new string[31];
     public static bool[] hasminigame = new bool[31];
-    public selectminigamescene()
+    private void buttonclick(string buttonName)
     {
-    }
-    private void buttonclick(string sa)
-    {
-        // sa is the button's GameObject name, so each button must be named by its number; a
-        // non-numeric name makes Convert.ToInt16 throw.
-        Application.LoadLevel(minigamelist[System.Convert.ToInt16(sa) - 1]);
+        // buttonName is the button's GameObject name, so each button must be named by its number;
+        // a non-numeric name makes Convert.ToInt16 throw.
+        Application.LoadLevel(minigamelist[System.Convert.ToInt16(buttonName) - 1]);
     }
     void Start()
     {
@@ -67,20 +64,20 @@ public class selectminigamescene : MonoBehaviour
         {
             // Find returns null if a numbered button is missing, and the GetComponent call then
             // throws.
-            Button buttoname = GameObject.Find("Canvas/" + i).GetComponent<Button>();
+            Button button = GameObject.Find("Canvas/" + i).GetComponent<Button>();
             if (hasminigame[i -1] && minigamelist[i - 1] != "")
             {
                 // Copied into a per-iteration local so each listener keeps its own name instead of
                 // the shared loop variable.
-                string sa = GameObject.Find("Canvas/" + i).name;
-                buttoname.onClick.AddListener(() => buttonclick(sa));
+                string buttonName = GameObject.Find("Canvas/" + i).name;
+                button.onClick.AddListener(() => buttonclick(buttonName));
             }
             else
             {
-                Vector2 a = buttoname.transform.position;
-                a.x = -10000000;
-                buttoname.transform.position = a;
-                buttoname.enabled = false;
+                Vector2 pos = button.transform.position;
+                pos.x = -10000000;
+                button.transform.position = pos;
+                button.enabled = false;
             }
         }
     }
