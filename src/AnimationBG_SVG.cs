@@ -175,7 +175,7 @@ public class AnimationBG_SVG : MonoBehaviour {
 	virtual protected void newBackground(int number, int layerGroup, GameObject sp) {
 		
 		// clone instance
-		GameObject bgObj = Instantiate(sp) as GameObject;
+		GameObject bgObj = Instantiate(sp);
 		
 		// assign name
 		bgObj.name = "bg" + layerGroup + "_" + number;

@@ -8,13 +8,13 @@ public class DialogTrainerRead : MonoBehaviour {
 	void Start () {
 			string[] typelist = {"...",AccessData.typeEXP.expRun,AccessData.typeEXP.expSwim,AccessData.typeEXP.expFly,AccessData.typeEXP.expClimb,AccessData.typeEXP.expJump,AccessData.typeEXP.expRun};
 			GameObject.Find("EXP Text").GetComponent<Text>().text = AccessData.ExptoLevel(AccessData.getExp(typelist[int.Parse(selecttrain.currenttown[4].ToString())]))+"";
-			float currentLV = (float) AccessData.ExptoLevel(AccessData.getExp(typelist[int.Parse(selecttrain.currenttown[4].ToString())]));
-			float maxLV = (float) TownUI._levelBlock;
-			if(PlayerPrefs.HasKey("EndSinglePlayerMode")) 	maxLV = (float) 250;
+			float currentLV = AccessData.ExptoLevel(AccessData.getExp(typelist[int.Parse(selecttrain.currenttown[4].ToString())]));
+			float maxLV = TownUI._levelBlock;
+			if(PlayerPrefs.HasKey("EndSinglePlayerMode")) 	maxLV = 250;
 			Debug.Log("LV train: "+currentLV+"/"+maxLV);
 			GameObject.Find("EXP Text").GetComponent<Text>().text = currentLV+"/"+maxLV;
 			
-			GameObject.Find("Exp Gage").GetComponent<Image>().fillAmount = (float) currentLV/maxLV;
+			GameObject.Find("Exp Gage").GetComponent<Image>().fillAmount = currentLV/maxLV;
 	        if(currentLV>=maxLV) selecttrain.expadd = false;
 			else selecttrain.expadd = true;
 			
@@ -31,7 +31,7 @@ public class DialogTrainerRead : MonoBehaviour {
 
 		for(int i=1;i<25;i++) {
 			if(PlayerPrefs.HasKey("minigame"+i)) continue;
-			GameObject lockimg = (GameObject) Instantiate(GameObject.Find("lock"));
+			GameObject lockimg = Instantiate(GameObject.Find("lock"));
 			lockimg.transform.parent = GameObject.Find("B Minigame "+i).transform;
 			lockimg.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,20);
 			Color mycolor = GameObject.Find("B Minigame "+i).GetComponent<Image>().color;

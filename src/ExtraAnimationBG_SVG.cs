@@ -25,7 +25,7 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 		Debug.Log ("newBG");
 
 		// The prefab needs a MeshRenderer, because its bounds set the tile width and height.
-		GameObject newBG = (GameObject) Instantiate(sp);
+		GameObject newBG = Instantiate(sp);
 
 		newBG.name = "bg" + layerGroup + "_" + number;
 

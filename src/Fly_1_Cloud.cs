@@ -16,7 +16,7 @@ public class Fly_1_Cloud : MonoBehaviour {
 		// 3, since an integer Range excludes 4.
 		if (transform.childCount < 5){
 			string obj = cloundName + Random.Range(1,4);
-			GameObject cloud = (GameObject)Instantiate (GameObject.Find(obj));
+			GameObject cloud = Instantiate (GameObject.Find(obj));
 			var vect = cloud.transform.position;
 			vect.y = cloudY + Camera.main.transform.position.y;
 			vect.x = Random.Range (-(GetSizeMinigameCamera.width / 2), GetSizeMinigameCamera.width / 2);

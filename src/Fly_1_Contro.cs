@@ -116,8 +116,8 @@ public class Fly_1_Contro : MonoBehaviour {
 	// Use this for initialization
 	void Start(){
 
-		background = (GameObject)GameObject.Find ("Cloud Group 1");
-		background2 = (GameObject)GameObject.Find ("Cloud Group 2");
+		background = GameObject.Find ("Cloud Group 1");
+		background2 = GameObject.Find ("Cloud Group 2");
 		system = GameObject.Find ("EventSystem");
 
 		holdButton = false;

@@ -177,10 +177,10 @@ public class Fly_1_GameSystem : MonoBehaviour {
 				ranFood = UnityEngine.Random.Range (1, 100);
 			}
 			if (ranFood < chanceCreateFood2) {
-				lastFood = Instantiate (food2Pref) as GameObject;
+				lastFood = Instantiate (food2Pref);
 				lastFood.GetComponent<Fly_1_Food> ().speed = food2Speed;
 			}  else {
-				lastFood = Instantiate (food1Pref) as GameObject;
+				lastFood = Instantiate (food1Pref);
 				lastFood.GetComponent<Fly_1_Food> ().speed = food1Speed;
 			}
 			lastFood.transform.position = vect3;
@@ -200,7 +200,7 @@ public class Fly_1_GameSystem : MonoBehaviour {
 				ranFoodX = UnityEngine.Random.Range (-0.99f, 0.99f);
 				vect3.x += ranFoodX;
 				vect3.y = coinY ;
-				coin = Instantiate (coinPref) as GameObject;
+				coin = Instantiate (coinPref);
 				coin.transform.position = vect3;
 				coin.transform.parent = air.transform;
 			}

@@ -84,7 +84,7 @@ public class Jump1System : MonoBehaviour {
             // Template objects "box1" to "box11" must exist in the scene, since the int Range
             // excludes 12. Every template also needs a Jump1RandomBox.
             GameObject toCopy = GameObject.Find("box" + Random.Range(1,12));
-            GameObject newBox = Instantiate(toCopy) as GameObject;
+            GameObject newBox = Instantiate(toCopy);
             newBox.name = "bb" + this.boxCount;
             newBox.AddComponent<Jump1Box>();
             Vector3 newBoxPos = toCopy.transform.position;

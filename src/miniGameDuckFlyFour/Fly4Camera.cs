@@ -62,7 +62,7 @@ namespace miniGameDuckFlyFour {
             // coinRespawnPercent is a percentage. With 10, Random.value must exceed 0.9, which
             // gives a 10% chance of a coin instead of an obstacle.
             if (Random.value > 1 - this.coinRespawnPercent * 0.01) {
-                GameObject newCoin = Instantiate(this.coin) as GameObject;
+                GameObject newCoin = Instantiate(this.coin);
                 newCoin.transform.SetParent(GameObject.Find("ObsGroup").transform);
                 // The coin sits coinDiff past the previous slot. With startPos 10, obsDiff 4 and
                 // coinDiff 2, it lands at x = 8.
@@ -75,7 +75,7 @@ namespace miniGameDuckFlyFour {
                 // The int Random.Range excludes its upper bound, so only objs[0] through objs[4]
                 // are picked. objs needs at least five entries.
                 var i = Random.Range(0, 5);
-                GameObject newObs = Instantiate(this.objs[i]) as GameObject;
+                GameObject newObs = Instantiate(this.objs[i]);
                 newObs.transform.SetParent(GameObject.Find("ObsGroup").transform);
                 var Pos= Vector3.zero + (Vector3.right  * this.startPos);
                 // Keeps the prefab's own height. Only x comes from the slot.
