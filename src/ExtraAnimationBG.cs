@@ -97,11 +97,10 @@ public class ExtraAnimationBG : AnimationBG {
 	protected override void Update() {
 		if(!pause) {
 			Debug.Log ("sub");
-			Vector3 p1=layerObj1.transform.position;
 			// Layer position is a fixed multiple of the camera position; a multiplier of 1 keeps
 			// the layer still on screen, and lower values make it drift behind the camera. The
 			// multiply also scales Z.
-			layerObj1.transform.position = Camera.main.transform.position*ParallaxMul1;;
+			layerObj1.transform.position = Camera.main.transform.position*ParallaxMul1;
 			if (locky) {
 				Vector3 v1 = layerObj1.transform.position;
 				v1.y = Camera.main.transform.position.y;
@@ -116,7 +115,6 @@ public class ExtraAnimationBG : AnimationBG {
 				newBackground(BG1_count,1,BG1Sprite);
 			}
 
-			p1=layerObj2.transform.position;
 			layerObj2.transform.position = Camera.main.transform.position*ParallaxMul2;
 
 			if (locky) {
@@ -132,7 +130,6 @@ public class ExtraAnimationBG : AnimationBG {
 				newBackground(BG2_count,2,BG2Sprite);
 			}
 
-			p1=layerObj3.transform.position;
 			layerObj3.transform.position = Camera.main.transform.position*ParallaxMul3;
 
 			if (locky) {
@@ -147,7 +144,6 @@ public class ExtraAnimationBG : AnimationBG {
 				newBackground(BG3_count,3,BG3Sprite);
 			}
 
-			p1=layerObj4.transform.position;
 			layerObj4.transform.position = Camera.main.transform.position*ParallaxMul4;
 
 			if (locky) {

@@ -106,7 +106,7 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 			Vector3 p1=layerObj1.transform.position;
 			// The parallax follow scales Z as well, so the layer's previous Z is restored below to
 			// keep the draw depth.
-			layerObj1.transform.position = Camera.main.transform.position*ParallaxMul1;;
+			layerObj1.transform.position = Camera.main.transform.position*ParallaxMul1;
 			Vector3 v1 = layerObj1.transform.position;
 			// shiftx is added after scaling, so it moves every layer by the same amount whatever
 			// its multiplier.
@@ -175,9 +175,7 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 				layerObj3.transform.position = vv3;
 			}
 
-			Vector3 tes = layerObj3.transform.position;
-
-			Debug.Log ("*******" + tes.y);
+			Debug.Log ("*******" + layerObj3.transform.position.y);
 
 
 			if(currentFirstObj_layer3!=null&&checkDistanceDestroy(currentFirstObj_layer3)==true) {

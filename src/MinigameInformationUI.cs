@@ -60,8 +60,7 @@ public class MinigameInformationUI : MonoBehaviour {
 
 	public static float getExp(float _score)
 	{
-		float result = Mathf.Floor (_score * multiplier);
-		return result;
+		return Mathf.Floor (_score * multiplier);
 	}
 	
 	// Update is called once per frame

@@ -100,7 +100,7 @@ public class Swim1System : MonoBehaviour {
 				// so it does not count toward the limit of 5 and gets no coin handling.
 				if (Random.Range (1, 100) < chanceSpawnObstacleUnder) {
 					
-					GameObject createUnderObs = CreateObs (7, Random.Range (obsX - 2, obsX + 2));
+					CreateObs (7, Random.Range (obsX - 2, obsX + 2));
 				}
 			}
 
@@ -110,7 +110,6 @@ public class Swim1System : MonoBehaviour {
 			//ทำเหรียญ--------------
 			//สิ่งกีดขว้าง 6 หรือ 7 โชคไม่ดี
 			if (getNewObstacle != 6 && getNewObstacle != 7) {
-				int childMax = createObs.transform.childCount;
 				//สิ่งกีดขว้าง 3 หรือ 4 ที่เกิดเหรียญไม่ได้
 				if (getNewObstacle == 3 || getNewObstacle == 4) {
 					getNewObstacle = Random.Range (1, createObs.transform.childCount); //child1ในจะ

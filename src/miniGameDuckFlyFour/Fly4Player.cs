@@ -31,8 +31,7 @@ namespace miniGameDuckFlyFour {
             // A zero deltaTime, while paused, freezes movement and scoring.
             if (!this.isOver && Time.deltaTime > 0) {
                 if (this.down) {
-                    var desPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    this.desPos = desPos;
+                    this.desPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                     // The floor clamp at y -2.5 applies only while the pointer is held.
                     if (this.rig.position.y < -2.5f) {
                         this.rig.position = new Vector2(this.rig.position.x, -2.5f);
