@@ -60,18 +60,18 @@ public class Jump1Box : MonoBehaviour {
             }
         }
 
-        DorvoTra_LiveOnFrame TLOF = new DorvoTra_LiveOnFrame();
+        DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame();
         Bounds bound = new Bounds();
         bound = this.GetComponent<BoxCollider2D>().bounds;
-        TLOF.GetPosOnFrame(bound);
+        frame.GetPosOnFrame(bound);
 
-        // Solid collision turns on once TLOF.top is above zero. The box is removed once
-        // TLOF.bottom is below -1.5.
-        if (TLOF.top > 0) {
+        // Solid collision turns on once frame.top is above zero. The box is removed once
+        // frame.bottom is below -1.5.
+        if (frame.top > 0) {
             this.GetComponent<BoxCollider2D>().isTrigger = false;
         }
 
-        if (TLOF.bottom < -1.5f) {
+        if (frame.bottom < -1.5f) {
             Destroy(this.gameObject);
         }
 

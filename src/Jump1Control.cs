@@ -95,17 +95,17 @@ public class Jump1Control : MonoBehaviour {
         
 
 
-        DorvoTra_LiveOnFrame TLOF = new DorvoTra_LiveOnFrame();
+        DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame();
         Bounds bound = new Bounds();
         // Without a CircleCollider2D, the default empty Bounds is checked instead.
         if (this.GetComponent<CircleCollider2D>()) {
             bound = this.GetComponent<CircleCollider2D>().bounds;
         }
-        TLOF.GetPosOnFrame(bound);
+        frame.GetPosOnFrame(bound);
         
         // Allows half a unit of margin past the camera height. The component removes itself, so
         // GameOver is reached once.
-        if (TLOF.top -0.5f > GetSizeMinigameCamera.height) {
+        if (frame.top -0.5f > GetSizeMinigameCamera.height) {
             Destroy(this.GetComponent<Jump1Control>());
             systemClass.GameOver();
         }

@@ -214,13 +214,13 @@ public class Swim1Control : MonoBehaviour {
 			}
 		}
 			
-		DorvoTra_LiveOnFrame get = new DorvoTra_LiveOnFrame ();
+		DorvoTra_LiveOnFrame frame = new DorvoTra_LiveOnFrame ();
 		Bounds selfBound = new Bounds();
 		if (GetComponent<CircleCollider2D> ()) {
 			selfBound = GetComponent<CircleCollider2D>().bounds;
 		}
-		get.GetPosOnFrame(selfBound);
-		if (get.right-0.5f > GetSizeMinigameCamera.width) { 
+		frame.GetPosOnFrame(selfBound);
+		if (frame.right-0.5f > GetSizeMinigameCamera.width) { 
 			Destroy (gameObject);
 		}
 		print("status = "+status+" , VELO = "+velo.y);
