@@ -205,7 +205,7 @@ public class AnimationBG : MonoBehaviour {
 	/// SpriteRenderer, and the width assumes the bounds centre matches the tile position.
 	/// </summary>
 	protected bool checkDistanceDestroy(GameObject target) {
-		bool a = false;
+		bool destroyed = false;
 		Vector3 camPos = Camera.main.transform.position;
 		Vector3 targetPos = target.transform.position;
 		Bounds bounds=target.GetComponent<SpriteRenderer>().bounds;
@@ -214,9 +214,9 @@ public class AnimationBG : MonoBehaviour {
 		// removed.
 		if(targetPos.x+(width/2) <camPos.x-(c_width/2)) {
 			Destroy(target);
-			a = true;
+			destroyed = true;
 		}
-		return a;
+		return destroyed;
 	}
 
 	// Update is called once per frame

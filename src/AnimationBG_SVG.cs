@@ -319,7 +319,7 @@ public class AnimationBG_SVG : MonoBehaviour {
 		
 		// The result is true only when the tile was destroyed. Callers use it as the signal to add
 		// the next tile.
-		bool inRange = false;
+		bool destroyed = false;
 		
 		// get cam position
 		Vector3 camPos = Camera.main.transform.position;
@@ -341,11 +341,11 @@ public class AnimationBG_SVG : MonoBehaviour {
 			
 			// Destroy takes effect at the end of the frame. The caller moves on to the next tile
 			// by number, not through this reference.
-			inRange = true;
+			destroyed = true;
 			
 		}
 		
-		return inRange;
+		return destroyed;
 		
 	}
 	

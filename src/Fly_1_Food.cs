@@ -35,8 +35,8 @@ public class Fly_1_Food : MonoBehaviour
     {
         // Every collider this food touches must carry Fly_1_Properties, because the type is read
         // from it before the tag is compared.
-        string tag = other.gameObject.GetComponent<Fly_1_Properties>().type;
-        if (tag == "player")
+        string type = other.gameObject.GetComponent<Fly_1_Properties>().type;
+        if (type == "player")
         {
             duck.GetComponent<Fly_1_Contro>().addSpeed(this.speed);
             _destroy();

@@ -37,8 +37,8 @@ public class Jump1Box : MonoBehaviour {
 
             DuckSpriteAnimationControl.setPlay(duck, DuckSpriteAnimationControl.ActingList.fall, 1);
 
-            GameObject playerObj = GameObject.Find("EventSystem");
-            playerObj.GetComponent<Jump1System>().GameOver();
+            GameObject eventSystem = GameObject.Find("EventSystem");
+            eventSystem.GetComponent<Jump1System>().GameOver();
         }
     }
 
