@@ -24,19 +24,19 @@ public class JumpTrigger : MonoBehaviour
         if (other.tag == "Player")
         {
             Debug.Log("Jump");
-            PlayerClass tmpjj = other.gameObject.GetComponent<PlayerClass>();
-            tmpjj.jump = true;
+            PlayerClass player = other.gameObject.GetComponent<PlayerClass>();
+            player.jump = true;
             // The jump stat acts as a percentage: jumpDelay 2 with stat 50 gives a delay of 1.
-            tmpjj.jumpdelay = this.jumpDelay * tournamentducksetting.currentmapdata[tmpjj.mapindex].duck[tmpjj.duckindex].jump / 100;
-            tmpjj.jumppower = jumpPower;
-            tmpjj.jumpspeed = jumpSpeed;
-            tmpjj.jumpspeedduration = jumpSpeedDuration;
-            Debug.Log(tmpjj.jumpspeedduration);
-            Vector3 tmppos = tmpjj.gameObject.transform.position;
-            if (tmppos.x != transform.position.x)
+            player.jumpdelay = this.jumpDelay * tournamentducksetting.currentmapdata[player.mapindex].duck[player.duckindex].jump / 100;
+            player.jumppower = jumpPower;
+            player.jumpspeed = jumpSpeed;
+            player.jumpspeedduration = jumpSpeedDuration;
+            Debug.Log(player.jumpspeedduration);
+            Vector3 playerPos = player.gameObject.transform.position;
+            if (playerPos.x != transform.position.x)
             {
-                tmppos.x = transform.position.x;
-                tmpjj.gameObject.transform.position = tmppos;
+                playerPos.x = transform.position.x;
+                player.gameObject.transform.position = playerPos;
             }
         }
     }
