@@ -21,8 +21,8 @@ public class DialogTrainerRead : MonoBehaviour {
 
 			XMLStringTable.Read(xmlfile);
 			Debug.Log("area"+selecttrain.currenttown[4]+"_trainer");
-			Text tetxt1 = GameObject.Find("Text Description").GetComponent<Text>();
-			tetxt1.text=XMLStringTable.getLine("area"+selecttrain.currenttown[4]+"_trainer",0);
+			Text descriptionText = GameObject.Find("Text Description").GetComponent<Text>();
+			descriptionText.text=XMLStringTable.getLine("area"+selecttrain.currenttown[4]+"_trainer",0);
 
 			
 			GameObject picObj = GameObject.Find("IM Shopkeeper");

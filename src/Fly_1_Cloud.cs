@@ -15,8 +15,8 @@ public class Fly_1_Cloud : MonoBehaviour {
 		// Keeps five clouds. Each one copies a scene object named cloundName followed by 1, 2 or
 		// 3, since an integer Range excludes 4.
 		if (transform.childCount < 5){
-			string obj = cloundName + Random.Range(1,4);
-			GameObject cloud = Instantiate (GameObject.Find(obj));
+			string templateName = cloundName + Random.Range(1,4);
+			GameObject cloud = Instantiate (GameObject.Find(templateName));
 			var vect = cloud.transform.position;
 			vect.y = cloudY + Camera.main.transform.position.y;
 			vect.x = Random.Range (-(GetSizeMinigameCamera.width / 2), GetSizeMinigameCamera.width / 2);

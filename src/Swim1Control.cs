@@ -111,9 +111,9 @@ public class Swim1Control : MonoBehaviour {
 
 
 		//--------------เคลื่อนที่โดยใช้ ความเร็ว--------------
-		Vector3 getCam = Camera.main.transform.position;
+		Vector3 camPos = Camera.main.transform.position;
 		Vector3 pos = transform.position;
-		float limitCamRight = getCam.x + GetSizeMinigameCamera.width/2 - pos.x;
+		float limitCamRight = camPos.x + GetSizeMinigameCamera.width/2 - pos.x;
 
 
 
@@ -132,7 +132,7 @@ public class Swim1Control : MonoBehaviour {
 			}
 		} else if (leftSpeed == true) {
 			// The duck stops 0.5 units inside the left edge of the view.
-			if (pos.x < -(GetSizeMinigameCamera.width/2) + getCam.x + 0.5f) {
+			if (pos.x < -(GetSizeMinigameCamera.width/2) + camPos.x + 0.5f) {
 				speed = 0;
 			} else {
 				// Going left is faster than going right. With duckSpeed 2 it is -4, or -8 on a
@@ -148,9 +148,9 @@ public class Swim1Control : MonoBehaviour {
 			speed = 0;
 		}
 
-		float getSpeedCam = sys.GetComponent<Swim1System> ().sceneSpeed;
+		float sceneSpeed = sys.GetComponent<Swim1System> ().sceneSpeed;
 		// Scene speed is added so that with no input the duck keeps pace with the camera.
-		speed += getSpeedCam;
+		speed += sceneSpeed;
 		Vector2 velo = rig.velocity;
 		velo.x = speed;
 		rig.velocity = velo;

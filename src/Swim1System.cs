@@ -130,10 +130,10 @@ public class Swim1System : MonoBehaviour {
 					if (i + 1 != getNewObstacle) {  //child1ในจะ
 						//เป็นเหรียญ
 						if (createObs.transform.GetChild (i).name [0].ToString () == "c") {
-							Vector3 new68 = createObs.transform.GetChild (i).position; //เหรียญ transform
+							Vector3 coinPos = createObs.transform.GetChild (i).position; //เหรียญ transform
 							// Coins that are not kept are moved to y 50 rather than destroyed.
-							new68.y = 50; //ไปแอ่น
-							createObs.transform.GetChild (i).position = new68;
+							coinPos.y = 50; //ไปแอ่น
+							createObs.transform.GetChild (i).position = coinPos;
 						}
 					}
 
