@@ -41,10 +41,10 @@ public class selecttrain : MonoBehaviour
 		Debug.Log (trainingname [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]);
 		Debug.Log (trainingname2 [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]);
 
-		Text mtext = GameObject.Find ("Text Header").GetComponent<Text> ();
+		Text headerText = GameObject.Find ("Text Header").GetComponent<Text> ();
 		Text detailtext = GameObject.Find ("Text Description").GetComponent<Text> ();
 		
-		float getlv = AccessData.ExptoLevel (AccessData.getExp (trainingname2 [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]));
+		float level = AccessData.ExptoLevel (AccessData.getExp (trainingname2 [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]));
 		// The cap comes from the town's levelBlock, or 999 if no TownUI has run. After the
 		// single-player ending it is 250.
 		float maxlv = TownUI._levelBlock;
@@ -55,17 +55,17 @@ public class selecttrain : MonoBehaviour
 			maxlv =  250;
 		}
 
-		Debug.Log ("LV train: " + getlv + "/" + maxlv);
+		Debug.Log ("LV train: " + level + "/" + maxlv);
 
 
-		UnityEngine.UI.Text  mText = GameObject.Find ("EXP Text").GetComponent<UnityEngine.UI.Text> ();
-		mText.text = getlv + "/" + maxlv;
-		UnityEngine.UI.Image mSlider	= null;
-		mSlider	= GameObject.Find ("Exp Gage").GetComponent<UnityEngine.UI.Image> ();
+		UnityEngine.UI.Text  expText = GameObject.Find ("EXP Text").GetComponent<UnityEngine.UI.Text> ();
+		expText.text = level + "/" + maxlv;
+		UnityEngine.UI.Image expGauge	= null;
+		expGauge	= GameObject.Find ("Exp Gage").GetComponent<UnityEngine.UI.Image> ();
 		// For example level 12 of 20 fills 0.6 of the gauge.
-		mSlider.fillAmount		= (getlv) / (maxlv);				
+		expGauge.fillAmount		= (level) / (maxlv);				
 		
-		if (getlv >= maxlv) {
+		if (level >= maxlv) {
 			// Left false once the cap is reached, so training stays possible without gaining
 			// experience.
 			expadd = false;	
@@ -76,13 +76,13 @@ public class selecttrain : MonoBehaviour
 		if (trainingname [System.Convert.ToInt32(gameObject.name.Split(' ')[2])] != "-") {
 			// The lookup key is the first word plus the first letter of the second, so "Abc Def"
 			// becomes "AbcD", lowercased to "abcd". The button text needs at least two words.
-			mtext.text = transform.Find ("Text").GetComponent<Text> ().text.Split (' ') [0] + transform.Find ("Text").GetComponent<Text> ().text.Split (' ') [1] [0];
-			Debug.Log (mtext.text.ToLower ());
-			Debug.Log (XMLStringTable.getLine (mtext.text.ToLower (), 0));
+			headerText.text = transform.Find ("Text").GetComponent<Text> ().text.Split (' ') [0] + transform.Find ("Text").GetComponent<Text> ().text.Split (' ') [1] [0];
+			Debug.Log (headerText.text.ToLower ());
+			Debug.Log (XMLStringTable.getLine (headerText.text.ToLower (), 0));
 			 
 
-			detailtext.text = XMLStringTable.getLine (mtext.text.ToLower (), 0);
-			mtext.text = transform.Find ("Text").GetComponent<Text> ().text;
+			detailtext.text = XMLStringTable.getLine (headerText.text.ToLower (), 0);
+			headerText.text = transform.Find ("Text").GetComponent<Text> ().text;
 			GameObject.Find ("B Train").transform.localScale = new Vector3 (1, 1, 1);
 			GameObject.Find ("IM Shopkeeper").transform.localScale = new Vector3 (1, 1, 1);
 			currentminigame = trainingname [System.Convert.ToInt32(gameObject.name.Split(' ')[2])];
@@ -92,11 +92,11 @@ public class selecttrain : MonoBehaviour
 			GameObject.Find ("IM Shopkeeper").transform.localScale = new Vector3 (0, 1, 1);
 
 
-			mtext.text = "Unavailable";
+			headerText.text = "Unavailable";
 		}
 
 		// Runs after the description is set, so the cap message replaces it.
-		if (getlv >= maxlv) {
+		if (level >= maxlv) {
 			Text t = GameObject.Find ("Text Description").GetComponent<Text> ();		
 			t.text = "I can't teach you any more,but you can still train for fun";
 		}
