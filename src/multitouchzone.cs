@@ -26,35 +26,35 @@ public class multitouchzone : MonoBehaviour
 
         // Screen rect assuming a centred pivot. scalefloat stays 1, so no canvas scaling is
         // applied.
-        Rect rectbut = new Rect(scalefloat * (rt.position.x - rt.rect.width / 2), scalefloat * (rt.position.y - rt.rect.height / 2), scalefloat * rt.rect.width, scalefloat * rt.rect.height);
+        Rect zoneRect = new Rect(scalefloat * (rt.position.x - rt.rect.width / 2), scalefloat * (rt.position.y - rt.rect.height / 2), scalefloat * rt.rect.width, scalefloat * rt.rect.height);
 
         if (Input.touchCount > 0)
         {
             for (int i = 0; i < Input.touchCount; i++)
             {
-                int tmpid = Input.GetTouch(i).fingerId;
+                int fingerId = Input.GetTouch(i).fingerId;
                 // Release when the finger lifts inside, when any touch is cancelled, or when the
                 // held finger slides out. A cancel from any finger clears this zone too.
-                if ((rectbut.Contains(Input.GetTouch(i).position) && Input.GetTouch(i).phase == TouchPhase.Ended)
+                if ((zoneRect.Contains(Input.GetTouch(i).position) && Input.GetTouch(i).phase == TouchPhase.Ended)
                     || Input.GetTouch(i).phase == TouchPhase.Canceled
-                    || (touchindex == tmpid && !rectbut.Contains(Input.GetTouch(i).position) && Input.GetTouch(i).phase == TouchPhase.Moved)
+                    || (touchindex == fingerId && !zoneRect.Contains(Input.GetTouch(i).position) && Input.GetTouch(i).phase == TouchPhase.Moved)
                     )
                 {
-                    if (touchlist.ContainsKey(tmpid))
+                    if (touchlist.ContainsKey(fingerId))
                     {
-                        touchlist.Remove(tmpid);
+                        touchlist.Remove(fingerId);
                     }
                     touchindex = -1;
                 }
-                else if ((rectbut.Contains(Input.GetTouch(i).position) && touchindex == -1 && Input.GetTouch(i).phase == TouchPhase.Moved)
-                    || (rectbut.Contains(Input.GetTouch(i).position) && touchindex == -1 && Input.GetTouch(i).phase == TouchPhase.Began)
+                else if ((zoneRect.Contains(Input.GetTouch(i).position) && touchindex == -1 && Input.GetTouch(i).phase == TouchPhase.Moved)
+                    || (zoneRect.Contains(Input.GetTouch(i).position) && touchindex == -1 && Input.GetTouch(i).phase == TouchPhase.Began)
                     )
                 {
-                    if (!touchlist.ContainsKey(tmpid))
+                    if (!touchlist.ContainsKey(fingerId))
                     {
-                        touchlist[tmpid] = this;
+                        touchlist[fingerId] = this;
                     }
-                    touchindex = tmpid;
+                    touchindex = fingerId;
                 }
             }
         }
