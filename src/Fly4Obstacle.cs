@@ -61,8 +61,8 @@ public class Fly4Obstacle : MonoBehaviour {
         this.transform.position = CurPos;
     }
 
-    void SpawnObs (int num) {
-        for (int i = 0; i < num; i++) {
+    void SpawnObs (int count) {
+        for (int i = 0; i < count; i++) {
             // Each new obstacle starts objDiff past the last one. From objPosX 0 with objDiff 5,
             // three spawns land at 5, 10 and 15.
             this.objPosX += this.objDiff;

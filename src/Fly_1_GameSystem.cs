@@ -84,10 +84,10 @@ public class Fly_1_GameSystem : MonoBehaviour {
 		lastFood = GameObject.Find ("Air/fly_food1");
 		lastZoneNumber = 0;
 
-		var temp = duck.transform.position;
+		var duckPos = duck.transform.position;
 		var cameraPos = Camera.main.transform.position;
 
-		distanceCameraAndDuck = cameraPos.y - temp.y;
+		distanceCameraAndDuck = cameraPos.y - duckPos.y;
 
 		duck.GetComponent<Fly_1_Contro> ().reduceSpeed = this.reduceSpeed;
 
@@ -101,9 +101,9 @@ public class Fly_1_GameSystem : MonoBehaviour {
 		// of 6 gives centres at -2.5, -1.5 and so on up to 2.5.
 		for (int i = 1; i <= 6; i++) {
 			foodzone = GameObject.Find ("foodzone" + i);
-			var lastFoodVec3 = foodzone.transform.position;
-			lastFoodVec3.x = -(camWidth/2) + ((camWidth/6)*i) - ((camWidth/6)/2);
-			foodzone.transform.position = lastFoodVec3;
+			var zonePos = foodzone.transform.position;
+			zonePos.x = -(camWidth/2) + ((camWidth/6)*i) - ((camWidth/6)/2);
+			foodzone.transform.position = zonePos;
 		}
 	}
 
@@ -194,8 +194,8 @@ public class Fly_1_GameSystem : MonoBehaviour {
 			}
 			if (ranFood < chanceCreateCoin) {
 
-				int lastZoneNumber2 = UnityEngine.Random.Range (1, 7);
-				foodzone = GameObject.Find ("foodzone" + lastZoneNumber2);
+				int coinZoneNumber = UnityEngine.Random.Range (1, 7);
+				foodzone = GameObject.Find ("foodzone" + coinZoneNumber);
 				vect3 = foodzone.transform.position;
 				ranFoodX = UnityEngine.Random.Range (-0.99f, 0.99f);
 				vect3.x += ranFoodX;

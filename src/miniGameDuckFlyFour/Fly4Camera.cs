@@ -38,10 +38,10 @@ namespace miniGameDuckFlyFour {
 
             this.timer = 0;
             this.player = GameObject.Find("Character");
-            var s = GameObject.Find("town 3 minigame background");
+            var background = GameObject.Find("town 3 minigame background");
             // Background speed is kept at obsSpeed / 100, so 3 becomes 0.03. Update keeps the same
             // ratio.
-            s.GetComponent<DorvoTra_Background>().speed = this.obsSpeed / 100;
+            background.GetComponent<DorvoTra_Background>().speed = this.obsSpeed / 100;
         }
 
         // Use this for initialization
@@ -95,10 +95,10 @@ namespace miniGameDuckFlyFour {
                 // Speed grows linearly by obsSPS per second. With 0.1, it goes from 3 to 4 after
                 // ten seconds of scrolling.
                 this.obsSpeed = this.obsSpeed + this.obsSPS * Time.deltaTime;
-                var g = GameObject.Find("ObsGroup");
-                g.GetComponent<Rigidbody2D>().velocity = Vector2.left * obsSpeed;
-                var s = GameObject.Find("town 3 minigame background");
-                s.GetComponent<DorvoTra_Background>().speed = this.obsSpeed / 100;
+                var obsGroup = GameObject.Find("ObsGroup");
+                obsGroup.GetComponent<Rigidbody2D>().velocity = Vector2.left * obsSpeed;
+                var background = GameObject.Find("town 3 minigame background");
+                background.GetComponent<DorvoTra_Background>().speed = this.obsSpeed / 100;
             }
         }
 
