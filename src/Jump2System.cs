@@ -117,9 +117,9 @@ public class Jump2System : MonoBehaviour {
             Vector3 cPos = newCoins.transform.position;
             // Coins appear one unit past the right screen edge.
             cPos.x = camPos.x + GetSizeMinigameCamera.width / 2 + 1;
-            float xx = GetSizeMinigameCamera.height / 2 - 1;
-            // With height 10, xx is 4, so y falls between camera y - 3.3 and camera y + 3.6.
-            cPos.y = camPos.y + Random.Range(-xx + 0.7f, xx - 0.4f);
+            float yRange = GetSizeMinigameCamera.height / 2 - 1;
+            // With height 10, yRange is 4, so y falls between camera y - 3.3 and camera y + 3.6.
+            cPos.y = camPos.y + Random.Range(-yRange + 0.7f, yRange - 0.4f);
             newCoins.transform.position = cPos;
         }
         this.AddScore();
