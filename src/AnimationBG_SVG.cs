@@ -306,7 +306,7 @@ public class AnimationBG_SVG : MonoBehaviour {
 		}
 		
 		// This sets the world position after the tile is parented, so the parent's x offset is
-		// added explicitly at 274.
+		// added explicitly above.
 		tempPos.z = tempLayerPosZ;
 		
 		// apply
