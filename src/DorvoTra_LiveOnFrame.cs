@@ -13,12 +13,12 @@ public class DorvoTra_LiveOnFrame {
 
 	public void GetPosOnFrame(Bounds bounds) {
 		Camera cam = Camera.main;
-		Vector3 c = cam.transform.position;
+		Vector3 camPos = cam.transform.position;
 		float halfHeight = cam.orthographicSize;
 		float halfWidth = halfHeight * cam.aspect;
-		top = c.y + halfHeight - bounds.max.y;
-		bottom = bounds.min.y - (c.y - halfHeight);
-		left = bounds.min.x - (c.x - halfWidth);
-		right = c.x + halfWidth - bounds.max.x;
+		top = camPos.y + halfHeight - bounds.max.y;
+		bottom = bounds.min.y - (camPos.y - halfHeight);
+		left = bounds.min.x - (camPos.x - halfWidth);
+		right = camPos.x + halfWidth - bounds.max.x;
 	}
 }
