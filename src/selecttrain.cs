@@ -8,7 +8,7 @@ public class selecttrain : MonoBehaviour
 	public bool islock;
 	private Button MyButton;
 	public string[] trainingname;
-	private string[] trainingname2;
+	private string[] trainingExpType;
 	public string[] trainingXML;
 	public static bool expadd = true;
 	public  void select()
@@ -39,12 +39,12 @@ public class selecttrain : MonoBehaviour
 		// The slot index is the third space-separated word of the button name, so "X Y 7" gives 7,
 		// which is "swim2" with swim experience. A name with fewer words throws.
 		Debug.Log (trainingname [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]);
-		Debug.Log (trainingname2 [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]);
+		Debug.Log (trainingExpType [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]);
 
 		Text headerText = GameObject.Find ("Text Header").GetComponent<Text> ();
 		Text detailtext = GameObject.Find ("Text Description").GetComponent<Text> ();
 		
-		float level = AccessData.ExptoLevel (AccessData.getExp (trainingname2 [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]));
+		float level = AccessData.ExptoLevel (AccessData.getExp (trainingExpType [System.Convert.ToInt32(gameObject.name.Split(' ')[2])]));
 		// The cap comes from the town's levelBlock, or 999 if no TownUI has run. After the
 		// single-player ending it is 250.
 		float maxlv = TownUI._levelBlock;
@@ -109,7 +109,7 @@ public class selecttrain : MonoBehaviour
 	void Start ()
 	{
 		// Filled here, so values set in the inspector are replaced. Index i of trainingname pairs
-		// with index i of trainingname2; "-" marks a slot shown as unavailable.
+		// with index i of trainingExpType; "-" marks a slot shown as unavailable.
 		trainingname = new string[99];
 		
 		trainingname [0] = "-";
@@ -143,39 +143,39 @@ public class selecttrain : MonoBehaviour
 		trainingname [28] =  "Climb4";
 		trainingname [29] =  "Jump4";
 		trainingname [30] = "-";
-		trainingname2 = new string[99];
+		trainingExpType = new string[99];
 		
-		trainingname2 [0] = "-";
-		trainingname2 [1] =  AccessData.typeEXP.expRun;
-		trainingname2 [2] =  AccessData.typeEXP.expSwim;
-		trainingname2 [3] =  AccessData.typeEXP.expFly;
-		trainingname2 [4] =  AccessData.typeEXP.expClimb;
-		trainingname2 [5] =  AccessData.typeEXP.expJump;
-		trainingname2 [6] =  AccessData.typeEXP.expRun;
-		trainingname2 [7] =  AccessData.typeEXP.expSwim;
-		trainingname2 [8] =  AccessData.typeEXP.expFly;
-		trainingname2 [9] =  AccessData.typeEXP.expClimb;
-		trainingname2 [10] =  AccessData.typeEXP.expJump;
-		trainingname2 [11] =  AccessData.typeEXP.expRun;
-		trainingname2 [12] =  AccessData.typeEXP.expSwim;
-		trainingname2 [13] =  AccessData.typeEXP.expFly;
-		trainingname2 [14] =  AccessData.typeEXP.expClimb;
-		trainingname2 [15] =  AccessData.typeEXP.expJump;
-		trainingname2 [16] = "-";
-		trainingname2 [17] = "-";
-		trainingname2 [18] = "-";
-		trainingname2 [19] = "-";
-		trainingname2 [20] = "-";
-		trainingname2 [21] = "-";
-		trainingname2 [22] = "-";
-		trainingname2 [23] = "-";
-		trainingname2 [24] =  "-";
-		trainingname2 [25] =  AccessData.typeEXP.expRun;
-		trainingname2 [26] =  AccessData.typeEXP.expSwim;
-		trainingname2 [27] =  AccessData.typeEXP.expFly;
-		trainingname2 [28] =  AccessData.typeEXP.expClimb;
-		trainingname2 [29] =  AccessData.typeEXP.expJump;
-		trainingname2 [30] = "-";
+		trainingExpType [0] = "-";
+		trainingExpType [1] =  AccessData.typeEXP.expRun;
+		trainingExpType [2] =  AccessData.typeEXP.expSwim;
+		trainingExpType [3] =  AccessData.typeEXP.expFly;
+		trainingExpType [4] =  AccessData.typeEXP.expClimb;
+		trainingExpType [5] =  AccessData.typeEXP.expJump;
+		trainingExpType [6] =  AccessData.typeEXP.expRun;
+		trainingExpType [7] =  AccessData.typeEXP.expSwim;
+		trainingExpType [8] =  AccessData.typeEXP.expFly;
+		trainingExpType [9] =  AccessData.typeEXP.expClimb;
+		trainingExpType [10] =  AccessData.typeEXP.expJump;
+		trainingExpType [11] =  AccessData.typeEXP.expRun;
+		trainingExpType [12] =  AccessData.typeEXP.expSwim;
+		trainingExpType [13] =  AccessData.typeEXP.expFly;
+		trainingExpType [14] =  AccessData.typeEXP.expClimb;
+		trainingExpType [15] =  AccessData.typeEXP.expJump;
+		trainingExpType [16] = "-";
+		trainingExpType [17] = "-";
+		trainingExpType [18] = "-";
+		trainingExpType [19] = "-";
+		trainingExpType [20] = "-";
+		trainingExpType [21] = "-";
+		trainingExpType [22] = "-";
+		trainingExpType [23] = "-";
+		trainingExpType [24] =  "-";
+		trainingExpType [25] =  AccessData.typeEXP.expRun;
+		trainingExpType [26] =  AccessData.typeEXP.expSwim;
+		trainingExpType [27] =  AccessData.typeEXP.expFly;
+		trainingExpType [28] =  AccessData.typeEXP.expClimb;
+		trainingExpType [29] =  AccessData.typeEXP.expJump;
+		trainingExpType [30] = "-";
 		MyButton = gameObject.GetComponent<Button> ();
 		
 		MyButton.onClick.AddListener(delegate {
