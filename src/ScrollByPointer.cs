@@ -187,12 +187,12 @@ public class ScrollByPointer : MonoBehaviour {
 		if (Application.loadedLevelName == "town1" && tutstep < maxstep-1) {
 			GameObject.Find ("Tutorial " + (tutstep+1).ToString()).transform.localScale = new Vector3 (1, 1, 1);
 			if (gameObject == GameObject.Find ("front layer start at 9000")) { 
-				GameObject f1 = GameObject.Find ("front layer start at 9000");
-				Vector3 p1 = f1.transform.localPosition;
+				GameObject frontLayer = GameObject.Find ("front layer start at 9000");
+				Vector3 frontPos = frontLayer.transform.localPosition;
 				// Each frame covers 1/32 of the remaining gap: from x = 27 toward -5 the first
 				// frame moves 1 unit.
-				p1.x = p1.x + (posx[tutstep] - p1.x) / 32f;
-				f1.transform.localPosition = p1;
+				frontPos.x = frontPos.x + (posx[tutstep] - frontPos.x) / 32f;
+				frontLayer.transform.localPosition = frontPos;
 			}
 		} else {
 			// This branch runs every frame outside the town1 tutorial, including in other towns.
@@ -251,17 +251,17 @@ public class ScrollByPointer : MonoBehaviour {
 					}
 				}
 				target.transform.position = newpos;
-				GameObject go1 = GameObject.Find ("far layer start at 8000");
-				newpos = go1.transform.position;
+				GameObject farLayer = GameObject.Find ("far layer start at 8000");
+				newpos = farLayer.transform.position;
 				// Parallax: the far layer moves at half and the very far layer at a quarter of the
 				// front layer's x. Front at -8 gives -4 and -2.
 				newpos.x = target.transform.position.x * 0.5f;
-					go1.transform.position = newpos;
-				GameObject go2 = GameObject.Find ("very far layer start at 7000");
-			        newpos = go2.transform.position;
+					farLayer.transform.position = newpos;
+				GameObject veryFarLayer = GameObject.Find ("very far layer start at 7000");
+			        newpos = veryFarLayer.transform.position;
 				newpos.x = target.transform.position.x * 0.25f;
 			
-				go2.transform.position = newpos;
+				veryFarLayer.transform.position = newpos;
 				return;
 
 			}

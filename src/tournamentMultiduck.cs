@@ -20,18 +20,18 @@ public class tournamentMultiduck : MonoBehaviour {
 		// copy made from it start with a fully transparent sprite. The visible duck comes from the
 		// separate picture object.
 		playerPrefab.GetComponent<SpriteRenderer>().color = new Color(0f,0f,0f,0f);
-		GameObject pre = Instantiate(playerPrefab);
+		GameObject racer = Instantiate(playerPrefab);
 		GameObject duckPref = (GameObject)Resources.Load("duck_animator/_pref/DuckMaster");
 		GameObject slopeeffect = (GameObject)Resources.Load ("tounament prf/splashloop");
-		pre.layer = 31;
-		PlayerClass script = pre.GetComponent<PlayerClass>();
+		racer.layer = 31;
+		PlayerClass script = racer.GetComponent<PlayerClass>();
 		script.playername = "Okabe rintuaro";
 		script.duckindex = 0;
 		script.picture = Instantiate(duckPref);
 		script.slopeeffect = Instantiate(slopeeffect);
 		// A zero x scale keeps the splash effect flat until something rescales it.
 		script.slopeeffect.transform.localScale = new Vector3(0f,0.5f,0.5f);
-		pre.name = "yourduck";
+		racer.name = "yourduck";
 		script.playername = "YOU";
 		script.picture.transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 		DuckSpriteManagement duckSprite = script.picture.GetComponent<DuckSpriteManagement>();
@@ -56,7 +56,7 @@ public class tournamentMultiduck : MonoBehaviour {
 		// comefromtown is false, it is whatever the prefab already holds.
 		string duckName = PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[System.Convert.ToInt32(duckSprite.saveIndex)]+"_name");
 		AccessData.currentsave = int.Parse(DuckCreator.duckGroupData[int.Parse(duckSprite.saveIndex)].ToString()).ToString();
-		pre.name = duckName;
+		racer.name = duckName;
 
 		// Slot 0 of the map's duck array is always the player. Its defaults are overwritten with
 		// the trained stats, and rivals use slots 1 to Length-1.
@@ -67,9 +67,9 @@ public class tournamentMultiduck : MonoBehaviour {
 		tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck[0].swim  = AccessData.getAttVal(AccessData.typeEXP.expSwim);		
 		tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck[0].intel  = AccessData.getAttVal(AccessData.typeEXP.expInt);
 		tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck[0].en  = AccessData.getEn();
-		pre.transform.position = spawnpos;
-		cam.m_look = pre;
-		pre.GetComponent<Rigidbody2D>().collisionDetectionMode = CollisionDetectionMode2D.Continuous;
+		racer.transform.position = spawnpos;
+		cam.m_look = racer;
+		racer.GetComponent<Rigidbody2D>().collisionDetectionMode = CollisionDetectionMode2D.Continuous;
 		Debug.Log("Duckcount : "+ tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length);
 		int len = tournamentducksetting.currentmapdata[tournamentlist.currentindex-1].duck.Length;
 		string raceortournament = "Tournament";
@@ -90,10 +90,10 @@ public class tournamentMultiduck : MonoBehaviour {
 			// Each rival spawns 1 unit above the previous one. With 6 ducks they sit at +1 to +5
 			// from the player.
 			spawnpos.y+=1f;
-			pre = Instantiate(playerPrefab);
-			pre.name = "NPC";
-			pre.layer = 31;
-			script = pre.GetComponent<PlayerClass>();
+			racer = Instantiate(playerPrefab);
+			racer.name = "NPC";
+			racer.layer = 31;
+			script = racer.GetComponent<PlayerClass>();
 			script.playername = "NPC";
 			script.duckindex = i;
 			script.slopeeffect = Instantiate(slopeeffect);
@@ -118,8 +118,8 @@ public class tournamentMultiduck : MonoBehaviour {
 				duckSprite.spriteRefresh("9999",1.0f,(10000-(1000*i)));
 			}
 			DuckSpriteAnimationControl.setPlay(script.picture,DuckSpriteAnimationControl.ActingList.stand,0);
-			pre.transform.position = spawnpos;
-			pre.GetComponent<Rigidbody2D>().collisionDetectionMode = CollisionDetectionMode2D.Continuous;
+			racer.transform.position = spawnpos;
+			racer.GetComponent<Rigidbody2D>().collisionDetectionMode = CollisionDetectionMode2D.Continuous;
 		}
 		if(GameObject.Find("duck_rotate_able")!=null){
 			// This destroys the whole parent hierarchy, not just the found object.

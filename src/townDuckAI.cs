@@ -31,33 +31,33 @@ public class townDuckAI : MonoBehaviour {
 	/// </summary>
 	public static void popup(GameObject go){
 		
-		GameObject g = GameObject.Find("Duck Status Popup");
-		g.transform.localScale = new Vector3(0.4f,0.4f,1);
+		GameObject statusPopup = GameObject.Find("Duck Status Popup");
+		statusPopup.transform.localScale = new Vector3(0.4f,0.4f,1);
 		GameObject image = go.GetComponent<AttachImage>().image;
 		DuckSpriteManagement dsm = image.GetComponent<DuckSpriteManagement>();
-		g.GetComponent<uifollow>().target=go;
+		statusPopup.GetComponent<uifollow>().target=go;
 		string duckName =PlayerPrefs.GetString("duckData"+DuckCreator.duckGroupData[Convert.ToInt32(dsm.saveIndex)]+"_name");
 		AccessData.currentsave = int.Parse(DuckCreator.duckGroupData[int.Parse(dsm.saveIndex)].ToString()).ToString();
 		
-		Text nameText = g.transform.Find("Duck Name").GetComponent<Text>();
+		Text nameText = statusPopup.transform.Find("Duck Name").GetComponent<Text>();
 		
 		nameText.text=duckName;
 		
 		Text t;
 		
-		t=g.transform.Find("Running").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Running").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expRun));
-		t=g.transform.Find("Swimming").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Swimming").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expSwim));
-		t=g.transform.Find("Flying").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Flying").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expFly));
-		t=g.transform.Find("Climbing").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Climbing").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expClimb));
-		t=g.transform.Find("Jumping").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Jumping").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expJump));
-		t=g.transform.Find("Intelligence").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Intelligence").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expInt));
-		t=g.transform.Find("Energy").Find("Number").GetComponent<Text>();
+		t=statusPopup.transform.Find("Energy").Find("Number").GetComponent<Text>();
 		t.text=""+AccessData.ExptoLevel( AccessData.getExp(AccessData.typeEXP.expEN));
 
 	}
