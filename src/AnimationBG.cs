@@ -131,11 +131,11 @@ public class AnimationBG : MonoBehaviour {
 		newBG.GetComponent<SpriteRenderer>().sprite = sp;
 		newBG.name = "bg" + layerGroup + "_" + number;
 
-		Vector3 c = new Vector3(0,0,0);
+		Vector3 layerPos = new Vector3(0,0,0);
 		float posy=-9999;
 		if(layerGroup == 1) {
 			newBG.transform.parent=layerObj1.transform;
-			c=layerObj1.transform.position;
+			layerPos=layerObj1.transform.position;
 			// This runs before the new tile is placed, and for tile 1 the lookup happens after
 			// that tile is parented, so the reference is set on the first call.
 			currentFirstObj_layer1=GameObject.Find(layerObj1.name+"/bg1_"+currentNumberObj_layer1);
@@ -150,7 +150,7 @@ public class AnimationBG : MonoBehaviour {
 			}
 		}else if(layerGroup == 2) {
 			newBG.transform.parent=layerObj2.transform;
-			c=layerObj2.transform.position;
+			layerPos=layerObj2.transform.position;
 			currentFirstObj_layer2=GameObject.Find(layerObj2.name+"/bg2_"+currentNumberObj_layer2);
 			newBG.GetComponent<SpriteRenderer> ().sortingOrder = setOrderLayer-1;
 			if(setYLayer2) {
@@ -161,7 +161,7 @@ public class AnimationBG : MonoBehaviour {
 			}
 		} else if(layerGroup == 3) {
 			newBG.transform.parent=layerObj3.transform;
-			c=layerObj3.transform.position;
+			layerPos=layerObj3.transform.position;
 			currentFirstObj_layer3=GameObject.Find(layerObj3.name+"/bg3_"+currentNumberObj_layer3);
 			newBG.GetComponent<SpriteRenderer> ().sortingOrder = setOrderLayer-2;
 			if(setYLayer3) {
@@ -172,7 +172,7 @@ public class AnimationBG : MonoBehaviour {
 			}
 		} else if(layerGroup == 4) {
 			newBG.transform.parent=layerObj4.transform;
-			c=layerObj4.transform.position;
+			layerPos=layerObj4.transform.position;
 			currentFirstObj_layer4=GameObject.Find(layerObj4.name+"/bg4_"+currentNumberObj_layer4);
 			newBG.GetComponent<SpriteRenderer> ().sortingOrder = setOrderLayer-3;
 			if(setYLayer4) {
@@ -190,7 +190,7 @@ public class AnimationBG : MonoBehaviour {
 
 		// Assumes every tile in a layer has the same width. Layer movement between spawns leaves
 		// no gap, because the offset is added to the layer's current position.
-		bgpos.x = c.x + width * (number-1);
+		bgpos.x = layerPos.x + width * (number-1);
 		if(posy!=-9999) {
 			bgpos.y=posy;
 		} else {

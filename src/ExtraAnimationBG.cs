@@ -24,11 +24,11 @@ public class ExtraAnimationBG : AnimationBG {
 		newBG.GetComponent<SpriteRenderer>().sprite = sp;
 		newBG.name = "bg" + layerGroup + "_" + number;
 
-		Vector3 c = new Vector3(0,0,0);
+		Vector3 layerPos = new Vector3(0,0,0);
 		float posy=-9999;
 		if(layerGroup == 1) {
 			newBG.transform.parent=layerObj1.transform;
-			c=layerObj1.transform.position;
+			layerPos=layerObj1.transform.position;
 			// Looks up the current left-most tile by its generated name; this only works while
 			// tile names stay "bgN_number" and each layer object keeps a unique name.
 			currentFirstObj_layer1=GameObject.Find(layerObj1.name+"/bg1_"+currentNumberObj_layer1);
@@ -38,7 +38,7 @@ public class ExtraAnimationBG : AnimationBG {
 			}
 		}else if(layerGroup == 2) {
 			newBG.transform.parent=layerObj2.transform;
-			c=layerObj2.transform.position;
+			layerPos=layerObj2.transform.position;
 			currentFirstObj_layer2=GameObject.Find(layerObj2.name+"/bg2_"+currentNumberObj_layer2);
 			newBG.GetComponent<SpriteRenderer> ().sortingOrder = setOrderLayer-1;
 			if(setYLayer2) {
@@ -46,7 +46,7 @@ public class ExtraAnimationBG : AnimationBG {
 			}
 		} else if(layerGroup == 3) {
 			newBG.transform.parent=layerObj3.transform;
-			c=layerObj3.transform.position;
+			layerPos=layerObj3.transform.position;
 			currentFirstObj_layer3=GameObject.Find(layerObj3.name+"/bg3_"+currentNumberObj_layer3);
 			newBG.GetComponent<SpriteRenderer> ().sortingOrder = setOrderLayer-2;
 			if(setYLayer3) {
@@ -54,7 +54,7 @@ public class ExtraAnimationBG : AnimationBG {
 			}
 		} else if(layerGroup == 4) {
 			newBG.transform.parent=layerObj4.transform;
-			c=layerObj4.transform.position;
+			layerPos=layerObj4.transform.position;
 			currentFirstObj_layer4=GameObject.Find(layerObj4.name+"/bg4_"+currentNumberObj_layer4);
 			newBG.GetComponent<SpriteRenderer> ().sortingOrder = setOrderLayer-3;
 			if(setYLayer4) {
@@ -67,9 +67,9 @@ public class ExtraAnimationBG : AnimationBG {
 		float width =  bounds.max.x-bounds.min.x;
 		float height = bounds.max.y-bounds.min.y;
 
-		// Tiles are laid edge to edge from the layer origin, e.g. width 4 and number 3 give c.x +
+		// Tiles are laid edge to edge from the layer origin, e.g. width 4 and number 3 give layerPos.x +
 		// 8.
-		bgpos.x = c.x + width * (number-1);
+		bgpos.x = layerPos.x + width * (number-1);
 		bgpos.y = 0;
 		// -9999 marks "no fixed Y"; a real posY of exactly -9999 would fall back to bottom
 		// alignment.

@@ -29,12 +29,12 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 
 		newBG.name = "bg" + layerGroup + "_" + number;
 
-		Vector3 c = new Vector3(0,0,0);
+		Vector3 layerPos = new Vector3(0,0,0);
 		float posy=-9999;
 		float posz=0;
 		if(layerGroup == 1) {
 			newBG.transform.parent=layerObj1.transform;
-			c=layerObj1.transform.position;
+			layerPos=layerObj1.transform.position;
 			currentFirstObj_layer1=GameObject.Find(layerObj1.name+"/bg1_"+currentNumberObj_layer1);
 			if(setYLayer1) {
 				posy=posYLayer1;
@@ -44,7 +44,7 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 			posz=10;
 		}else if(layerGroup == 2) {
 			newBG.transform.parent=layerObj2.transform;
-			c=layerObj2.transform.position;
+			layerPos=layerObj2.transform.position;
 			currentFirstObj_layer2=GameObject.Find(layerObj2.name+"/bg2_"+currentNumberObj_layer2);
 			if(setYLayer2) {
 				posy=posYLayer2;
@@ -52,7 +52,7 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 			posz=11;
 		} else if(layerGroup == 3) {
 			newBG.transform.parent=layerObj3.transform;
-			c=layerObj3.transform.position;
+			layerPos=layerObj3.transform.position;
 			currentFirstObj_layer3=GameObject.Find(layerObj3.name+"/bg3_"+currentNumberObj_layer3);
 			if(setYLayer3) {
 				posy=posYLayer3;
@@ -60,7 +60,7 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 			posz=12;
 		} else if(layerGroup == 4) {
 			newBG.transform.parent=layerObj4.transform;
-			c=layerObj4.transform.position;
+			layerPos=layerObj4.transform.position;
 			currentFirstObj_layer4=GameObject.Find(layerObj4.name+"/bg4_"+currentNumberObj_layer4);
 			if(setYLayer4) {
 				posy=posYLayer4;
@@ -73,9 +73,9 @@ public class ExtraAnimationBG_SVG : AnimationBG_SVG {
 		float width =  bounds.max.x-bounds.min.x;
 		float height = bounds.max.y-bounds.min.y;
 
-		// Tiles are laid edge to edge from the layer origin, e.g. width 5 and number 2 give c.x +
+		// Tiles are laid edge to edge from the layer origin, e.g. width 5 and number 2 give layerPos.x +
 		// 5.
-		bgpos.x = c.x + width * (number-1);
+		bgpos.x = layerPos.x + width * (number-1);
 		bgpos.y = 0;
 		// -9999 marks "no fixed Y".
 		if(posy!=-9999) {
